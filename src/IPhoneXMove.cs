@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class iPhoneXMove : MonoBehaviour {
+
+    RectTransform objectBox;
+    [SerializeField]
+    int yLocal;
+    
+    void Start () {
+}
+	
+}
