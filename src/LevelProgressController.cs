@@ -281,9 +281,9 @@ public class LevelProgressController : MonoBehaviour
     // Fb callback once the post is complete the popup is shown
     void ProfilePhotoCallback(IGraphResult result)
     {
-        // Only a result with no error and a texture shows the popup; failures end without
-        // feedback.
-        if (string.IsNullOrEmpty(result.Error) && result.Texture != null)
+        // Only a result with no error shows the popup (a photo post answers with an id, no
+        // texture); failures end without feedback.
+        if (string.IsNullOrEmpty(result.Error))
         {
             CallPop();
         }

@@ -2,8 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using GameAnalyticsSDK;
-using UnityEngine.Advertisements;
-using AudienceNetwork;
 using Facebook.Unity;
 
 public class Loading : MonoBehaviour

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Facebook.Unity;
 using Tapdaq;
-using ChartboostSDK;
 
 public class MasterAdListener : MonoBehaviour
 {

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PlayFab;
-using PlayFab.Json;
 using PlayFab.ClientModels;
 using PlayFab.ServerModels;
-using PlayFab.DataModels;
 
 public class PlayfabServerManager : MonoBehaviour
 {

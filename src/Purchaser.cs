@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Security;
-using DG.Tweening;
 using UnityEngine.SceneManagement;
 using GameAnalyticsSDK;
 

@@ -7,7 +7,6 @@ using UnityEngine.Analytics;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System.Linq;
-using DG.Tweening;
 
 public class ShopAccessory : MonoBehaviour
 {

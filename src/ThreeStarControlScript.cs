@@ -78,6 +78,7 @@ public class ThreeStarControlScript : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
+		MatchInfo.LastModeType = MatchInfo.ModeType.ThreeStars;
 	}
 
 	void OnEnable()

@@ -1,0 +1,124 @@
+// Stand-in for the Facebook SDK (Facebook.Unity): one local account, login and a few Graph paths, answered on a later frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Facebook.Unity
+{
+    public delegate void InitDelegate();
+    public delegate void HideUnityDelegate(bool isUnityShown);
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+    public enum HttpMethod { GET, POST, DELETE }
+
+    public interface IResult
+    {
+        string Error { get; }
+        bool Cancelled { get; }
+        string RawResult { get; }
+        IDictionary<string, object> ResultDictionary { get; }
+    }
+    public interface IGraphResult : IResult { Texture2D Texture { get; } }
+    public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
+    public interface IAppInviteResult : IResult { }
+
+    sealed class Result : IGraphResult, ILoginResult, IAppInviteResult
+    {
+        public string Error { get; set; }
+        public bool Cancelled { get; set; }
+        public string RawResult { get; set; }
+        public IDictionary<string, object> ResultDictionary { get; set; }
+        public Texture2D Texture { get; set; }
+        public AccessToken AccessToken { get; set; }
+
+        public static Result Json(object body, string error = null)
+        {
+            var raw = MiniJSON.Json.Serialize(body);
+            return new Result { Error = error, RawResult = raw, ResultDictionary = MiniJSON.Json.Deserialize(raw) as IDictionary<string, object> };
+        }
+        public static Result Fail(string message) => Json(new Dictionary<string, object> { ["error"] = new Dictionary<string, object> { ["message"] = message } }, message);
+    }
+
+    // The stand-in's one local account; its token is "token-" + Id.
+    public static class LocalAccount
+    {
+        public const string Id = "10150000000000001", FirstName = "Sam", LastName = "Putter";
+    }
+
+    public class AccessToken
+    {
+        public static AccessToken CurrentAccessToken { get; internal set; }
+        public string TokenString { get; }
+        public string UserId { get; }
+        internal AccessToken(string userId) { UserId = userId; TokenString = "token-" + userId; }
+    }
+
+    public static class FB
+    {
+        static int photoCount;
+        static FB() { EngineHost.WorldReset += () => { IsInitialized = false; AccessToken.CurrentAccessToken = null; photoCount = 0; }; }
+
+        public static bool IsInitialized { get; private set; }
+        public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
+
+        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
+        {
+            EngineHost.Later(() => { IsInitialized = true; onInitComplete?.Invoke(); });
+        }
+
+        public static void ActivateApp() => Debug.Log("[Facebook] app activated");
+
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        {
+            EngineHost.Later(() =>
+            {
+                if (!IsInitialized) { callback?.Invoke(Result.Fail("FB.Init() has not been called")); return; }
+                var token = AccessToken.CurrentAccessToken = new AccessToken(LocalAccount.Id);
+                Debug.Log("[Facebook] logged in as " + LocalAccount.Id);
+                var result = Result.Json(new Dictionary<string, object> { ["user_id"] = token.UserId, ["access_token"] = token.TokenString, ["permissions"] = string.Join(",", permissions ?? Enumerable.Empty<string>()) });
+                result.AccessToken = token;
+                callback?.Invoke(result);
+            });
+        }
+
+        public static void LogOut() { AccessToken.CurrentAccessToken = null; Debug.Log("[Facebook] logged out"); }
+
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, WWWForm formData = null)
+        {
+            EngineHost.Later(() => callback?.Invoke(Graph(query, method)));
+        }
+
+        static Result Graph(string query, HttpMethod method)
+        {
+            if (!IsLoggedIn) return Result.Fail("An active access token must be used to query information about the current user.");
+            var split = query.Split('?');
+            var parts = split[0].Trim('/').Split('/');
+            bool me = parts[0] == "me" || parts[0] == LocalAccount.Id;
+            if (method == HttpMethod.GET && me && parts.Length == 1)
+            {
+                var args = split.Length > 1 ? split[1].Split('&').Select(a => a.Split('=')).ToDictionary(a => a[0], a => a.Length > 1 ? a[1] : "") : new Dictionary<string, string>();
+                var known = new Dictionary<string, object> { ["id"] = LocalAccount.Id, ["first_name"] = LocalAccount.FirstName, ["last_name"] = LocalAccount.LastName, ["name"] = LocalAccount.FirstName + " " + LocalAccount.LastName };
+                var fields = (args.TryGetValue("fields", out var f) ? f + ",id" : "id,name").Split(',').Distinct();
+                return Result.Json(fields.Where(known.ContainsKey).ToDictionary(k => k, k => known[k]));
+            }
+            if (method == HttpMethod.GET && parts.Length == 2 && parts[1] == "picture")
+                return new Result { RawResult = "", ResultDictionary = new Dictionary<string, object>(), Texture = new Texture2D(128, 128) };
+            if (method == HttpMethod.POST && me && parts.Length == 2 && parts[1] == "photos")
+            {
+                var id = (1000 + ++photoCount).ToString();
+                Debug.Log("[Facebook] photo posted: " + id);
+                return Result.Json(new Dictionary<string, object> { ["id"] = id, ["post_id"] = LocalAccount.Id + "_" + id });
+            }
+            return Result.Fail("Unsupported request: " + method + " " + query);
+        }
+
+        public static class Mobile
+        {
+            public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl = null, FacebookDelegate<IAppInviteResult> callback = null)
+            {
+                Debug.Log("[Facebook] app invite sent: " + appLinkUrl);
+                EngineHost.Later(() => callback?.Invoke(Result.Json(new Dictionary<string, object> { ["didComplete"] = true })));
+            }
+        }
+    }
+}

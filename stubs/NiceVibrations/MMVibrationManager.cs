@@ -1,0 +1,10 @@
+// Stand-in for NiceVibrations (MoreMountains.NiceVibrations): there is no device to vibrate, so haptics do nothing.
+namespace MoreMountains.NiceVibrations
+{
+    public enum HapticTypes { Selection, Success, Warning, Failure, LightImpact, MediumImpact, HeavyImpact }
+
+    public static class MMVibrationManager
+    {
+        public static void Haptic(HapticTypes type) { }
+    }
+}

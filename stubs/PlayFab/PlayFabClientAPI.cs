@@ -1,0 +1,144 @@
+// Stand-in for the PlayFab SDK's client API: sign-in and the player's calls against the in-memory title, answered on a later frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PlayFab.ClientModels;
+using S = PlayFab.PlayFabStandIn;
+
+namespace PlayFab
+{
+    public static class PlayFabClientAPI
+    {
+        public static bool IsClientLoggedIn() => S.Current != null;
+
+        public static void LoginWithAndroidDeviceID(LoginWithAndroidDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Login("LoginWithAndroidDeviceID", "android:", request.AndroidDeviceId, null, request.CreateAccount, resultCallback, errorCallback);
+
+        public static void LoginWithIOSDeviceID(LoginWithIOSDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Login("LoginWithIOSDeviceID", "ios:", request.DeviceId, null, request.CreateAccount, resultCallback, errorCallback);
+
+        public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Login("LoginWithCustomID", "custom:", request.CustomId, null, request.CreateAccount, resultCallback, errorCallback);
+
+        // The Facebook stand-in's tokens read "token-<facebookId>"; any other token is taken as the Facebook id itself.
+        public static void LoginWithFacebook(LoginWithFacebookRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
+        {
+            string token = request.AccessToken, fbId = token != null && token.StartsWith("token-") ? token.Substring(6) : token;
+            Login("LoginWithFacebook", "facebook:", fbId, fbId, request.CreateAccount, resultCallback, errorCallback);
+        }
+
+        static void Login(string api, string kind, string id, string fbId, bool create, Action<LoginResult> done, Action<PlayFabError> failed) =>
+            S.Answer("/Client/" + api, () =>
+            {
+                if (string.IsNullOrEmpty(id)) throw new PlayFabFailure("Invalid input parameters");
+                bool created = !S.Logins.TryGetValue(kind + id, out var p);
+                if (created)
+                {
+                    if (!create) throw new PlayFabFailure("User not found");
+                    S.Logins[kind + id] = p = S.NewPlayer(fbId);
+                }
+                S.Current = p;
+                return new LoginResult { PlayFabId = p.Id, NewlyCreated = created, LastLoginTime = DateTime.UtcNow };
+            }, done, failed);
+
+        // A client call acts for the player signed in when it is made.
+        static void Call<T>(string api, Func<Player, T> work, Action<T> done, Action<PlayFabError> failed)
+        {
+            var me = S.Current;
+            S.Answer("/Client/" + api, () => work(me ?? throw new PlayFabFailure("Must be logged in to call this method")), done, failed);
+        }
+
+        public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest request, Action<UpdateUserTitleDisplayNameResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("UpdateUserTitleDisplayName", me =>
+            {
+                string name = request.DisplayName;
+                if (name == null || name.Length < 3 || name.Length > 25) throw new PlayFabFailure("Invalid display name: 3 to 25 characters");
+                if (S.Players.Any(p => p != me && p.DisplayName == name)) throw new PlayFabFailure("Name not available");
+                me.DisplayName = name;
+                return new UpdateUserTitleDisplayNameResult { DisplayName = name };
+            }, resultCallback, errorCallback);
+
+        public static void GetPlayerCombinedInfo(GetPlayerCombinedInfoRequest request, Action<GetPlayerCombinedInfoResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("GetPlayerCombinedInfo", me =>
+            {
+                var ask = request.InfoRequestParameters ?? throw new PlayFabFailure("InfoRequestParameters is required");
+                return new GetPlayerCombinedInfoResult
+                {
+                    PlayFabId = me.Id,
+                    InfoResultPayload = new GetPlayerCombinedInfoResultPayload
+                    {
+                        PlayerProfile = ask.GetPlayerProfile ? new PlayerProfileModel { PlayerId = me.Id, DisplayName = me.DisplayName } : null,
+                        UserInventory = ask.GetUserInventory ? me.Inventory.Select(i => new ItemInstance { ItemId = i.ItemId, ItemInstanceId = i.ItemInstanceId, PurchaseDate = i.PurchaseDate }).ToList() : null
+                    }
+                };
+            }, resultCallback, errorCallback);
+
+        public static void GetFriendsList(GetFriendsListRequest request, Action<GetFriendsListResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("GetFriendsList", me => new GetFriendsListResult
+            {
+                Friends = (request.IncludeFacebookFriends ? S.Friends(me) : Enumerable.Empty<Player>()).Select(p => new FriendInfo
+                {
+                    FriendPlayFabId = p.Id, TitleDisplayName = p.DisplayName,
+                    FacebookInfo = new UserFacebookInfo { FacebookId = p.FacebookId, FullName = p.DisplayName ?? "" }
+                }).ToList()
+            }, resultCallback, errorCallback);
+
+        // Another player's data shows only its public records.
+        public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("GetUserData", me =>
+            {
+                var p = request.PlayFabId == null ? me : S.Find(request.PlayFabId);
+                return new GetUserDataResult
+                {
+                    Data = p.Data.Where(d => p == me || d.Value.Permission == UserDataPermission.Public)
+                        .ToDictionary(d => d.Key, d => new UserDataRecord { Value = d.Value.Value, Permission = d.Value.Permission, LastUpdated = d.Value.LastUpdated })
+                };
+            }, resultCallback, errorCallback);
+
+        public static void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("UpdateUserData", me =>
+            {
+                foreach (var d in request.Data)
+                    me.Data[d.Key] = new UserDataRecord { Value = d.Value, Permission = request.Permission ?? UserDataPermission.Private, LastUpdated = DateTime.UtcNow };
+                return new UpdateUserDataResult();
+            }, resultCallback, errorCallback);
+
+        public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest request, Action<UpdatePlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("UpdatePlayerStatistics", me =>
+            {
+                foreach (var s in request.Statistics) me.Stats[s.StatisticName] = s.Value;
+                return new UpdatePlayerStatisticsResult();
+            }, resultCallback, errorCallback);
+
+        public static void GetPlayerStatistics(GetPlayerStatisticsRequest request, Action<GetPlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("GetPlayerStatistics", me => new GetPlayerStatisticsResult
+            {
+                Statistics = me.Stats.Select(s => new StatisticValue { StatisticName = s.Key, Value = s.Value }).ToList()
+            }, resultCallback, errorCallback);
+
+        public static void GetLeaderboard(GetLeaderboardRequest request, Action<GetLeaderboardResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("GetLeaderboard", me => new GetLeaderboardResult
+            {
+                Leaderboard = S.Board(S.Players, request.StatisticName).Skip(request.StartPosition).Take(request.MaxResultsCount ?? 10).ToList()
+            }, resultCallback, errorCallback);
+
+        // The player and their friends that have the statistic, ranked among themselves.
+        public static void GetFriendLeaderboard(GetFriendLeaderboardRequest request, Action<GetLeaderboardResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("GetFriendLeaderboard", me => new GetLeaderboardResult
+            {
+                Leaderboard = S.Board(S.Friends(me).Append(me), request.StatisticName).Skip(request.StartPosition).Take(request.MaxResultsCount ?? 10).ToList()
+            }, resultCallback, errorCallback);
+
+        // The entries around the player's own (only theirs when MaxResultsCount is 1); empty when they lack the statistic.
+        public static void GetLeaderboardAroundPlayer(GetLeaderboardAroundPlayerRequest request, Action<GetLeaderboardAroundPlayerResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            Call("GetLeaderboardAroundPlayer", me =>
+            {
+                var board = S.Board(S.Players, request.StatisticName);
+                int at = board.FindIndex(e => e.PlayFabId == me.Id), count = request.MaxResultsCount ?? 10;
+                return new GetLeaderboardAroundPlayerResult
+                {
+                    Leaderboard = at < 0 ? new List<PlayerLeaderboardEntry>() : board.Skip(Math.Max(0, Math.Min(at - (count - 1) / 2, board.Count - count))).Take(count).ToList()
+                };
+            }, resultCallback, errorCallback);
+    }
+}

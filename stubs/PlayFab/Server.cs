@@ -1,0 +1,92 @@
+// Stand-in for the PlayFab title's backend and server API: players kept in memory, answers on a later frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using PlayFab.ClientModels;
+using PlayFab.ServerModels;
+
+namespace PlayFab
+{
+    class Player
+    {
+        public string Id, DisplayName, FacebookId;
+        public readonly Dictionary<string, int> Stats = new Dictionary<string, int>();
+        public readonly Dictionary<string, UserDataRecord> Data = new Dictionary<string, UserDataRecord>();
+        public readonly List<ItemInstance> Inventory = new List<ItemInstance>();
+    }
+
+    class PlayFabFailure : Exception { public PlayFabFailure(string message) : base(message) { } }
+
+    // The in-memory title. Tests and the host may add other players so leaderboards show more than one row.
+    public static class PlayFabStandIn
+    {
+        internal static readonly List<Player> Players = new List<Player>();
+        internal static readonly Dictionary<string, Player> Logins = new Dictionary<string, Player>(); // "android:ID", "ios:ID", "custom:ID", "facebook:FBID"
+        internal static Player Current;
+        static long ids;
+
+        static PlayFabStandIn() { EngineHost.WorldReset += () => { Players.Clear(); Logins.Clear(); Current = null; }; }
+
+        public static string AddPlayer(string displayName, string facebookId, Dictionary<string, int> stats)
+        {
+            var p = NewPlayer(facebookId);
+            p.DisplayName = displayName;
+            if (facebookId != null) Logins["facebook:" + facebookId] = p;
+            foreach (var s in stats ?? new Dictionary<string, int>()) p.Stats[s.Key] = s.Value;
+            return p.Id;
+        }
+
+        internal static Player NewPlayer(string facebookId)
+        {
+            var p = new Player { Id = NewId(), FacebookId = facebookId };
+            Players.Add(p);
+            return p;
+        }
+
+        internal static string NewId() => (0x5EED0000_00000000L + ++ids).ToString("X16");
+
+        internal static Player Find(string id) => Players.FirstOrDefault(p => p.Id == id) ?? throw new PlayFabFailure("User not found");
+
+        // A Facebook-linked player's friends are the other Facebook-linked players (the Facebook stand-in has no friend graph).
+        internal static IEnumerable<Player> Friends(Player me) => me.FacebookId == null ? Enumerable.Empty<Player>() : Players.Where(p => p != me && p.FacebookId != null);
+
+        internal static List<PlayerLeaderboardEntry> Board(IEnumerable<Player> players, string statistic) =>
+            players.Where(p => p.Stats.ContainsKey(statistic)).OrderByDescending(p => p.Stats[statistic])
+                .Select((p, i) => new PlayerLeaderboardEntry { Position = i, PlayFabId = p.Id, DisplayName = p.DisplayName, StatValue = p.Stats[statistic] }).ToList();
+
+        // Does the work and answers at the start of the next frame, in the order asked; a failure goes to the error callback.
+        internal static void Answer<T>(string api, Func<T> work, Action<T> done, Action<PlayFabError> failed)
+        {
+            EngineHost.Later(() =>
+            {
+                T result;
+                try { result = work(); }
+                catch (PlayFabFailure e)
+                {
+                    var error = new PlayFabError { ApiEndpoint = api, ErrorMessage = e.Message };
+                    if (failed != null) failed(error); else Debug.Log("PlayFab error " + error.GenerateErrorReport());
+                    return;
+                }
+                done?.Invoke(result);
+            });
+        }
+    }
+
+    public static class PlayFabServerAPI
+    {
+        public static void GrantItemsToUsers(GrantItemsToUsersRequest request, Action<GrantItemsToUsersResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+            PlayFabStandIn.Answer("/Server/GrantItemsToUsers", () =>
+            {
+                var players = request.ItemGrants.Select(g => PlayFabStandIn.Find(g.PlayFabId)).ToList();
+                var granted = new List<GrantedItemInstance>();
+                for (int i = 0; i < players.Count; i++)
+                {
+                    var item = new ItemInstance { ItemId = request.ItemGrants[i].ItemId, ItemInstanceId = PlayFabStandIn.NewId(), PurchaseDate = DateTime.UtcNow };
+                    players[i].Inventory.Add(item);
+                    granted.Add(new GrantedItemInstance { PlayFabId = players[i].Id, ItemId = item.ItemId, ItemInstanceId = item.ItemInstanceId, Result = true });
+                }
+                return new GrantItemsToUsersResult { ItemGrantResults = granted };
+            }, resultCallback, errorCallback);
+    }
+}

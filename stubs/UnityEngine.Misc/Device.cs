@@ -1,0 +1,16 @@
+// Stand-in for Unity's Handheld (vibration does nothing here) and Gizmos (editor drawing: nothing is drawn).
+namespace UnityEngine
+{
+    public static class Handheld
+    {
+        public static void Vibrate() { }
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
+    }
+}

@@ -1,0 +1,167 @@
+// Stand-in for Unity IAP (UnityEngine.Purchasing): a local store whose purchases go UNPAID unless a test pays.
+// Billing rule: every purchase ends in OnPurchaseFailed (PaymentDeclined) on a later frame. Only a test's own call
+// may set StoreStandIn.PayPurchases = true; then a purchase gets a receipt and ProcessPurchase on a later frame.
+// Nothing in src/ or host/ may set it; it goes back to false on EngineHost.WorldReset.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Purchasing
+{
+    public static class StoreStandIn
+    {
+        static StoreStandIn() => EngineHost.WorldReset += () => PayPurchases = false;
+        public static bool PayPurchases;
+    }
+
+    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+
+    public interface IPurchasingModule { }
+    public class StandardPurchasingModule : IPurchasingModule
+    {
+        public static StandardPurchasingModule Instance() => new StandardPurchasingModule();
+    }
+
+    public class ProductDefinition
+    {
+        public string id { get; }
+        public string storeSpecificId { get; }
+        public ProductType type { get; }
+        public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
+    }
+
+    public class ProductMetadata
+    {
+        public string localizedPriceString { get; }
+        public string localizedTitle { get; }
+        public string localizedDescription { get; }
+        public string isoCurrencyCode { get; }
+        public decimal localizedPrice { get; }
+        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
+        { localizedPriceString = priceString; localizedTitle = title; localizedDescription = description; isoCurrencyCode = currencyCode; this.localizedPrice = localizedPrice; }
+    }
+
+    public class Product
+    {
+        internal Product(ProductDefinition definition, ProductMetadata metadata, bool available) { this.definition = definition; this.metadata = metadata; availableToPurchase = available; }
+        public ProductDefinition definition { get; }
+        public ProductMetadata metadata { get; }
+        public bool availableToPurchase { get; }
+        public string transactionID { get; internal set; }
+        public string receipt { get; internal set; }
+        public bool hasReceipt => !string.IsNullOrEmpty(receipt);
+    }
+
+    public class ProductCollection
+    {
+        readonly Product[] products;
+        internal ProductCollection(Product[] products) => this.products = products;
+        public Product[] all => products;
+        public HashSet<Product> set => new HashSet<Product>(products);
+        public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id);
+        public Product WithStoreSpecificID(string id) => products.FirstOrDefault(p => p.definition.storeSpecificId == id);
+    }
+
+    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    {
+        readonly Dictionary<string, string> ids = new Dictionary<string, string>();
+        public void Add(string id, params string[] stores) { foreach (var s in stores) ids[s] = id; }
+        public IEnumerator<KeyValuePair<string, string>> GetEnumerator() => ids.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class ConfigurationBuilder
+    {
+        internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
+        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
+        public HashSet<ProductDefinition> products => new HashSet<ProductDefinition>(definitions);
+        public ConfigurationBuilder AddProduct(string id, ProductType type) => AddProduct(id, type, null);
+        public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
+        {
+            definitions.RemoveAll(d => d.id == id);
+            definitions.Add(new ProductDefinition(id, storeIDs?.FirstOrDefault().Value ?? id, type));
+            return this;
+        }
+    }
+
+    public class PurchaseEventArgs
+    {
+        public PurchaseEventArgs(Product purchasedProduct) => this.purchasedProduct = purchasedProduct;
+        public Product purchasedProduct { get; }
+    }
+
+    public interface IStoreListener
+    {
+        void OnInitializeFailed(InitializationFailureReason error);
+        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+        void OnPurchaseFailed(Product i, PurchaseFailureReason p);
+        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+    }
+
+    public interface IStoreController
+    {
+        ProductCollection products { get; }
+        void InitiatePurchase(Product product);
+        void InitiatePurchase(string productId);
+        void ConfirmPendingPurchase(Product product);
+    }
+
+    public interface IStoreExtension { }
+    public interface IAppleExtensions : IStoreExtension
+    {
+        void RestoreTransactions(Action<bool> callback);
+    }
+    public interface IExtensionProvider
+    {
+        T GetExtension<T>() where T : IStoreExtension;
+    }
+
+    public static class UnityPurchasing
+    {
+        // The store answers on a later frame: the builder's products, each available at 0.99 USD.
+        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+        {
+            var products = builder.definitions.Select(d => new Product(d, new ProductMetadata("$0.99", d.id, d.id, "USD", 0.99m), true)).ToArray();
+            EngineHost.Later(() =>
+            {
+                if (products.Length == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+                else { var store = new StandInStore(listener, new ProductCollection(products)); listener.OnInitialized(store, store); }
+            });
+        }
+    }
+
+    class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions
+    {
+        static int transactions;
+        readonly IStoreListener listener;
+        public ProductCollection products { get; }
+        public StandInStore(IStoreListener listener, ProductCollection products) { this.listener = listener; this.products = products; }
+
+        public void InitiatePurchase(string productId) =>
+            InitiatePurchase(products.WithID(productId) ?? new Product(new ProductDefinition(productId, productId, ProductType.Consumable), null, false));
+
+        public void InitiatePurchase(Product product)
+        {
+            bool known = product != null && product.availableToPurchase && products.all.Contains(product);
+            bool pay = StoreStandIn.PayPurchases;   // read when asked, as a store would charge then
+            EngineHost.Later(() =>
+            {
+                if (!known) listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
+                else if (!pay) listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                else
+                {
+                    product.transactionID = "standin." + ++transactions;
+                    product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"" + product.definition.id + "\"}";
+                    listener.ProcessPurchase(new PurchaseEventArgs(product));
+                }
+            });
+        }
+
+        public void ConfirmPendingPurchase(Product product) { }
+        public T GetExtension<T>() where T : IStoreExtension => (T)(object)this;
+        public void RestoreTransactions(Action<bool> callback) => EngineHost.Later(() => callback(true));   // nothing was bought here before
+    }
+}

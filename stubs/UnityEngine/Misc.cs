@@ -1,0 +1,132 @@
+// Stand-in for Unity's engine: Input, Debug, Application, Screen, SystemInfo, GUI (records what is drawn) and small enums.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public struct Touch
+    {
+        public int fingerId, tapCount; public Vector2 position, deltaPosition; public float deltaTime; public TouchPhase phase;
+    }
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323, Mouse1, Mouse2, Menu = 319
+    }
+
+    public static class Input
+    {
+        internal static readonly Queue<(Vector3 pos, string phase)> queue = new Queue<(Vector3, string)>();
+        internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static Vector3 mouse, delta; static bool mHeld, mDown, mUp; static TouchPhase phase;
+        internal static void Clear() { queue.Clear(); pressed.Clear(); down.Clear(); held.Clear(); up.Clear(); mouse = delta = Vector3.zero; mHeld = mDown = mUp = false; }
+        internal static void NextFrame()
+        {
+            up.Clear(); up.UnionWith(held); held.Clear(); down.Clear();
+            down.UnionWith(pressed); held.UnionWith(pressed); pressed.Clear();
+            mDown = mUp = false; delta = Vector3.zero;
+            if (queue.Count > 0)
+            {
+                var (p, ph) = queue.Dequeue();
+                delta = p - mouse; mouse = p;
+                if (ph == "down") { mDown = mHeld = true; phase = TouchPhase.Began; }
+                else if (ph == "up") { mUp = true; mHeld = false; phase = TouchPhase.Ended; }
+                else { mHeld = true; phase = delta == Vector3.zero ? TouchPhase.Stationary : TouchPhase.Moved; }
+            }
+            else if (mHeld) phase = TouchPhase.Stationary;
+        }
+        public static Vector3 mousePosition => mouse;
+        public static bool GetMouseButtonDown(int button) => button == 0 && mDown;
+        public static bool GetMouseButton(int button) => button == 0 && mHeld;
+        public static bool GetMouseButtonUp(int button) => button == 0 && mUp;
+        public static int touchCount => mHeld || mUp ? 1 : 0;
+        public static Touch GetTouch(int index) => new Touch { position = mouse, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = Time.deltaTime };
+        public static Touch[] touches => touchCount == 1 ? new[] { GetTouch(0) } : new Touch[0];
+        public static bool GetKey(KeyCode key) => held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
+        public static bool GetKey(string name) => GetKey(Key(name));
+        public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
+        public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
+        static KeyCode Key(string n) => n switch
+        {
+            "up" => KeyCode.UpArrow, "down" => KeyCode.DownArrow, "left" => KeyCode.LeftArrow, "right" => KeyCode.RightArrow, "enter" => KeyCode.Return,
+            _ when n.Length == 1 && char.IsDigit(n[0]) => KeyCode.Alpha0 + (n[0] - '0'),
+            _ => Enum.TryParse<KeyCode>(n, true, out var k) ? k : throw new ArgumentException($"Input Key named: {n} is unknown")
+        };
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message is null ? "Null" : message.ToString());
+        public static void Log(object message, Object context) => Log(message);
+        public static void LogWarning(object message) => Log("Warning: " + message);
+        public static void LogWarning(object message, Object context) => LogWarning(message);
+        public static void LogError(object message) => Log("Error: " + message);
+        public static void LogError(object message, Object context) => LogError(message);
+        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
+        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+        public static void LogException(Exception e) => Log("Exception: " + e);
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
+    }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public static class Application
+    {
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static bool isEditor => false;
+        public static string version => "1.0";
+        public static int targetFrameRate { get; set; } = -1;
+        public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
+        public static void Quit() => Console.WriteLine("Application.Quit");
+    }
+
+    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public static class Screen
+    {
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+        static bool Landscape => orientation == ScreenOrientation.LandscapeLeft || orientation == ScreenOrientation.LandscapeRight;
+        public static int width => Landscape ? 1920 : 1080;
+        public static int height => Landscape ? 1080 : 1920;
+        public static float dpi => 420f;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier => "5f2a9c1e7b3d4e6f8a0b1c2d3e4f5a6b";
+        public static string operatingSystem => "Android OS 10 / API-29";
+        public static string deviceModel => "StandIn Phone";
+    }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public class GUIStyleState { public Color textColor = Color.black; }
+    public class GUIStyle
+    {
+        public TextAnchor alignment; public int fontSize; public bool wordWrap;
+        public GUIStyleState normal = new GUIStyleState();
+    }
+    public class GUIContent
+    {
+        public string text; public Texture image;
+        public GUIContent(string text = "", Texture image = null) { this.text = text; this.image = image; }
+    }
+    public static class GUI
+    {
+        internal static readonly List<string> drawn = new List<string>();
+        public static Matrix4x4 matrix = Matrix4x4.identity;
+        public static Color color = Color.white;
+        public static int depth;
+        public static void Label(Rect position, string text, GUIStyle style = null) => drawn.Add(text);
+        public static void Label(Rect position, GUIContent content, GUIStyle style = null) => drawn.Add(content.text);
+        public static bool Button(Rect position, string text, GUIStyle style = null) { drawn.Add(text); return false; }
+        public static void Box(Rect position, string text, GUIStyle style = null) => drawn.Add(text);
+        public static void DrawTexture(Rect position, Texture image) => drawn.Add($"[texture {image?.name}]");
+    }
+}
