@@ -22,13 +22,19 @@ public static class Game
         EngineHost.LoadScene("Boot");
     }
 
-    // The game's static fields back to what a newly started process has (its collections emptied).
+    // The game's static fields back to what a newly started process has: their first values seen, with no
+    // objects or handlers of an earlier world, and their collections emptied.
     static void ResetStatics()
     {
         if (statics == null)
             statics = typeof(Loading).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
                 .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                .Where(f => !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToList();
+                .Where(f => !f.IsLiteral).Select(f => (f, f.GetValue(null) switch
+                {
+                    UnityEngine.Object => null,
+                    Delegate d => Delegate.Combine(d.GetInvocationList().Where(h => h.Target is not UnityEngine.Object).ToArray()),
+                    var v => v
+                })).ToList();
         foreach (var (f, v) in statics)
         {
             if (v is IList l && l.Count == 0) l.Clear();
@@ -51,8 +57,8 @@ public static class Commands
             {
                 case "": return "";
                 case "wait": EngineHost.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
-                case "tap": { var a = rest.Split(' ', 3); return Tap(a[0], a.Length > 1 ? a[1] : null, a.Length > 2 ? a[2] : null); }
-                case "type": { var a = rest.Split(' ', 2); return Type(a[0], a.Length > 1 ? a[1] : ""); }
+                case "tap": { var a = rest.Split(' ', 3); return Frame(Tap(a[0], a.Length > 1 ? a[1] : null, a.Length > 2 ? a[2] : null)); }
+                case "type": { var a = rest.Split(' ', 2); return Frame(Type(a[0], a.Length > 1 ? a[1] : "")); }
                 case "mouse":
                     {
                         var a = rest.Split(' ');
@@ -60,7 +66,7 @@ public static class Commands
                         return "";
                     }
                 case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(rest, true)); return "";
-                case "load": EngineHost.LoadScene(rest); return "";
+                case "load": EngineHost.LoadScene(rest); return Frame("");
                 case "show": return Show();
                 default: return "unknown command: " + p[0] + "\n";
             }
@@ -72,17 +78,20 @@ public static class Commands
         }
     }
 
+    // A player's tap, typing or menu button takes a frame: what it opened starts, what it destroyed goes.
+    static string Frame(string output) { EngineHost.Step(); return output; }
+
     static GameObject Find(string name) => EngineHost.AllObjects.FirstOrDefault(o => o && o.name == name && o.activeInHierarchy);
 
     // `tap NAME` clicks the object's button (the calls its scene wired to onClick); `tap NAME METHOD [ARG]`
     // sends METHOD to the object's own scripts, else its parents' (a window's button calls its window).
-    // A button that is not interactable takes no tap.
+    // A button that is not interactable (or whose component is disabled) takes no tap.
     static string Tap(string name, string method, string arg)
     {
         var go = Find(name);
         if (go == null) return "no active object " + name + "\n";
         var button = go.GetComponent<Button>();
-        if (button != null && !button.interactable) return name + " is not interactable\n";
+        if (button != null && (!button.interactable || !button.enabled)) return name + " is not interactable\n";
         if (method == null && button != null) { button.onClick.Invoke(); return ""; }
         for (var t = go.transform; t != null; t = t.parent)
             foreach (var c in t.GetComponents<Component>())
@@ -118,8 +127,14 @@ public static class Commands
     {
         var s = new StringBuilder("scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + "\n");
         foreach (var o in EngineHost.AllObjects.Where(o => o && o.activeInHierarchy))
+        {
             foreach (var t in o.GetComponents<Text>())
                 if (!string.IsNullOrEmpty(t.text)) s.Append(o.name).Append(": ").Append(t.text).Append('\n');
+            var field = o.GetComponent<InputField>();
+            if (field != null) s.Append(o.name).Append(": [").Append(field.text).Append("]\n");
+            var button = o.GetComponent<Button>();
+            if (button != null && (!button.interactable || !button.enabled)) s.Append(o.name).Append(": (not interactable)\n");
+        }
         foreach (var g in EngineHost.GuiDrawn) s.Append("gui: ").Append(g).Append('\n');
         return s.ToString();
     }

@@ -135,9 +135,9 @@ public class LevelProgressController : MonoBehaviour
             CurrentLevel += 1;
             PlayerPrefs.SetInt("PlayerLevel", CurrentLevel);
             Debug.Log("the current level is " + CurrentLevel.ToString());
-            // After the increment, CurrentLevel - 1 is the level just completed, matching the
-            // reward shown in the window.
-            StoreManager.instance.CreditBalance("Stars", _rewardData._starRewards[CurrentLevel - 1]);
+            // After the increment, CurrentLevel - 1 is the level just completed, and its entry
+            // (CurrentLevel - 2) is the reward shown in the window.
+            StoreManager.instance.CreditBalance("Stars", _rewardData._starRewards[CurrentLevel - 2]);
         }
     }
     public void RecalculateStats()

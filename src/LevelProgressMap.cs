@@ -99,8 +99,8 @@ public class LevelProgressMap : MonoBehaviour
             CurrentLevel += 1;
             PlayerPrefs.SetInt("PlayerLevel", CurrentLevel);
             Debug.Log("the current level is " + CurrentLevel.ToString());
-            // CurrentLevel - 1 here is the level just completed.
-            StoreManager.instance.CreditBalance("Stars", _rewardData._starRewards[CurrentLevel - 1]);
+            // CurrentLevel - 1 here is the level just completed; its entry, shown in the window, is CurrentLevel - 2.
+            StoreManager.instance.CreditBalance("Stars", _rewardData._starRewards[CurrentLevel - 2]);
         }
     }
     public void RecalculateStats()

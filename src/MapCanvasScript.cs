@@ -101,6 +101,7 @@ public class MapCanvasScript : MonoBehaviour
         // for every id that can be selected.
         ballImages[UserInfo.CurrentBallSkin].SetActive(true);
         laserImages[UserInfo.CurrentAimPointer].SetActive(true);
+        LevelLeaderboard.Instance.levLeaderID = PlayerPrefs.GetString("mapName") + "_" + PlayerPrefs.GetInt("LevelInt");
         LevelLeaderboard.Instance.ShowLeaderboard();
     }
      

@@ -8,6 +8,9 @@ public static partial class Scenes
         EngineHost.RegisterScene("Boot", Boot);
         EngineHost.RegisterScene("Loading", Loading);
         EngineHost.RegisterScene("MainMenu", MainMenu);
+        EngineHost.RegisterScene("Map1", Map1);
+        EngineHost.RegisterScene("GamePlay", GamePlay);
+        RegisterPrefabs();
     }
 
     // The boot scene: LoadingFirst starts analytics and moves on to Loading.

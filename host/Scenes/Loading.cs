@@ -23,10 +23,11 @@ public static partial class Scenes
         B.Add<LivesManager>(B.Obj("LivesManager"));
         var popups = B.Obj("PopUpsManger");
         var window = B.Obj("PopUpWindow", popups, false);
-        B.Add<PopUpsManger>(popups, "popUpWindow", B.Add<PopUpWindow>(window,
-            "titleText", B.Text("PopUpTitle", window), "descriptionText", B.Text("PopUpDescription", window),
-            "okButton", B.Button("OkButton", window, "OK"), "yesButton", B.Button("YesButton", window, "Yes"),
-            "noButton", B.Button("NoButton", window, "No")));
+        PopUpWindow w = null;
+        w = B.Add<PopUpWindow>(window, "titleText", B.Text("PopUpTitle", window), "descriptionText", B.Text("PopUpDescription", window),
+            "okButton", B.Button("OkButton", window, "OK", () => w.YesPressed()), "yesButton", B.Button("YesButton", window, "Yes", () => w.YesPressed()),
+            "noButton", B.Button("NoButton", window, "No", () => w.NoPressed()));
+        B.Add<PopUpsManger>(popups, "popUpWindow", w);
     }
 
     // The name window: typing calls NameWasChanged (the field's value-changed event); confirm starts

@@ -90,6 +90,7 @@ public static partial class Scenes
             e.AddComponent<Text>().text = caption;
             var s = e.AddComponent<ShopElement>();
             s.elementType = type; s.shopId = id;
+            e.AddComponent<Button>().onClick.AddListener(s.ButtonPressed);
         }
         foreach (var (id, n) in new[] { ("com.gm.starpack1", 2500), ("com.gm.starpack2", 5000), ("com.gm.starpack3", 10000), ("com.gm.starpack4", 25000) })
             Element(stars, ShopElement.ElementType.buyStars, id, n + " Stars");
@@ -110,6 +111,7 @@ public static partial class Scenes
             var a = B.Add<ShopAccessory>(e, "accessoryNumber", int.Parse(id.Substring(id.Contains("ball") ? 11 : 12)),
                 "useText", e.AddComponent<Text>(), "ownedCheck", B.Obj(id + ".Owned", e, false), "Price", json[i]["price"].AsInt);
             a.shopId = id;
+            e.AddComponent<Button>().onClick.AddListener(a.ButtonPressed);
         }
         return window;
     }

@@ -16,6 +16,7 @@ namespace Tapdaq
         public static event Action<TDAdEvent> AdAvailable, AdClosed;
         internal static void Available(TDAdEvent e) => AdAvailable?.Invoke(e);
         internal static void Closed(TDAdEvent e) => AdClosed?.Invoke(e);
+        static TDCallbacks() { EngineHost.WorldReset += () => AdAvailable = AdClosed = null; }
     }
 
     public static class AdManager

@@ -22,7 +22,7 @@ namespace UnityEngine
             WorldReset?.Invoke();
         }
         public static void RegisterScene(string name, Action build) { if (!Engine.scenes.ContainsKey(name)) Engine.sceneOrder.Add(name); Engine.scenes[name] = build; }
-        public static void RegisterPrefab(string resourcesPath, Func<GameObject> build) { Engine.prefabs[resourcesPath] = build; Engine.assets.Remove(resourcesPath); }
+        public static void RegisterPrefab(string resourcesPath, Func<Object> build) { Engine.prefabs[resourcesPath] = build; Engine.assets.Remove(resourcesPath); }
         public static void LoadScene(string name) => Engine.SwitchScene(name);
         public static void Step() => Engine.Frame();
         public static void Run(float seconds) { int n = (int)Math.Ceiling(seconds / FrameStep - 1e-4); for (int i = 0; i < n; i++) Engine.Frame(); }
@@ -63,7 +63,7 @@ namespace UnityEngine
         internal static readonly List<(Object obj, double at)> destroyQueue = new List<(Object, double)>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly List<string> sceneOrder = new List<string>();
-        internal static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
+        internal static readonly Dictionary<string, Func<Object>> prefabs = new Dictionary<string, Func<Object>>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         internal static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
         internal static int defer, buildingAsset, frame;

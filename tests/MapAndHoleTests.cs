@@ -1,0 +1,296 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Jobs 18-28 (the map, a hole and its pieces) through the host's scenes and the commands a player types.
+[Collection("engine")]
+public class MapAndHoleTests
+{
+    static string Run(params string[] lines) => string.Concat(lines.Select(Commands.Execute));
+    static GameObject Obj(string name) => EngineHost.AllObjects.FirstOrDefault(o => o.name == name);
+    static bool Shown(string name) => Obj(name) is GameObject o && o.activeInHierarchy;
+    static BallBehaviour Ball => BallsManager.MyBall;
+    static CameraManager Cam => CameraManager.Instance;
+    static string SceneName => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+    // A new player named at first run, at the main menu; prefs set as earlier play left them.
+    static void Menu(params (string key, int value)[] prefs)
+    {
+        Game.Start();
+        Run("wait 3", "type NameInput Tester", "tap ConfirmButton", "wait 4");
+        foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v);
+    }
+
+    // From the menu: the course's map, then the level's load screen and its hole.
+    static string Play(string course = "LevelOne", int level = 1) =>
+        Run("tap GUIMainMenu playButton", $"tap {course} LoadLevel", "wait 0.5", $"tap Level{level}", "tap PlayButton", "wait 0.5");
+
+    // Two taps on the hit button, the second after `hold` seconds of power bar (9 a second up to 18).
+    static string Shoot(float hold, float roll = 6) => Run("tap HitButton", $"wait {hold}", "tap HitButton", $"wait {roll}");
+
+    static string Stars(string course, int n) => PlayerPrefs.GetInt($"{course}.{n:000}.StarsCount").ToString();
+
+    [Fact]
+    public void Job18_Map_StarsLocksAndTheLoadScreen()
+    {
+        Menu(("LevelOne.001.StarsCount", 2), ("v1ballskin", 4), ("v1aimpointer", 1));
+        var shown = Run("tap GUIMainMenu playButton", "tap LevelOne LoadLevel", "wait 0.5", "show");
+        Assert.Contains("Level1Star2: *", shown);
+        Assert.DoesNotContain("Level1Star3", shown);
+        Assert.Equal("LevelOne is not interactable\n", Run("tap LevelOne"));
+        Assert.Equal("JellyButtonIdle", Obj("Level2").GetComponent<Animator>().runtimeAnimatorController.name);
+        Run("tap Level3");
+        Assert.True(Shown("LockedWindow"));
+        Assert.False(Shown("LoadScreen"));
+
+        Run("tap LockedClose", "tap Level2");
+        Assert.Equal("Holes/One2", PlayerPrefs.GetString("levelSend"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelInt"));
+        Assert.True(PlayerPrefs.HasKey("LevelOneMapPage"));
+        Assert.Contains("LevelNumber: Level 2\nLevelName: Course Play", Run("show"));
+        Assert.True(Shown("BallImage4") && Shown("LaserImage1") && Shown("LevelLeaderboardWindow"));
+        Run("tap PlayButton", "wait 0.1");
+        Assert.Equal("GamePlay", SceneName);
+
+        // No lives left: the level's tap opens the lives shop instead.
+        PlayerPrefs.SetInt("Lives", 0);
+        Run("tap QuitButton", "wait 0.5", "tap LevelTwo LoadLevel", "wait 0.5", "tap Level1");
+        Assert.False(Shown("LoadScreen"));
+        Assert.True(Shown("ShopWindow") && Shown("LivesTab"));
+    }
+
+    [Fact]
+    public void Job19_LevelLeaderboard_FriendsStrokesWhenLoggedIn_ElseInvites()
+    {
+        Menu();
+        Run("tap GUIMainMenu playButton", "tap LevelOne LoadLevel", "wait 0.5", "tap Level1");
+        Assert.Contains("Invite1Text: Invite", Run("show"));     // not logged in to Facebook: invites
+        Run("tap Invite1", "wait 0.5", "tap OkButton", "wait 1", "tap Level1", "tap PlayButton", "wait 0.5"); // signed in, the map reloads
+        Assert.True(FacebookController.Instance.IsLoggedIn);
+        Shoot(1);
+        var board = Run("show");
+        Assert.Contains("Strokes1: Strokes: 1\nFriendName1: Sam", board);
+        Assert.DoesNotContain("Invite1Text", board);
+
+        Run("tap NextButton", "wait 0.5", "tap Level1", "wait 0.5");
+        Assert.Contains("Strokes1: Strokes: 1", Run("show"));   // the map's board for that level
+    }
+
+    [Fact]
+    public void Job20_LevelLoad_HoleBallOfTheSkinAndFollowingCamera()
+    {
+        Menu(("v1ballskin", 3), ("v1aimpointer", 2));
+        Play("LevelOne", 1);
+        Assert.Equal("One1", Level.Instance.levName);
+        Assert.Equal("Ball_ice(Clone)", Ball.name);
+        Assert.Equal(new Vector3(0, 0.35f, 0), Ball.transform.position);
+        Assert.True(Shown("LaserViolet") && !Shown("Arrow"));
+        Assert.Same(Ball.transform, Obj("AimCam").GetComponent<CameraTargetControl>().VirtualCameraBase.Follow);
+        Assert.Equal(Ball.transform.position, Obj("CameraHolder").transform.position);
+        Assert.Equal(new Vector3(0, 0, 1), Cam.lookDirection, new VecEq());
+    }
+
+    [Fact]
+    public void Job21_Shot_PowerBarThenShot_StopsAndTheCameraTurnsToTheHole()
+    {
+        Menu(("LevelOne.001.StarsCount", 1));
+        Play("LevelOne", 2);                                   // cup at (1.5, 5), off to the right
+        Run("tap HitButton", "wait 0.5");
+        Assert.Contains("gui: [texture PowerBar5]", Run("show"));
+        Run("tap HitButton", "wait 0.5");
+        Assert.Equal(1, BallBehaviour.noOfHits);
+        Assert.Equal("HitButton is not interactable\n", Run("tap HitButton"));
+        Assert.True(Shown("SpeedBooster") && !Shown("ChipBooster"));
+        Run("wait 5");
+        Assert.False(Ball.isShot);
+        var toHole = Vector3.Normalize(Vector3.Scale(Object.FindObjectOfType<TriggerControl>().transform.position - Ball.transform.position, new Vector3(1, 0, 1)));
+        Assert.Equal(toHole, Cam.lookDirection, new VecEq());
+        Assert.InRange(Ball.transform.position.z, 2.5f, 3.5f);  // power 4.5 rolls 3 of the 5.
+
+        // Chip shot: the chip booster, then the chip button twice: one booster spent, the ball lifts.
+        Run("tap ChipBooster", "tap ChipButton", "wait 0.5", "tap ChipButton", "wait 0.2");
+        Assert.Equal(9, StoreManager.instance.Boosters);
+        Assert.True(Ball.cachedRigidbody.velocity.y > 0);
+    }
+
+    [Fact]
+    public void Job22_Aim_DragTurnsTheCamera_ArrowAndLaserFollow()
+    {
+        Menu(("LevelOne.001.StarsCount", 1), ("v1aimpointer", 1));
+        Play("LevelOne", 2);                                   // cup at (1.5, 5): 16.7 degrees right
+        Run("mouse 540 960 down", "mouse 378 960 hold", "wait 0.7", "mouse 378 960 up", "wait 0.2");
+        Assert.Equal(196.67f, Obj("CameraHolder").transform.eulerAngles.y, 1);
+        Assert.Equal(Ball.transform.position + Cam.lookDirection * 0.64f + new Vector3(0, 0.21f, 0), Obj("BallArrow").transform.position, new VecEq());
+        var cup = Object.FindObjectOfType<TriggerControl>().transform.position;
+        Assert.InRange((Obj("LaserBlueEnd").transform.position - cup).magnitude, 0, 0.4f);  // the laser ends on the cup
+        Shoot(1);
+        Assert.True(Shown("FinishPanel"));
+    }
+
+    [Fact]
+    public void Job23_Holing_StarsAgainstPar_SavedAndCredited_ElseAFailedLife()
+    {
+        Menu();
+        Play();
+        Shoot(1);
+        Assert.Contains("FinishShots: 1\nTotalStars: 103\nBoosters: 10\nEarned: 3\nFinishPar: 3", Run("show"));
+        Assert.True(Shown("FinishStar3"));
+        Assert.Equal("3", Stars("LevelOne", 1));
+        Assert.Equal(103, PlayerPrefs.GetInt("Stars"));
+
+        // Par 2 (the Hole 'N One course): the first stop short of the cup fails and costs a life.
+        Run("tap FinishMenu", "wait 0.5");
+        Play("LevelTwo", 1);
+        Shoot(0.5f);
+        Assert.Contains("FailShots: 1\nFailPar: 2", Run("show"));
+        Assert.Equal(4, PlayerPrefs.GetInt("Lives"));
+        Assert.Equal("0", Stars("LevelTwo", 1));
+    }
+
+    [Fact]
+    public void Job24_AfterTheHole_NextRetrySkipMenuEscape_NoLivesGoesToTheShop()
+    {
+        Menu();
+        Play();
+        Shoot(1);
+        Run("tap NextButton", "wait 0.1");
+        Assert.Equal("Map1", SceneName);
+        Assert.Equal(1, PlayerPrefs.GetInt("cbAdTrigger"));
+        Run("tap Level1", "tap PlayButton", "wait 0.5", "key Escape", "wait 0.2");
+        Assert.Equal("Map1", SceneName);
+        Run("tap Level2", "tap PlayButton", "wait 0.5", "tap RestartButton", "wait 0.2");  // restart mid-hole costs a life
+        Assert.Equal(4, PlayerPrefs.GetInt("Lives"));
+        Assert.Equal("GamePlay", SceneName);
+        Run("tap QuitButton", "wait 0.2");
+        Assert.Equal("MainMenu", SceneName);
+        Assert.Equal(3, PlayerPrefs.GetInt("Lives"));
+
+        Play("LevelTwo", 1);
+        Shoot(0.5f);                                           // par 2: failed
+        Run("tap SkipButton", "wait 0.2");                     // skipped with one star
+        Assert.Equal("Map1", SceneName);
+        Assert.Equal("1", Stars("LevelTwo", 1));
+        PlayerPrefs.SetInt("Lives", 1);
+        Run("tap Level2", "tap PlayButton", "wait 0.5");
+        Shoot(0.5f);                                           // the last life lost
+        Run("tap FailRetry", "wait 0.2");
+        Assert.Equal("GamePlay", SceneName);
+        Assert.True(Shown("ShopWindow") && Shown("LivesTab"));
+        Run("tap FailMenu", "wait 0.2");
+        Assert.Equal("MainMenu", SceneName);
+    }
+
+    [Fact]
+    public void Job25_Boosters_RestartSpeedStop_NoneLeftOpensTheStore()
+    {
+        Menu();
+        Play();
+        Assert.True(Shown("ChipBooster") && Shown("RestartBooster") && !Shown("SpeedBooster"));
+        Shoot(0.5f);                                           // stops short at z 3
+        Run("tap RestartBooster");
+        Assert.Equal(new Vector3(0, 0.35f, 0), Ball.transform.position);
+        Assert.Equal(0, BallBehaviour.noOfHits);
+        Run("tap HitButton", "wait 0.5", "tap HitButton", "wait 0.5");
+        Assert.True(!Shown("RestartBooster") && Shown("SpeedBooster") && Shown("StopBooster"));
+        var speed = Ball.cachedRigidbody.velocity.magnitude;
+        Run("tap SpeedBooster");
+        Assert.Equal(speed + 3, Ball.cachedRigidbody.velocity.magnitude, 3);
+        Run("tap StopBooster");
+        Assert.False(Ball.isShot);
+        Assert.True(Shown("RestartBooster") && !Shown("SpeedBooster"));
+        Assert.Equal(7, StoreManager.instance.Boosters);
+
+        PlayerPrefs.SetInt("Boosters", 0);
+        Run("tap ChipBooster");
+        Assert.Contains("PopUpTitle: Out of Boosters", Run("show"));
+        Run("wait 1");
+        Assert.True(Shown("ShopWindow") && Shown("BoosterTab") && !Shown("PopUpWindow"));
+    }
+
+    [Fact]
+    public void Job26_CoursePieces_OutOfBoundsTeleporterJumpPointerZoneRotators()
+    {
+        Menu(("LevelOne.001.StarsCount", 1), ("LevelOne.002.StarsCount", 1), ("LevelThree.001.StarsCount", 1));
+        Play("LevelOne", 1);
+        Run("mouse 540 960 down", "mouse 216 960 hold", "wait 0.5", "mouse 216 960 up", "wait 0.2");
+        var aim = Obj("CameraHolder").transform.eulerAngles;
+        Shoot(1, 2);                                           // far off to the side: out of bounds
+        Assert.Equal(new Vector3(0, 0.35f, 0), Ball.transform.position);
+        Assert.Equal(aim, Obj("CameraHolder").transform.eulerAngles, new VecEq());
+
+        Run("tap QuitButton", "wait 0.2");
+        Play("LevelOne", 3);                                   // teleporter at z 3 to z 8, jump pad at z 10, cup at 12
+        Shoot(1.2f, 0.8f);
+        Assert.True(Ball.transform.position.z > 8);
+        Run("wait 3");
+        Assert.True(Shown("FinishPanel"));
+        Assert.True(Ball.transform.position.y > 0.4f);         // lifted by the jump pad
+
+        Run("tap FinishMenu", "wait 0.2");
+        Play("LevelOne", 2);
+        var windmill = Obj("Windmill").transform.eulerAngles.z;
+        Run("wait 0.5");
+        Assert.Equal((windmill + 45) % 360, Obj("Windmill").transform.eulerAngles.z, 1);
+        Assert.Equal(1920, Screen.width);                      // RotateTo turned the screen to landscape
+
+        Run("tap QuitButton", "wait 0.2");
+        Play("LevelThree", 2);                                 // a pointer zone at z 2 to 3 points at a marker
+        Shoot(0.7f);
+        var marker = Obj("Marker").transform.position - Ball.transform.position;
+        Assert.Equal(Vector3.Normalize(new Vector3(marker.x, 0, marker.z)), Cam.lookDirection, new VecEq());
+        Shoot(0.5f);                                           // through the back-to-hole zone
+        Assert.True(Cam.pointAtHole);
+    }
+
+    [Fact]
+    public void Job27_Cameras_ZoneFollowBlendsCinemaSettingAndBirdsEye()
+    {
+        Menu();
+        Play("LevelThree", 1);
+        var brain = Object.FindObjectOfType<Cinemachine.CinemachineBrain>();
+        Assert.Contains(brain.m_CustomBlends.m_CustomBlends, b => b.m_To == "ZoneCam1");
+        Assert.Equal(0.5f, brain.m_DefaultBlend.m_Time);
+        Run("tap HitButton", "wait 1", "tap HitButton", "wait 0.5");
+        Assert.True(Shown("FollowCameraGroup") && Shown("ZoneCam1"));
+        Assert.Equal("ZoneCam1", brain.ActiveVirtualCamera.name);
+        Run("wait 6");
+        Assert.False(Shown("ZoneCam1") || Shown("FollowCameraGroup"));
+
+        Run("tap BirdsEyeButton", "wait 0.1");
+        Assert.True(Shown("BirdCam") && !Shown("BottomPanel"));
+        Assert.Equal("BirdCam", brain.ActiveVirtualCamera.name);
+        Run("tap BirdsEyeButton");
+        Assert.True(!Shown("BirdCam") && Shown("BottomPanel"));
+
+        // Cinema camera off: no zone camera takes over.
+        PlayerPrefs.SetInt("CinemaVal", 2);
+        Run("tap RestartButton", "wait 0.5", "tap HitButton", "wait 1", "tap HitButton", "wait 0.5");
+        Assert.True(Shown("FollowCameraGroup") && !Shown("ZoneCam1"));
+    }
+
+    [Fact]
+    public void Job28_TutorialsOnce_UpdateNotice_FpsOverlay_TargetByTap()
+    {
+        Menu();
+        Play();
+        Assert.Contains("gui: One1", Run("show"));             // the FPS overlay names the hole
+        Assert.True(Shown("HoleTutorialContent") && Shown("FirstTutorialContent"));
+        Run("tap HoleTutorialOk", "tap FirstTutorialOk", "tap RestartButton", "wait 0.5");
+        Assert.False(Shown("HoleTutorial") || Shown("FirstTutorial"));
+        Assert.Contains("PopUpTitle: New Update?", Run("show"));
+        Run("tap OkButton", "tap RestartButton", "wait 0.5");
+        Assert.Equal(3, PlayerPrefs.GetInt("tutOver"));
+        Assert.False(Shown("FirstTutorial") || Shown("PopUpWindow"));
+
+        Run("tap BirdsEyeButton", "wait 0.1", "mouse 540 960 down", "wait 0.1");
+        Assert.Equal(new Vector3(0, 1.75f, 5), Obj("BirdTarget").transform.position, new VecEq());
+        Assert.Same(Obj("BirdTarget").transform, Obj("BirdCam").GetComponent<CameraTargetControl>().VirtualCameraBase.LookAt);
+    }
+}
+
+class VecEq : System.Collections.Generic.IEqualityComparer<Vector3>
+{
+    public bool Equals(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-3f;
+    public int GetHashCode(Vector3 v) => 0;
+}
