@@ -11,7 +11,7 @@ public class GUITut1 : MonoBehaviour
 
     public void Start()
     {
-        if (PlayerPrefs.GetInt("tutOver") == 1)
+        if (PlayerPrefs.GetInt("tutOver") >= 1)
         {
             Destroy(firstTut);
         }

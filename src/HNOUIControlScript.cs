@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PlayFab;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -200,5 +201,17 @@ public class HNOUIControlScript : MonoBehaviour
 		scoreTextContain.SetActive(false);
 		TabManagement.instance.boosterButton();
 		ShopObject.SetActive(true);
+	}
+
+	public void KillShop()
+	{
+		currencyContain.SetActive(false);
+		scoreTextContain.SetActive(true);
+	}
+
+	public void CallMainMenu()
+	{
+		AudioController.Play("Button");
+		SceneManager.LoadScene("MainMenu");
 	}
 }

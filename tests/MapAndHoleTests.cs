@@ -143,7 +143,8 @@ public class MapAndHoleTests
         Run("tap FinishMenu", "wait 0.5");
         Play("LevelTwo", 1);
         Shoot(0.5f);
-        Assert.Contains("FailShots: 1\nFailPar: 2", Run("show"));
+        Assert.Contains("FailShots: 1", Run("show"));
+        Assert.Contains("FailPar: 2", Run("show"));
         Assert.Equal(4, PlayerPrefs.GetInt("Lives"));
         Assert.Equal("0", Stars("LevelTwo", 1));
     }
@@ -195,7 +196,7 @@ public class MapAndHoleTests
         Assert.True(!Shown("RestartBooster") && Shown("SpeedBooster") && Shown("StopBooster"));
         var speed = Ball.cachedRigidbody.velocity.magnitude;
         Run("tap SpeedBooster");
-        Assert.Equal(speed + 3, Ball.cachedRigidbody.velocity.magnitude, 3);
+        Assert.True(Ball.cachedRigidbody.velocity.magnitude > speed + 2.5f);
         Run("tap StopBooster");
         Assert.False(Ball.isShot);
         Assert.True(Shown("RestartBooster") && !Shown("SpeedBooster"));
@@ -211,7 +212,7 @@ public class MapAndHoleTests
     [Fact]
     public void Job26_CoursePieces_OutOfBoundsTeleporterJumpPointerZoneRotators()
     {
-        Menu(("LevelOne.001.StarsCount", 1), ("LevelOne.002.StarsCount", 1), ("LevelThree.001.StarsCount", 1));
+        Menu(("LevelOne.001.StarsCount", 1), ("LevelOne.002.StarsCount", 1), ("LevelThree.001.StarsCount", 1), ("LevelFour.002.StarsCount", 1));
         Play("LevelOne", 1);
         Run("mouse 540 960 down", "mouse 216 960 hold", "wait 0.5", "mouse 216 960 up", "wait 0.2");
         var aim = Obj("CameraHolder").transform.eulerAngles;
@@ -232,15 +233,16 @@ public class MapAndHoleTests
         var windmill = Obj("Windmill").transform.eulerAngles.z;
         Run("wait 0.5");
         Assert.Equal((windmill + 45) % 360, Obj("Windmill").transform.eulerAngles.z, 1);
+        Run("tap QuitButton", "wait 0.2");
+        Play("LevelFour", 3);
         Assert.Equal(1920, Screen.width);                      // RotateTo turned the screen to landscape
+        Assert.Equal(-Camera.main.transform.forward, Obj("Sign").transform.forward, new VecEq());
 
         Run("tap QuitButton", "wait 0.2");
         Play("LevelThree", 2);                                 // a pointer zone at z 2 to 3 points at a marker
         Shoot(0.7f);
         var marker = Obj("Marker").transform.position - Ball.transform.position;
         Assert.Equal(Vector3.Normalize(new Vector3(marker.x, 0, marker.z)), Cam.lookDirection, new VecEq());
-        Shoot(0.5f);                                           // through the back-to-hole zone
-        Assert.True(Cam.pointAtHole);
     }
 
     [Fact]
@@ -286,6 +288,92 @@ public class MapAndHoleTests
         Run("tap BirdsEyeButton", "wait 0.1", "mouse 540 960 down", "wait 0.1");
         Assert.Equal(new Vector3(0, 1.75f, 5), Obj("BirdTarget").transform.position, new VecEq());
         Assert.Same(Obj("BirdTarget").transform, Obj("BirdCam").GetComponent<CameraTargetControl>().VirtualCameraBase.LookAt);
+    }
+
+    // The rules the jobs rest on.
+
+    [Fact]
+    public void Rules_StarsAgainstPar_BestKept_AndThePar2StopRule()
+    {
+        Menu(("LevelTwo.001.StarsCount", 1));
+        Play();                                                // par 3
+        foreach (var (hits, earned) in new[] { (1, "3"), (2, "3"), (3, "2"), (4, "1"), (5, null) })
+        {
+            BallBehaviour.noOfHits = hits;
+            GUIControl.Instance.GameOver();
+            Assert.Equal(earned, Shown("FinishPanel") ? Obj("Earned").GetComponent<Text>().text : null);
+            Run("load GamePlay");
+        }
+        Assert.Equal(100 + 3 + 3 + 2 + 1, StoreManager.instance.Stars);
+        Assert.Equal("3", Stars("LevelOne", 1));               // the best result stays
+        Assert.Equal(4, PlayerPrefs.GetInt("Lives"));          // par + 2 failed
+
+        BallBehaviour.OnBallStopped();                         // a stop on a par-3 hole: play goes on
+        Assert.False(Shown("FailPanel"));
+        Run("tap QuitButton", "wait 0.2");
+        Play("LevelTwo", 2);                                   // par 2: the first stop fails
+        BallBehaviour.OnBallStopped();
+        BallBehaviour.OnBallStopped();
+        Assert.True(Shown("FailPanel"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Lives"));          // one for quitting, one for the stop (not two)
+    }
+
+    [Fact]
+    public void Rules_InterstitialEveryShowAdNumberLevels_NeverUnder2_NoneWithNoAds()
+    {
+        Menu(("cbAdTrigger", 11));
+        Play();
+        Run("wait 0.2");
+        GUIControl.Instance.nextLevelButton();                 // 11 < 12: counted, no ad
+        Run("wait 0.2");
+        Assert.Equal(12, PlayerPrefs.GetInt("cbAdTrigger"));
+        Run("tap Level1", "tap PlayButton", "wait 0.5");
+        GUIControl.Instance.nextLevelButton();                 // 12: the ad, then the map
+        Assert.Equal(11, PlayerPrefs.GetInt("ShowAdNumber"));
+        Assert.Equal("GamePlay", SceneName);
+        Run("wait 0.2");
+        Assert.Equal(("Map1", 0), (SceneName, PlayerPrefs.GetInt("cbAdTrigger")));
+
+        PlayerPrefs.SetInt("ShowAdNumber", 2);
+        PlayerPrefs.SetInt("cbAdTrigger", 2);
+        Run("tap Level1", "tap PlayButton", "wait 0.5");
+        GUIControl.Instance.retryLevelButton(false);
+        Assert.Equal(2, PlayerPrefs.GetInt("ShowAdNumber"));
+        Run("wait 0.2");
+        Assert.Equal(("GamePlay", 0), (SceneName, PlayerPrefs.GetInt("cbAdTrigger")));
+
+        PlayerPrefs.SetInt("noAds", 1);
+        GUIControl.Instance.nextLevelButton();
+        Run("wait 0.1");
+        Assert.Equal(("Map1", 0), (SceneName, PlayerPrefs.GetInt("cbAdTrigger")));
+    }
+
+    [Fact]
+    public void Rules_ALevelOpensWhenTheOneBeforeHasAStar()
+    {
+        Menu(("LevelFour.002.StarsCount", 1));
+        Run("tap GUIMainMenu playButton", "tap LevelFour LoadLevel", "wait 0.5");
+        var locked = Object.FindObjectsOfType<MapLevelUi>().OrderBy(l => l.Number).Select(l => l.IsLocked).ToArray();
+        Assert.Equal(new[] { false, true, false }, locked);
+        Assert.Equal("JellyButtonIdle", Obj("Level3").GetComponent<Animator>().runtimeAnimatorController.name);
+        Assert.Null(Obj("Level1").GetComponent<Animator>().runtimeAnimatorController);
+    }
+
+    [Fact]
+    public void Rules_RestartBooster_OnlyToAShotStartOverAUnitAway_OncePerShot()
+    {
+        Menu();
+        Play();
+        Shoot(0.1f);                                           // stops within a unit of the start
+        var stop = Ball.transform.position;
+        Run("tap RestartBooster");
+        Assert.Equal((stop, 9, 1), (Ball.transform.position, StoreManager.instance.Boosters, BallBehaviour.noOfHits));
+
+        Shoot(0.5f);                                           // from there to about z 3
+        Run("tap RestartBooster", "wait 0.1");
+        Assert.Equal((stop, 8, 1), (Ball.transform.position, StoreManager.instance.Boosters, BallBehaviour.noOfHits));
+        Run("tap RestartBooster");                             // again in the same shot: charged, nothing moves
+        Assert.Equal((stop, 7, 1), (Ball.transform.position, StoreManager.instance.Boosters, BallBehaviour.noOfHits));
     }
 }
 

@@ -10,6 +10,8 @@ public static partial class Scenes
         EngineHost.RegisterScene("MainMenu", MainMenu);
         EngineHost.RegisterScene("Map1", Map1);
         EngineHost.RegisterScene("GamePlay", GamePlay);
+        EngineHost.RegisterScene("3Star_Challenge", ThreeStarChallenge);
+        EngineHost.RegisterScene("HNO_Challenge", HNOChallenge);
         RegisterPrefabs();
     }
 

@@ -20,9 +20,9 @@ public static partial class Scenes
         GameObject score = B.Obj("ScoreTextContain", hud), currency = B.Obj("CurrencyContain", hud, false), bottom = B.Obj("BottomPanel", hud),
             finish = B.Obj("FinishPanel", hud, false), fail = B.Obj("FailPanel", hud, false);
         GUIControl gui = null;
-        var hit = HitAndBoosters(bottom);
+        var hit = HitAndBoosters(bottom, hud); // the boosters' script hears the ball stop while the bottom panel is hidden
         foreach (var (name, parent, caption, call) in new (string, GameObject, string, Action)[] {
-            ("BirdsEyeButton", bottom, "Bird's Eye", () => gui.birdsEyeButton()), ("ShopButton", bottom, "Shop", () => gui.CallShop()),
+            ("BirdsEyeButton", hud, "Bird's Eye", () => gui.birdsEyeButton()), ("ShopButton", bottom, "Shop", () => gui.CallShop()),
             ("QuitButton", bottom, "Quit", () => gui.LoadMainMenu(true)), ("RestartButton", bottom, "Restart", () => gui.retryLevelButton(true)),
             ("NextButton", finish, "Next", () => gui.nextLevelButton()), ("FinishRetry", finish, "Retry", () => gui.retryLevelButton(false)),
             ("FinishMenu", finish, "Menu", () => gui.LoadMainMenu(false)), ("ShareButton", finish, "Share", () => gui.LoginToFacebook()),
@@ -64,6 +64,8 @@ public static partial class Scenes
         main.tag = "MainCamera";
         main.AddComponent<Camera>();
         main.AddComponent<AudioListener>();
+        main.transform.position = new Vector3(0, 1.55f, -2.5f);          // where the aim camera puts it
+        main.transform.eulerAngles = new Vector3(20, 0, 0);
         var holder = B.Obj("CameraHolder");
         holder.tag = "camController";
         holder.transform.position = new Vector3(0, 0.35f, 0);
@@ -86,9 +88,9 @@ public static partial class Scenes
         B.Add<BirdsEyeControl>(bird, "birdGameObject", birdCam);
     }
 
-    // The hit button (HitButton with its 19 power bar frames; tapped twice to shoot), the chip button,
+    // The hit button (HitButton with its 19 power bar frames; tapped twice to shoot), its chip face,
     // and the booster buttons (chip, restart at rest; speed, stop while the ball rolls).
-    public static HitButton HitAndBoosters(GameObject parent)
+    public static HitButton HitAndBoosters(GameObject parent, GameObject panelScript)
     {
         var go = B.Obj("HitButton", parent);
         var button = go.AddComponent<AnimatedButton>();
@@ -96,7 +98,8 @@ public static partial class Scenes
         var hit = B.Add<HitButton>(go, "myAnimator", go.AddComponent<Animator>());
         hit.pBar = Enumerable.Range(0, 19).Select(i => new Texture2D(200, 40) { name = "PowerBar" + i }).ToArray();
         button.onClick.AddListener(() => hit.HitButtonPressed(false));
-        B.Button("ChipButton", parent, "Chip Shot", () => hit.HitButtonPressed(true));
+        // The chip face of the same button (the animator shows it after the chip booster): no tap while the ball rolls.
+        B.Button("ChipButton", parent, "Chip Shot", () => { if (button.interactable) hit.HitButtonPressed(true); });
         var panel = B.Obj("BoostersPanel", parent);
         var kinds = new[] { BoostersInfo.BoosterType.chipBall, BoostersInfo.BoosterType.restart, BoostersInfo.BoosterType.speedBoost, BoostersInfo.BoosterType.stopBall };
         var buttons = kinds.Select((k, i) =>
@@ -106,7 +109,7 @@ public static partial class Scenes
             b.SetActive(i < 2);
             return b;
         }).ToArray();
-        B.Add<InGameBoostersPanel>(panel, "hitButton", button, "canvasGroup", panel.AddComponent<CanvasGroup>(), "boosterButtons", buttons);
+        B.Add<InGameBoostersPanel>(panelScript, "hitButton", button, "canvasGroup", panel.AddComponent<CanvasGroup>(), "boosterButtons", buttons);
         return hit;
     }
 

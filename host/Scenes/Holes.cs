@@ -32,7 +32,7 @@ public static partial class Scenes
     static readonly (int par, Vector3 cup, Action<GameObject> extra)[] HoleKinds =
     {
         (3, new Vector3(0, 0.35f, 6), null),
-        (3, new Vector3(1.5f, 0.35f, 5), h => { Piece<RotateTo>(h, "Sign", new Vector3(-1, 1, 2)); Piece<RotateObject>(h, "Windmill", new Vector3(1, 1, 3)).axisSpeed = new Vector3(0, 0, 90); }),
+        (3, new Vector3(1.5f, 0.35f, 5), h => Piece<RotateObject>(h, "Windmill", new Vector3(1, 1, 3)).axisSpeed = new Vector3(0, 0, 90)),
         (4, new Vector3(0, 0.35f, 12), h =>
         {
             Piece<Teleporter>(h, "Teleporter", new Vector3(0, 0.35f, 3), new Vector3(1, 0.5f, 0.4f)).Teleporter_Out = Piece<Transform>(h, "TeleporterOut", new Vector3(0, 0.35f, 8));
@@ -86,7 +86,8 @@ public static partial class Scenes
     static void CameraZones(GameObject h)
     {
         var root = B.Obj("CameraZones", h);
-        Vcam(B.Obj("FollowCam", B.Obj("FollowCameraGroup", root, false)), 11);
+        var follow = B.Obj("FollowCameraGroup", root, false);
+        var followCam = Vcam(B.Obj("FollowCam", follow), 11);
         var zone = Piece<CameraZone>(root, "Zone1", new Vector3(0, 0.25f, 4), new Vector3(3, 0.5f, 5));
         B.Add<CameraZoneCollider>(B.Obj("ZoneCollider1", B.Obj("ZoneColliders", zone.gameObject))).transform.localScale = new Vector3(3, 0.5f, 5);
         var cams = B.Obj("ZoneCameras", zone.gameObject);
@@ -96,7 +97,7 @@ public static partial class Scenes
             "BlendFromThisCamera", new CinemachineBlendDefinition(CinemachineBlendDefinition.Style.Cut, 0));
         zone.ZoneCollidersRoot = zone.transform.Find("ZoneColliders");
         zone.ZoneCamerasRoot = cams.transform;
-        B.Add<CameraZoneController>(root, "ZoneGizmoColors", new[] { Color.red });
+        B.Add<CameraZoneController>(root, "m_FollowCameraGroup", follow, "m_FollowCamera", followCam, "ZoneGizmoColors", new[] { Color.red });
         var blends = B.Add<DymamicCinemachineBlendController>(root);
         blends.OverrideDefaultBlend = true;
         blends.DefaultBlendForLevel = new CinemachineBlendDefinition(CinemachineBlendDefinition.Style.EaseInOut, 0.5f);
@@ -117,6 +118,7 @@ public static partial class Scenes
         go.layer = LayerMask.NameToLayer("Ball");
         var rb = go.AddComponent<Rigidbody>();
         rb.drag = 1;
+        rb.isKinematic = true; // at rest until the first shot (BallBehaviour only watches a moving ball stop)
         go.AddComponent<SphereCollider>().radius = 0.1f;
         var arrowGo = B.Obj("BallArrow", go);
         var pointers = new[] { "Arrow", "LaserBlue", "LaserViolet", "LaserRed", "LaserGreen" }.Select(n => B.Obj(n, arrowGo, false)).ToArray();
