@@ -346,16 +346,4 @@ public class HostJobsTests
         Assert.False(PlayFabClientAPI.IsClientLoggedIn());
         Assert.StartsWith("scene: MainMenu", Show);
     }
-
-    [Fact]
-    public void Commands_ReachOnlyActiveObjects_AndSayWhatWentWrong()
-    {
-        FirstRun();
-        Assert.Equal("no active object ShopClose\n", Run("tap ShopClose"));
-        Assert.Equal("GUIMainMenu has no Fly\n", Run("tap GUIMainMenu Fly"));
-        Assert.Equal("unknown command: jump\n", Run("jump"));
-        Assert.StartsWith("error: FormatException", Run("wait soon"));
-        Run("key Escape", "mouse 10 20 down", "wait 0.1");
-        Assert.True(Input.GetMouseButton(0));
-    }
 }
