@@ -14,18 +14,15 @@ namespace Facebook.Unity
     public interface IResult
     {
         string Error { get; }
-        bool Cancelled { get; }
         string RawResult { get; }
-        IDictionary<string, object> ResultDictionary { get; }
     }
     public interface IGraphResult : IResult { Texture2D Texture { get; } }
-    public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
+    public interface ILoginResult : IResult { }
     public interface IAppInviteResult : IResult { }
 
     sealed class Result : IGraphResult, ILoginResult, IAppInviteResult
     {
         public string Error { get; set; }
-        public bool Cancelled { get; set; }
         public string RawResult { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; }
         public Texture2D Texture { get; set; }

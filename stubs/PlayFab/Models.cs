@@ -21,7 +21,7 @@ namespace PlayFab.ClientModels
 {
     public class LoginWithAndroidDeviceIDRequest { public string AndroidDeviceId, TitleId; public bool CreateAccount; }
     public class LoginWithIOSDeviceIDRequest { public string DeviceId, OS, DeviceModel, TitleId; public bool CreateAccount; }
-    public class LoginWithCustomIDRequest { public string CustomId, TitleId; public bool CreateAccount; }
+    public class LoginWithCustomIDRequest { public string CustomId; public bool CreateAccount; }
     public class LoginWithFacebookRequest { public string AccessToken, TitleId; public bool CreateAccount; }
     public class LoginResult { public string PlayFabId; public bool NewlyCreated; public DateTime? LastLoginTime; }
 

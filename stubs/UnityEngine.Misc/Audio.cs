@@ -3,13 +3,8 @@ namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class AudioListener : Behaviour

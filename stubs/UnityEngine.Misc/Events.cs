@@ -6,17 +6,12 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     // Listeners run in the order added; a change made while invoking counts from the next Invoke, as in Unity.
     public abstract class UnityEventBase<D> where D : Delegate
     {
         protected readonly List<D> calls = new List<D>();
         public void AddListener(D call) => calls.Add(call);
-        public void RemoveListener(D call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         protected D[] Snapshot() => calls.ToArray();
     }
 
@@ -28,10 +23,5 @@ namespace UnityEngine.Events
     [Serializable] public class UnityEvent<T0> : UnityEventBase<UnityAction<T0>>
     {
         public void Invoke(T0 a) { foreach (var c in Snapshot()) c(a); }
-    }
-
-    [Serializable] public class UnityEvent<T0, T1> : UnityEventBase<UnityAction<T0, T1>>
-    {
-        public void Invoke(T0 a, T1 b) { foreach (var c in Snapshot()) c(a, b); }
     }
 }

@@ -52,7 +52,6 @@ namespace UnityEngine.Purchasing
         public bool availableToPurchase { get; }
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
-        public bool hasReceipt => !string.IsNullOrEmpty(receipt);
     }
 
     public class ProductCollection
@@ -60,15 +59,12 @@ namespace UnityEngine.Purchasing
         readonly Product[] products;
         internal ProductCollection(Product[] products) => this.products = products;
         public Product[] all => products;
-        public HashSet<Product> set => new HashSet<Product>(products);
         public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id);
-        public Product WithStoreSpecificID(string id) => products.FirstOrDefault(p => p.definition.storeSpecificId == id);
     }
 
     public class IDs : IEnumerable<KeyValuePair<string, string>>
     {
         readonly Dictionary<string, string> ids = new Dictionary<string, string>();
-        public void Add(string id, params string[] stores) { foreach (var s in stores) ids[s] = id; }
         public IEnumerator<KeyValuePair<string, string>> GetEnumerator() => ids.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -77,7 +73,6 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
-        public HashSet<ProductDefinition> products => new HashSet<ProductDefinition>(definitions);
         public ConfigurationBuilder AddProduct(string id, ProductType type) => AddProduct(id, type, null);
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
@@ -105,8 +100,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
     }
 
     public interface IStoreExtension { }
@@ -140,8 +133,6 @@ namespace UnityEngine.Purchasing
         public ProductCollection products { get; }
         public StandInStore(IStoreListener listener, ProductCollection products) { this.listener = listener; this.products = products; }
 
-        public void InitiatePurchase(string productId) =>
-            InitiatePurchase(products.WithID(productId) ?? new Product(new ProductDefinition(productId, productId, ProductType.Consumable), null, false));
 
         public void InitiatePurchase(Product product)
         {
@@ -160,7 +151,6 @@ namespace UnityEngine.Purchasing
             });
         }
 
-        public void ConfirmPendingPurchase(Product product) { }
         public T GetExtension<T>() where T : IStoreExtension => (T)(object)this;
         public void RestoreTransactions(Action<bool> callback) => EngineHost.Later(() => callback(true));   // nothing was bought here before
     }

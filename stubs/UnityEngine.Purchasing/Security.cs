@@ -1,8 +1,5 @@
 // Stand-in for Unity IAP receipt validation (UnityEngine.Purchasing.Security): the game only holds a validator.
 namespace UnityEngine.Purchasing.Security
 {
-    public class CrossPlatformValidator
-    {
-        public CrossPlatformValidator(byte[] googlePublicKey, byte[] appleRootCert, string appBundleId) { }
-    }
+    public class CrossPlatformValidator { }
 }

@@ -1,12 +1,9 @@
-// Stand-in for Unity's CanvasGroup (alpha and interaction flags for a UI subtree; nothing is drawn).
+// Stand-in for Unity's CanvasGroup (alpha for a UI subtree; nothing is drawn).
 namespace UnityEngine
 {
     public class CanvasGroup : Behaviour
     {
         float m_Alpha = 1f;
         public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : MonoBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
     }
 
     public abstract class MaskableGraphic : Graphic { }
@@ -16,17 +15,11 @@ namespace UnityEngine.UI
     {
         string m_Text = "";
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
-        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        float m_FillAmount = 1f;
         public Sprite sprite { get; set; }
-        public Type type { get; set; }
-        public bool preserveAspect { get; set; }
-        public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
     }
 
     public class Selectable : MonoBehaviour
@@ -53,12 +46,8 @@ namespace UnityEngine.UI
         float m_Min, m_Max = 1f, m_Value;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public bool wholeNumbers { get; set; }
-        public float minValue { get => m_Min; set { m_Min = value; Set(m_Value, true); } }
-        public float maxValue { get => m_Max; set { m_Max = value; Set(m_Value, true); } }
         // Setting clamps (and rounds for whole numbers); a changed value raises onValueChanged, as Unity does.
         public float value { get => wholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value, true); }
-        public float normalizedValue { get => Mathf.Approximately(m_Min, m_Max) ? 0 : Mathf.InverseLerp(m_Min, m_Max, value); set => this.value = Mathf.Lerp(m_Min, m_Max, value); }
-        public void SetValueWithoutNotify(float v) => Set(v, false);
         void Set(float v, bool notify)
         {
             v = Mathf.Clamp(v, m_Min, m_Max);
@@ -72,14 +61,11 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
         string m_Text = "";
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         // Setting a different text raises onValueChanged (the same text does nothing), as Unity's setter does;
         // the host's `type` command goes through here.
         public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string v) => SetText(v, false);
         void SetText(string v, bool notify)
         {
             v = (v ?? "").Replace("\0", "");

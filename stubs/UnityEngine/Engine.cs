@@ -36,7 +36,6 @@ namespace UnityEngine
 
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class Coroutine : YieldInstruction
     {
@@ -47,8 +46,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed;
         internal void Finish() { isDone = true; completed?.Invoke(this); }
     }
@@ -111,11 +108,6 @@ namespace UnityEngine
             var r = Invoke(target, m, arg);
             if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e, name);
             return true;
-        }
-        internal static object CallByName(object target, string name, object arg)
-        {
-            var m = Pick(target, name, arg, arg is not null);
-            return m is null ? null : Invoke(target, m, arg);
         }
         internal static void Send(GameObject[] gos, string name, object arg, SendMessageOptions opt)
         {
@@ -381,18 +373,12 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime { get => EngineHost.FrameStep; set { } }
         public static float deltaTime => EngineHost.FrameStep * timeScale;
-        public static float unscaledDeltaTime => EngineHost.FrameStep;
         public static float time => (float)Engine.time;
-        public static float unscaledTime => (float)Engine.unscaled;
-        public static float realtimeSinceStartup => (float)Engine.unscaled;
-        public static float timeSinceLevelLoad => (float)Engine.time;
-        public static int frameCount => Engine.frame;
     }
 
     public static class Resources
     {
         public static Object Load(string path) => Engine.LoadAsset(path);
-        public static T Load<T>(string path) where T : Object => Engine.LoadAsset(path) as T;
     }
 
     public static class PlayerPrefs
@@ -429,7 +415,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
     }
 }
 
@@ -441,8 +426,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; }
         public int buildIndex { get; }
         internal Scene(string name, int index) { this.name = name; buildIndex = index; }
-        public bool isLoaded => name is not null;
-        public bool IsValid() => name is not null;
     }
     public static class SceneManager
     {
@@ -450,7 +433,6 @@ namespace UnityEngine.SceneManagement
         internal static void RaiseLoaded(Scene s) => sceneLoaded?.Invoke(s, LoadSceneMode.Single);
         public static Scene GetActiveScene() => Engine.active;
         public static void LoadScene(string sceneName) => Engine.RequestScene(sceneName);
-        public static void LoadScene(int sceneBuildIndex) => Engine.RequestScene(Engine.sceneOrder[sceneBuildIndex]);
         public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.RequestScene(sceneName);
     }
 }

@@ -6,10 +6,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch
-    {
-        public int fingerId, tapCount; public Vector2 position, deltaPosition; public float deltaTime; public TouchPhase phase;
-    }
     public enum KeyCode
     {
         None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
@@ -43,15 +39,8 @@ namespace UnityEngine
         public static Vector3 mousePosition => mouse;
         public static bool GetMouseButtonDown(int button) => button == 0 && mDown;
         public static bool GetMouseButton(int button) => button == 0 && mHeld;
-        public static bool GetMouseButtonUp(int button) => button == 0 && mUp;
         public static int touchCount => mHeld || mUp ? 1 : 0;
-        public static Touch GetTouch(int index) => new Touch { position = mouse, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = Time.deltaTime };
-        public static Touch[] touches => touchCount == 1 ? new[] { GetTouch(0) } : new Touch[0];
-        public static bool GetKey(KeyCode key) => held.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetKey(string name) => GetKey(Key(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(Key(name));
         public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
         static KeyCode Key(string n) => n switch
         {
@@ -64,17 +53,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message is null ? "Null" : message.ToString());
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Log("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Log("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Log("Exception: " + e);
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -82,10 +63,7 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
-        public static string version => "1.0";
-        public static int targetFrameRate { get; set; } = -1;
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
-        public static void Quit() => Console.WriteLine("Application.Quit");
     }
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
@@ -95,7 +73,6 @@ namespace UnityEngine
         static bool Landscape => orientation == ScreenOrientation.LandscapeLeft || orientation == ScreenOrientation.LandscapeRight;
         public static int width => Landscape ? 1920 : 1080;
         public static int height => Landscape ? 1080 : 1920;
-        public static float dpi => 420f;
     }
 
     public static class SystemInfo
@@ -109,24 +86,14 @@ namespace UnityEngine
     public class GUIStyleState { public Color textColor = Color.black; }
     public class GUIStyle
     {
-        public TextAnchor alignment; public int fontSize; public bool wordWrap;
+        public TextAnchor alignment; public int fontSize;
         public GUIStyleState normal = new GUIStyleState();
-    }
-    public class GUIContent
-    {
-        public string text; public Texture image;
-        public GUIContent(string text = "", Texture image = null) { this.text = text; this.image = image; }
     }
     public static class GUI
     {
         internal static readonly List<string> drawn = new List<string>();
         public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static Color color = Color.white;
-        public static int depth;
         public static void Label(Rect position, string text, GUIStyle style = null) => drawn.Add(text);
-        public static void Label(Rect position, GUIContent content, GUIStyle style = null) => drawn.Add(content.text);
-        public static bool Button(Rect position, string text, GUIStyle style = null) { drawn.Add(text); return false; }
-        public static void Box(Rect position, string text, GUIStyle style = null) => drawn.Add(text);
         public static void DrawTexture(Rect position, Texture image) => drawn.Add($"[texture {image?.name}]");
     }
 }
