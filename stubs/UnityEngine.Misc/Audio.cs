@@ -1,16 +1,14 @@
-// Stand-in for Unity's audio: AudioSource and AudioListener (no sound; the global volume and play state are kept).
+// Stand-in for Unity's audio: AudioSource and AudioListener (no sound; the global volume is kept).
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public class AudioListener : Behaviour
     {
-        static AudioListener() => EngineHost.WorldReset += () => { volume = 1f; pause = false; };
+        static AudioListener() => EngineHost.WorldReset += () => volume = 1f;
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

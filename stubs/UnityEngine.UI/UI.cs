@@ -43,18 +43,22 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
-        float m_Min, m_Max = 1f, m_Value;
+        float m_Value;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public bool wholeNumbers { get; set; }
-        // Setting clamps (and rounds for whole numbers); a changed value raises onValueChanged, as Unity does.
-        public float value { get => wholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value, true); }
-        void Set(float v, bool notify)
+        // Setting clamps to Unity's default range 0..1 (and rounds for whole numbers); a changed value
+        // raises onValueChanged, as Unity does.
+        public float value
         {
-            v = Mathf.Clamp(v, m_Min, m_Max);
-            if (wholeNumbers) v = Mathf.Round(v);
-            if (m_Value == v) return;
-            m_Value = v;
-            if (notify) onValueChanged.Invoke(v);
+            get => wholeNumbers ? Mathf.Round(m_Value) : m_Value;
+            set
+            {
+                var v = Mathf.Clamp(value, 0f, 1f);
+                if (wholeNumbers) v = Mathf.Round(v);
+                if (m_Value == v) return;
+                m_Value = v;
+                onValueChanged.Invoke(v);
+            }
         }
     }
 

@@ -16,12 +16,12 @@ namespace UnityEngine
         {
             foreach (var g in Engine.objects) { g.dead = true; foreach (var c in g.comps) c.dead = true; }
             Engine.objects.Clear(); Engine.pending.Clear(); Engine.coroutines.Clear(); Engine.invokes.Clear();
-            Engine.later.Clear(); Engine.destroyQueue.Clear(); Engine.assets.Clear(); Engine.pendingScene = null; Engine.asyncOps.Clear();
-            Engine.active = default; Engine.time = Engine.unscaled = 0; Engine.frame = 0; Time.timeScale = 1f;
+            Engine.later.Clear(); Engine.destroyQueue.Clear(); Engine.assets.Clear(); Engine.pendingScene = null;
+            Engine.active = default; Engine.time = 0; Engine.frame = 0; Time.timeScale = 1f;
             PlayerPrefs.Clear(); Input.Clear(); GUI.drawn.Clear(); GUI.matrix = Matrix4x4.identity; Physics.contacts.Clear(); Screen.orientation = ScreenOrientation.Portrait;
             WorldReset?.Invoke();
         }
-        public static void RegisterScene(string name, Action build) { if (!Engine.scenes.ContainsKey(name)) Engine.sceneOrder.Add(name); Engine.scenes[name] = build; }
+        public static void RegisterScene(string name, Action build) => Engine.scenes[name] = build;
         public static void RegisterPrefab(string resourcesPath, Func<Object> build) { Engine.prefabs[resourcesPath] = build; Engine.assets.Remove(resourcesPath); }
         public static void LoadScene(string name) => Engine.SwitchScene(name);
         public static void Step() => Engine.Frame();
@@ -39,16 +39,11 @@ namespace UnityEngine
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class Coroutine : YieldInstruction
     {
-        internal MonoBehaviour owner; internal IEnumerator routine; internal string method;
+        internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal int kind, resumeFrame; internal double resumeAt; internal object waitOn; internal bool done;
+        internal int kind, resumeFrame; internal double resumeAt; internal bool done;
     }
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { isDone = true; completed?.Invoke(this); }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     internal static class Engine
     {
@@ -59,15 +54,13 @@ namespace UnityEngine
         internal static readonly List<Action> later = new List<Action>();
         internal static readonly List<(Object obj, double at)> destroyQueue = new List<(Object, double)>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        internal static readonly List<string> sceneOrder = new List<string>();
         internal static readonly Dictionary<string, Func<Object>> prefabs = new Dictionary<string, Func<Object>>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-        internal static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
         internal static int defer, buildingAsset, frame;
-        internal static double time, unscaled;
+        internal static double time;
         internal static string pendingScene;
         internal static Scene active;
-        internal class InvokeEntry { internal MonoBehaviour owner; internal string method; internal double at; internal float rate; }
+        internal class InvokeEntry { internal MonoBehaviour owner; internal string method; internal double at; }
 
         internal static IEnumerable<GameObject> Live(bool includeInactive) => objects.Where(g => !g.dead && (includeInactive || g.activeInHierarchy)).ToArray();
         internal static IEnumerable<Object> FindAll(Type type, bool includeInactive) =>
@@ -169,7 +162,7 @@ namespace UnityEngine
         {
             if (routine is null) return null;
             if (!mb.go.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{mb.name}' is inactive!"); return null; }
-            var co = new Coroutine { owner = mb, routine = routine, method = method };
+            var co = new Coroutine { owner = mb };
             co.stack.Push(routine); coroutines.Add(co);
             Advance(co);
             return co;
@@ -194,8 +187,6 @@ namespace UnityEngine
                 {
                     case WaitForSeconds w: co.kind = 1; co.resumeAt = time + w.seconds; return;
                     case WaitForEndOfFrame _: co.kind = 2; co.resumeFrame = frame; return;
-                    case Coroutine c: co.kind = 3; co.waitOn = c; return;
-                    case AsyncOperation op: co.kind = 4; co.waitOn = op; return;
                     case IEnumerator e: co.stack.Push(e); continue;
                     default: return;
                 }
@@ -205,8 +196,6 @@ namespace UnityEngine
         {
             0 => frame >= co.resumeFrame,
             1 => time >= co.resumeAt - 1e-4,
-            3 => ((Coroutine)co.waitOn).done,
-            4 => ((AsyncOperation)co.waitOn).isDone,
             _ => false
         };
         static void ResumeCoroutines(bool endOfFrame)
@@ -236,7 +225,7 @@ namespace UnityEngine
         }
         internal static void Frame()
         {
-            frame++; unscaled += EngineHost.FrameStep; time += Time.deltaTime;
+            frame++; time += Time.deltaTime;
             Input.NextFrame();
             var calls = later.ToArray(); later.Clear();
             foreach (var a in calls) { try { a(); } catch (Exception e) { Debug.LogException(e); } }
@@ -247,7 +236,7 @@ namespace UnityEngine
             foreach (var inv in invokes.ToArray())
             {
                 if (!invokes.Contains(inv) || time < inv.at - 1e-4) continue;
-                if (inv.rate > 0) inv.at += inv.rate; else invokes.Remove(inv);
+                invokes.Remove(inv);
                 if (!inv.owner.dead) Message(inv.owner, inv.method);
             }
             if (Time.deltaTime > 0) { Each(all, 2); Physics.Step(Time.deltaTime); }
@@ -261,19 +250,16 @@ namespace UnityEngine
         }
 
         // ---- scenes and assets
-        internal static AsyncOperation RequestScene(string name) { pendingScene = name; var op = new AsyncOperation(); asyncOps.Add(op); return op; }
+        internal static AsyncOperation RequestScene(string name) { pendingScene = name; return new AsyncOperation(); }
         internal static void SwitchScene(string name)
         {
             if (!scenes.TryGetValue(name, out var build)) { Debug.LogError($"Scene '{name}' couldn't be loaded because it has not been added to the build settings."); return; }
             foreach (var g in objects.ToArray()) if (!g.dead && g.transform.parentT is null && !g.keep) DestroyNow(g);
             destroyQueue.RemoveAll(d => !Object.Alive(d.obj));
-            active = new Scene(name, sceneOrder.IndexOf(name));
+            active = new Scene(name);
             defer++;
             try { build(); } finally { defer--; }
             Flush();
-            SceneManager.RaiseLoaded(active);
-            var ops = asyncOps.ToArray(); asyncOps.Clear();
-            foreach (var op in ops) op.Finish();
         }
         internal static Object LoadAsset(string path)
         {
@@ -420,17 +406,13 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
     public struct Scene
     {
         public string name { get; }
-        public int buildIndex { get; }
-        internal Scene(string name, int index) { this.name = name; buildIndex = index; }
+        internal Scene(string name) { this.name = name; }
     }
     public static class SceneManager
     {
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        internal static void RaiseLoaded(Scene s) => sceneLoaded?.Invoke(s, LoadSceneMode.Single);
         public static Scene GetActiveScene() => Engine.active;
         public static void LoadScene(string sceneName) => Engine.RequestScene(sceneName);
         public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.RequestScene(sceneName);

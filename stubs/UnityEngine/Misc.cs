@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public enum KeyCode
     {
         None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
@@ -19,22 +18,21 @@ namespace UnityEngine
         internal static readonly Queue<(Vector3 pos, string phase)> queue = new Queue<(Vector3, string)>();
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static Vector3 mouse, delta; static bool mHeld, mDown, mUp; static TouchPhase phase;
-        internal static void Clear() { queue.Clear(); pressed.Clear(); down.Clear(); held.Clear(); up.Clear(); mouse = delta = Vector3.zero; mHeld = mDown = mUp = false; }
+        static Vector3 mouse; static bool mHeld, mDown, mUp;
+        internal static void Clear() { queue.Clear(); pressed.Clear(); down.Clear(); held.Clear(); up.Clear(); mouse = Vector3.zero; mHeld = mDown = mUp = false; }
         internal static void NextFrame()
         {
             up.Clear(); up.UnionWith(held); held.Clear(); down.Clear();
             down.UnionWith(pressed); held.UnionWith(pressed); pressed.Clear();
-            mDown = mUp = false; delta = Vector3.zero;
+            mDown = mUp = false;
             if (queue.Count > 0)
             {
                 var (p, ph) = queue.Dequeue();
-                delta = p - mouse; mouse = p;
-                if (ph == "down") { mDown = mHeld = true; phase = TouchPhase.Began; }
-                else if (ph == "up") { mUp = true; mHeld = false; phase = TouchPhase.Ended; }
-                else { mHeld = true; phase = delta == Vector3.zero ? TouchPhase.Stationary : TouchPhase.Moved; }
+                mouse = p;
+                if (ph == "down") mDown = mHeld = true;
+                else if (ph == "up") { mUp = true; mHeld = false; }
+                else mHeld = true;
             }
-            else if (mHeld) phase = TouchPhase.Stationary;
         }
         public static Vector3 mousePosition => mouse;
         public static bool GetMouseButtonDown(int button) => button == 0 && mDown;
