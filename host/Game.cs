@@ -79,6 +79,8 @@ public static class Commands
     }
 
     // A player's tap, typing or menu button takes a frame: what it opened starts, what it destroyed goes.
+    static bool TakesNoTap(Button b) => b != null && (!b.interactable || !b.enabled);
+
     static string Frame(string output) { EngineHost.Step(); return output; }
 
     static GameObject Find(string name) => EngineHost.AllObjects.FirstOrDefault(o => o && o.name == name && o.activeInHierarchy);
@@ -91,7 +93,7 @@ public static class Commands
         var go = Find(name);
         if (go == null) return "no active object " + name + "\n";
         var button = go.GetComponent<Button>();
-        if (button != null && (!button.interactable || !button.enabled)) return name + " is not interactable\n";
+        if (TakesNoTap(button)) return name + " is not interactable\n";
         if (method == null && button != null) { button.onClick.Invoke(); return ""; }
         for (var t = go.transform; t != null; t = t.parent)
             foreach (var c in t.GetComponents<Component>())
@@ -132,8 +134,7 @@ public static class Commands
                 if (!string.IsNullOrEmpty(t.text)) s.Append(o.name).Append(": ").Append(t.text).Append('\n');
             var field = o.GetComponent<InputField>();
             if (field != null) s.Append(o.name).Append(": [").Append(field.text).Append("]\n");
-            var button = o.GetComponent<Button>();
-            if (button != null && (!button.interactable || !button.enabled)) s.Append(o.name).Append(": (not interactable)\n");
+            if (TakesNoTap(o.GetComponent<Button>())) s.Append(o.name).Append(": (not interactable)\n");
         }
         foreach (var g in EngineHost.GuiDrawn) s.Append("gui: ").Append(g).Append('\n');
         return s.ToString();
