@@ -108,10 +108,13 @@ public class MapAndHoleTests
         Assert.Equal(toHole, Cam.lookDirection, new VecEq());
         Assert.InRange(Ball.transform.position.z, 2.5f, 3.5f);  // power 4.5 rolls 3 of the 5.
 
-        // Chip shot: the chip booster, then the chip button twice: one booster spent, the ball lifts.
-        Run("tap ChipBooster", "tap ChipButton", "wait 0.5", "tap ChipButton", "wait 0.2");
+        // Chip shot: the chip booster, then the chip button twice: one booster spent, the ball lifts and lands.
+        Run("tap ChipBooster", "tap ChipButton", "wait 1", "tap ChipButton", "wait 0.3");
         Assert.Equal(9, StoreManager.instance.Boosters);
-        Assert.True(Ball.cachedRigidbody.velocity.y > 0);
+        Assert.True(Ball.transform.position.y > 0.6f);
+        Run("wait 6");
+        Assert.Equal(0.35f, Ball.transform.position.y, 3);      // back at rest on the ground
+        Assert.False(Ball.isShot);
     }
 
     [Fact]
@@ -205,6 +208,7 @@ public class MapAndHoleTests
         PlayerPrefs.SetInt("Boosters", 0);
         Run("tap ChipBooster");
         Assert.Contains("PopUpTitle: Out of Boosters", Run("show"));
+        Assert.Equal("ChipButton is not interactable\n", Run("tap ChipButton"));  // no chip face without the booster
         Run("wait 1");
         Assert.True(Shown("ShopWindow") && Shown("BoosterTab") && !Shown("PopUpWindow"));
     }
@@ -224,9 +228,11 @@ public class MapAndHoleTests
         Play("LevelOne", 3);                                   // teleporter at z 3 to z 8, jump pad at z 10, cup at 12
         Shoot(1.2f, 0.8f);
         Assert.True(Ball.transform.position.z > 8);
+        Run("wait 0.4");
+        Assert.True(Ball.transform.position.y > 0.6f);         // lifted by the jump pad
         Run("wait 3");
         Assert.True(Shown("FinishPanel"));
-        Assert.True(Ball.transform.position.y > 0.4f);         // lifted by the jump pad
+        Assert.Equal(0.35f, Ball.transform.position.y, 3);     // landed
 
         Run("tap FinishMenu", "wait 0.2");
         Play("LevelOne", 2);

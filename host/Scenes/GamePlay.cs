@@ -95,11 +95,16 @@ public static partial class Scenes
         var go = B.Obj("HitButton", parent);
         var button = go.AddComponent<AnimatedButton>();
         B.Text("HitButtonText", go, "Hit");
-        var hit = B.Add<HitButton>(go, "myAnimator", go.AddComponent<Animator>());
+        var animator = go.AddComponent<Animator>();
+        var hit = B.Add<HitButton>(go, "myAnimator", animator);
         hit.pBar = Enumerable.Range(0, 19).Select(i => new Texture2D(200, 40) { name = "PowerBar" + i }).ToArray();
         button.onClick.AddListener(() => hit.HitButtonPressed(false));
-        // The chip face of the same button (the animator shows it after the chip booster): no tap while the ball rolls.
-        B.Button("ChipButton", parent, "Chip Shot", () => { if (button.interactable) hit.HitButtonPressed(true); });
+        // The chip face of the same button: it takes a tap only while the animator shows it (last trigger
+        // "ShowChipButton", set through the chip booster) and the ball is at rest.
+        var chip = B.Button("ChipButton", parent, "Chip Shot", () => hit.HitButtonPressed(true));
+        var face = chip.AddComponent<ChipFace>();
+        (face.hitButton, face.animator) = (button, animator);
+        chip.GetComponent<Button>().interactable = false;
         var panel = B.Obj("BoostersPanel", parent);
         var kinds = new[] { BoostersInfo.BoosterType.chipBall, BoostersInfo.BoosterType.restart, BoostersInfo.BoosterType.speedBoost, BoostersInfo.BoosterType.stopBall };
         var buttons = kinds.Select((k, i) =>
@@ -111,6 +116,15 @@ public static partial class Scenes
         }).ToArray();
         B.Add<InGameBoostersPanel>(panelScript, "hitButton", button, "canvasGroup", panel.AddComponent<CanvasGroup>(), "boosterButtons", buttons);
         return hit;
+    }
+
+    // Keeps the chip face's button interactable in step with the hit button and its animator's last trigger.
+    class ChipFace : MonoBehaviour
+    {
+        public Button hitButton;
+        public Animator animator;
+
+        void Update() => GetComponent<Button>().interactable = hitButton.interactable && animator.lastTrigger == "ShowChipButton";
     }
 
     // A tutorial shown until its OK is tapped once.

@@ -36,10 +36,10 @@ public static partial class Scenes
         (4, new Vector3(0, 0.35f, 12), h =>
         {
             Piece<Teleporter>(h, "Teleporter", new Vector3(0, 0.35f, 3), new Vector3(1, 0.5f, 0.4f)).Teleporter_Out = Piece<Transform>(h, "TeleporterOut", new Vector3(0, 0.35f, 8));
-            Piece<JumpBooster>(h, "JumpPad", new Vector3(0, 0.35f, 10), new Vector3(1, 0.5f, 0.4f)).JumpSpeed = 3;
+            Piece<JumpBooster>(h, "JumpPad", new Vector3(0, 0.35f, 10), new Vector3(1, 0.5f, 0.4f)).JumpSpeed = 90;
         }),
         (2, new Vector3(0, 0.35f, 5), null),
-        (2, new Vector3(0, 0.35f, 7), h => Piece<JumpBooster>(h, "JumpPad", new Vector3(0, 0.35f, 4), new Vector3(1, 0.5f, 0.4f)).JumpSpeed = 3),
+        (2, new Vector3(0, 0.35f, 7), h => Piece<JumpBooster>(h, "JumpPad", new Vector3(0, 0.35f, 4), new Vector3(1, 0.5f, 0.4f)).JumpSpeed = 90),
         (2, new Vector3(0, 0.35f, 4), null),
         (3, new Vector3(0, 0.35f, 8), CameraZones),
         (3, new Vector3(0, 0.35f, 8), h =>
@@ -64,15 +64,15 @@ public static partial class Scenes
         return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
-    // A hole: Level with its par, a flat ground box (Default layer, which the ball's ground check casts
-    // against), the cup (TriggerControl) and out-of-bounds GameOverTriggers round the course.
+    // A hole: Level with its par, a flat solid ground box reaching under the walls (Default layer, which the
+    // ball's ground check casts against), the cup (TriggerControl) and out-of-bounds GameOverTriggers round the course.
     static GameObject Hole(string name, int par, Vector3 cup, Action<GameObject> extra)
     {
         var h = B.Obj(name);
         B.Add<Level>(h, "levName", name, "par", par);
         float length = cup.z + 2, width = Mathf.Abs(cup.x) + 1.5f;
-        var ground = Piece<BoxCollider>(h, "Ground", new Vector3(0, 0.2f, length / 2 - 1));
-        ground.size = new Vector3(2 * width, 0.1f, length + 2);
+        var ground = Piece<BoxCollider>(h, "Ground", new Vector3(0, 0.2f, length / 2 - 0.5f));
+        ground.size = new Vector3(2 * width + 2, 0.1f, length + 5);
         Piece<TriggerControl>(h, "Cup", cup, new Vector3(0.5f, 0.5f, 0.5f));
         foreach (var (at, size) in new[] { (new Vector3(-width - 0.5f, 0.5f, length / 2 - 1), new Vector3(1, 3, length + 4)), (new Vector3(width + 0.5f, 0.5f, length / 2 - 1), new Vector3(1, 3, length + 4)),
             (new Vector3(0, 0.5f, -2.5f), new Vector3(2 * width, 3, 1)), (new Vector3(0, 0.5f, length + 1.5f), new Vector3(2 * width, 3, 1)) })
@@ -125,7 +125,7 @@ public static partial class Scenes
         foreach (var p in pointers.Skip(1)) { p.transform.localEulerAngles = new Vector3(-90, 0, 0); Laser(p, 10); } // along the shot
         var ball = go.AddComponent<BallBehaviour>();
         var arrow = B.Add<BallArrow>(arrowGo, "arrowTypesObjects", pointers, "ball", ball);
-        B.Set(ball, "chipVector", new Vector3(0, 0.05f, 0));
+        B.Set(ball, "chipVector", new Vector3(0, 0.6f, 0));
         B.Set(ball, "speedBoosterPower", 3f);
         B.Set(ball, "ballArrow", arrow);
         B.Set(ball, "minShotPower", 0f);

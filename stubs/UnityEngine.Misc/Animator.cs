@@ -1,4 +1,5 @@
-// Stand-in for Unity's Animator and RuntimeAnimatorController: no animation runs, so playing a state or setting a trigger does nothing visible.
+// Stand-in for Unity's Animator and RuntimeAnimatorController: no animation runs, so playing a state does nothing visible;
+// the last trigger set is kept (the host shows a button's face by it).
 namespace UnityEngine
 {
     public class RuntimeAnimatorController : Object { }
@@ -6,8 +7,9 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public string lastTrigger { get; private set; }
 
         public void Play(string stateName) { }
-        public void SetTrigger(string name) { }
+        public void SetTrigger(string name) => lastTrigger = name;
     }
 }
