@@ -132,6 +132,8 @@ public class LevelLeaderboard : MonoBehaviour
         // Slots are indexed by leaderboard Position, so Position must stay below the array
         // lengths.
         _strokes[entry.Position].text = "Strokes: " + strokes;
+        _avatarHolders[entry.Position].SetActive(true);
+        _inviteHolders[entry.Position].SetActive(false);
 
         PlayFabManager.instance.GetOtherAcountInfo(entry.PlayFabId, _names[entry.Position], _avatars[entry.Position]);
     }

@@ -372,8 +372,8 @@ public class PlayFabManager : MonoBehaviour
             PlayerPrefs.DeleteKey("MaptoPFMap2");
             PlayerPrefs.DeleteKey("MaptoPFMap3");
             int starUpdate = PlayerPrefs.GetInt(LeaderboardInfo.GLOBAL_Stars_LEADERBOARD);
-            int hnoUpdate = PlayerPrefs.GetInt(LeaderboardInfo.GLOBAL_HNO_LEADERBOARD);
-            int threeUpdate = PlayerPrefs.GetInt(LeaderboardInfo.GLOBAL_Three_LEADERBOARD);
+            int hnoUpdate = PlayerPrefs.GetInt("GLOBAL_HNO_LEADERBOARD");
+            int threeUpdate = PlayerPrefs.GetInt("GLOBAL_Three_LEADERBOARD");
 
             Dictionary<string, int> userLevels = new Dictionary<string, int> { {
                     LeaderboardInfo.GLOBAL_Stars_LEADERBOARD, starUpdate}, {

@@ -44,7 +44,7 @@ public class ShopAccessory : MonoBehaviour
 
     private void UpdateInterectableState()
     {
-        if (UserInfo.AccessoriesString.Contains(shopId))
+        if (UserInfo.AccessoriesString.Split(',').Contains(shopId))
         {
             if (shopId.Contains(ShopInfo.buyBallSkinShopId))
             {

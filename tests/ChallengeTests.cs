@@ -15,13 +15,13 @@ public class ChallengeTests
     static string Text(string name) => Obj(name).GetComponent<Text>().text;
     static string Hole => Level.Instance.levName;
 
-    // A new player at the main menu, prefs as earlier play left them, then the challenge a menu button loads.
-    static void Challenge(string scene, params (string key, int value)[] prefs)
+    // A new player at the main menu, prefs as earlier play left them, then the challenge its menu button loads.
+    static void Challenge(string button, params (string key, int value)[] prefs)
     {
         Game.Start();
         Run("wait 3", "type NameInput Tester", "tap ConfirmButton", "wait 4");
         foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v);
-        Run("load " + scene, "wait 0.5");
+        Run("tap ChallengesButton", "tap " + button, "wait 0.5");
     }
 
     // Two taps on the hit button, `hold` seconds of power bar between (1 s rolls about 6, short shots stop short).
@@ -34,7 +34,7 @@ public class ChallengeTests
     [Fact]
     public void Job29_ThreeStar_StageInsidePar_MissAtPar_LifeSaver_Retry()
     {
-        Challenge("3Star_Challenge");
+        Challenge("ThreeStarButton");
         Assert.Equal(("One1", "3", "100"), (Hole, Text("Par"), Text("Prize")));
         Shoot(1);
         Assert.True(Shown("Flag1") && !Shown("Flag2"));
@@ -84,7 +84,7 @@ public class ChallengeTests
     [Fact]
     public void Job30_HoleInOne_StreakAndNextHole_MissLifeSaverOnce_ThenFail()
     {
-        Challenge("HNO_Challenge");
+        Challenge("HNOButton");
         Assert.Equal("Two1", Hole);
         Shoot(0.8f);                                           // in with the first shot
         Assert.Equal(("1", "1", "Two3"), (Text("Streak"), Text("Best"), Hole));
@@ -109,7 +109,7 @@ public class ChallengeTests
     public void StreakBestAndPrize_BestKeptUntilBeaten_PrizeClimbsByStage_KeepStarsBanksIt()
     {
         // Three-star: a stored best of 5 is kept and shown while the streak is below it.
-        Challenge("3Star_Challenge", ("GLOBAL_Three_LEADERBOARD", 5));
+        Challenge("ThreeStarButton", ("GLOBAL_Three_LEADERBOARD", 5));
         Stage(1, 1, 1.4f);
         Run("tap KeepGoing", "wait 2.5");
         Stage(1.2f, 1.6f, 1.4f);

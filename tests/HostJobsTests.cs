@@ -98,12 +98,18 @@ public class HostJobsTests
     public void Job05_Facebook_LogsIn_LinksPlayFab_SharesAndLogsOut()
     {
         Game.Start();
+        PlayerPrefs.SetInt("GLOBAL_HNO_LEADERBOARD", 4); // local bests, pushed once at the link
+        PlayerPrefs.SetInt("GLOBAL_Three_LEADERBOARD", 2);
         Run("wait 3", "tap FacebookButton", "wait 0.2");
         Assert.Contains("PopUpTitle: Log In Complete!", Show);
         Run("tap OkButton", "wait 3");
         Assert.Contains("ProfileName: Sam", Show);
         Assert.Equal((1, 1), (Pref("FBLinkedAccount"), Pref("LinkedAccount")));
         Assert.True(PlayFabClientAPI.IsClientLoggedIn());
+        Run("tap GUIMainMenu LeaderBoardOpen HNO", "wait 0.1", "tap LeaderboardPanel LoadGlobalLeaderboard", "wait 0.1");
+        Assert.Contains("Row1Name: Sam\nRow1Value: 4", Show);
+        Run("tap GUIMainMenu LeaderBoardOpen Three", "wait 0.1", "tap LeaderboardPanel LoadGlobalLeaderboard", "wait 0.1");
+        Assert.Contains("Row1Name: Sam\nRow1Value: 2", Show);
         Run("tap LevelProgress LoginToFacebook", "wait 0.2");
         Assert.Contains("PopUpTitle: Share Complete!", Show);
         Run("tap OkButton", "tap FacebookController Logout");
@@ -124,8 +130,10 @@ public class HostJobsTests
         Assert.Contains("StarText: 50100", Show); // once only
         Run("tap GUIMainMenu CallLaserShop");
         Assert.Contains("com.gm.laser1: 1500 Stars", Show);
-        Run("tap GUIMainMenu playButton");
+        Assert.DoesNotContain("LevelOneStars", Show); // the courses wait for Play
+        Run("tap PlayButton");
         Assert.Equal(MatchInfo.ModeType.SinglePlayer, MatchInfo.LastModeType);
+        Assert.Contains("LevelOneStars: 0/243", Show);
     }
 
     [Fact]
@@ -134,7 +142,7 @@ public class HostJobsTests
         Game.Start();
         PlayerPrefs.SetInt("LevelTwo.001.StarsCount", 3);
         PlayerPrefs.SetInt("LevelTwo.002.StarsCount", 2);
-        Run("wait 3", "type NameInput Bob", "tap ConfirmButton", "wait 3");
+        Run("wait 3", "type NameInput Bob", "tap ConfirmButton", "wait 3", "tap PlayButton");
         Assert.Contains("LevelTwoStars: 5/243", Show);
         Assert.Contains("LevelOneStars: 0/243", Show);
         Run("tap LevelTwo LoadLevel", "wait 0.1");
@@ -222,6 +230,9 @@ public class HostJobsTests
         Run("tap com.gm.ball3");
         Assert.Contains("com.gm.ball3: In Use", Show);
         Assert.Contains("com.gm.ball3", PlayerPrefs.GetString("accessoriesString"));
+        PlayerPrefs.SetInt("Stars", 1001);
+        Run("tap com.gm.ball12");
+        Assert.Contains("com.gm.ball1: 1000 Stars", Show); // owning ball12 is not owning ball1
     }
 
     [Fact]
@@ -257,8 +268,11 @@ public class HostJobsTests
     public void Job15_MasterAdListener_DoesWhatTheAdZoneSays()
     {
         FirstRun();
-        CloseAd("wheelspin");
+        Run("tap SpinButton", "wait 0.1"); // the video watched: the wheel's prize, shown
         Assert.Contains(Pref("Stars") - 100, new[] { 10, 25, 50, 100 });
+        Assert.Contains("StarText: " + Pref("Stars"), Show);
+        Run("tap SpinButton");
+        Assert.Contains("PopUpTitle: Sorry, No Videos!", Show);
         int stars = Pref("Stars");
         CloseAd("freestars");
         CloseAd("freeboosters");
@@ -332,7 +346,7 @@ public class HostJobsTests
         PlayFabServerAPI.GrantItemsToUsers(new PlayFab.ServerModels.GrantItemsToUsersRequest { ItemGrants = new List<PlayFab.ServerModels.ItemGrant> { new PlayFab.ServerModels.ItemGrant { PlayFabId = id, ItemId = "com.gm.ball2" } } }, r => { }, null);
         PlayerPrefs.SetInt("LinkedAccount", 1);
         PlayerPrefs.SetInt("hasUpgraded", 1);
-        Run("wait 5");
+        Run("wait 5", "tap PlayButton");
         Assert.Equal(("Ann", 40, 2), (PlayerPrefs.GetString("PlayerUserName"), Pref("TotalStars"), Pref("LevelOne.003.StarsCount")));
         Assert.Contains("com.gm.ball2", UserInfo.AccessoriesString);
         Assert.Contains("LevelOneStars: 2/243", Show);

@@ -24,7 +24,7 @@ public class MapAndHoleTests
 
     // From the menu: the course's map, then the level's load screen and its hole.
     static string Play(string course = "LevelOne", int level = 1) =>
-        Run("tap GUIMainMenu playButton", $"tap {course} LoadLevel", "wait 0.5", $"tap Level{level}", "tap PlayButton", "wait 0.5");
+        Run("tap PlayButton", $"tap {course} LoadLevel", "wait 0.5", $"tap Level{level}", "tap PlayButton", "wait 0.5");
 
     // Two taps on the hit button, the second after `hold` seconds of power bar (9 a second up to 18).
     static string Shoot(float hold, float roll = 6) => Run("tap HitButton", $"wait {hold}", "tap HitButton", $"wait {roll}");
@@ -35,7 +35,7 @@ public class MapAndHoleTests
     public void Job18_Map_StarsLocksAndTheLoadScreen()
     {
         Menu(("LevelOne.001.StarsCount", 2), ("v1ballskin", 4), ("v1aimpointer", 1));
-        var shown = Run("tap GUIMainMenu playButton", "tap LevelOne LoadLevel", "wait 0.5", "show");
+        var shown = Run("tap PlayButton", "tap LevelOne LoadLevel", "wait 0.5", "show");
         Assert.Contains("Level1Star2: *", shown);
         Assert.DoesNotContain("Level1Star3", shown);
         Assert.Equal("LevelOne is not interactable\n", Run("tap LevelOne"));
@@ -55,7 +55,7 @@ public class MapAndHoleTests
 
         // No lives left: the level's tap opens the lives shop instead.
         PlayerPrefs.SetInt("Lives", 0);
-        Run("tap QuitButton", "wait 0.5", "tap LevelTwo LoadLevel", "wait 0.5", "tap Level1");
+        Run("tap QuitButton", "wait 0.5", "tap PlayButton", "tap LevelTwo LoadLevel", "wait 0.5", "tap Level1");
         Assert.False(Shown("LoadScreen"));
         Assert.True(Shown("ShopWindow") && Shown("LivesTab"));
     }
@@ -64,7 +64,7 @@ public class MapAndHoleTests
     public void Job19_LevelLeaderboard_FriendsStrokesWhenLoggedIn_ElseInvites()
     {
         Menu();
-        Run("tap GUIMainMenu playButton", "tap LevelOne LoadLevel", "wait 0.5", "tap Level1");
+        Run("tap PlayButton", "tap LevelOne LoadLevel", "wait 0.5", "tap Level1");
         Assert.Contains("Invite1Text: Invite", Run("show"));     // not logged in to Facebook: invites
         Run("tap Invite1", "wait 0.5", "tap OkButton", "wait 1", "tap Level1", "tap PlayButton", "wait 0.5"); // signed in, the map reloads
         Assert.True(FacebookController.Instance.IsLoggedIn);
@@ -73,8 +73,10 @@ public class MapAndHoleTests
         Assert.Contains("Strokes1: Strokes: 1\nFriendName1: Sam", board);
         Assert.DoesNotContain("Invite1Text", board);
 
-        Run("tap NextButton", "wait 0.5", "tap Level1", "wait 0.5");
-        Assert.Contains("Strokes1: Strokes: 1", Run("show"));   // the map's board for that level
+        Run("tap NextButton", "wait 0.5", "tap Level2", "wait 0.5", "tap LoadScreenClose", "tap Level1", "wait 0.5");
+        board = Run("show");                                   // after an unscored level's invites
+        Assert.Contains("Strokes1: Strokes: 1", board);        // the map's board for that level
+        Assert.DoesNotContain("Invite1Text", board);
     }
 
     [Fact]
@@ -352,7 +354,7 @@ public class MapAndHoleTests
     public void Rules_ALevelOpensWhenTheOneBeforeHasAStar()
     {
         Menu(("LevelFour.002.StarsCount", 1));
-        Run("tap GUIMainMenu playButton", "tap LevelFour LoadLevel", "wait 0.5");
+        Run("tap PlayButton", "tap LevelFour LoadLevel", "wait 0.5");
         var locked = Object.FindObjectsOfType<MapLevelUi>().OrderBy(l => l.Number).Select(l => l.IsLocked).ToArray();
         Assert.Equal(new[] { false, true, false }, locked);
         Assert.Equal("JellyButtonIdle", Obj("Level3").GetComponent<Animator>().runtimeAnimatorController.name);

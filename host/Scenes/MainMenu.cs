@@ -1,28 +1,37 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
     static readonly string[] Courses = { "LevelOne", "LevelTwo", "LevelThree", "LevelFour" };
 
-    // MainMenu: the menu, the four courses, settings, player level, shop, free stuff, leaderboards,
-    // the fortune wheel and the change-name window.
+    // MainMenu: the menu, the four courses and the two challenges behind their buttons, settings,
+    // player level, shop, free stuff, leaderboards, the fortune wheel and the change-name window.
     static void MainMenu()
     {
         var menu = B.Obj("GUIMainMenu");
         var shop = Shop(null);
         var board = LeaderboardPanel();
-        B.Add<GUIMainMenu>(menu, "ShopWindow", shop, "starText", B.Text("StarText", menu),
+        var gui = B.Add<GUIMainMenu>(menu, "ShopWindow", shop, "starText", B.Text("StarText", menu),
             "crossPromoBadge", B.Text("CrossPromoBadge", menu), "leaderPanel", board,
             "closeMainAnimation", B.Obj("CenterPanel", menu).AddComponent<Animator>());
-        foreach (var c in Courses) { var course = B.Obj(c); B.Add<LevelToLoad>(course, "levelName", c, "totalStarsText", B.Text(c + "Stars", course)); }
+        // The menu's animator hides the courses and the challenges until their button is pressed.
+        var courses = B.Obj("CoursePanel", menu, false);
+        B.Button("PlayButton", menu, "Play", () => { gui.playButton(); courses.SetActive(true); });
+        foreach (var c in Courses) { var course = B.Obj(c, courses); B.Add<LevelToLoad>(course, "levelName", c, "totalStarsText", B.Text(c + "Stars", course)); }
+        var challenges = B.Obj("ChallengePanel", menu, false);
+        B.Button("ChallengesButton", menu, "Challenges", () => { gui.playChallenges(); challenges.SetActive(true); });
+        B.Button("ThreeStarButton", challenges, "Three Star", () => SceneManager.LoadScene("3Star_Challenge"));
+        B.Button("HNOButton", challenges, "Hole 'N One", () => SceneManager.LoadScene("HNO_Challenge"));
         Settings();
         LevelProgress();
         B.Add<FreeStuffPanel>(B.Obj("FreeStuffPanel"));
         B.Add<PlayfabServerManager>(B.Obj("PlayfabServerManager"));
-        B.Add<FortuneWheelManager>(B.Obj("FortuneWheel"), "prizes", new[] { 10, 25, 50, 100 });
+        var wheel = B.Add<FortuneWheelManager>(B.Obj("FortuneWheel"), "prizes", new[] { 10, 25, 50, 100 });
+        B.Button("SpinButton", wheel.gameObject, "Spin", wheel.SpinWheel);
         var rename = NameWindow("ChangeNameWindow", null, "ChangeNameButton", "Change Name", w => w.ChangeNamePressed());
         rename.SetActive(false);
         B.Button("EditNameButton", menu, "Edit Name", () => rename.SetActive(true));
