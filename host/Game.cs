@@ -13,12 +13,13 @@ public static class Game
 {
     static List<(FieldInfo field, object value)> statics;
 
-    public static void Start(string prefsPath = null)
+    public static void Start(string prefsPath = null, string serverPath = null)
     {
         EngineHost.Reset();
         ResetStatics();
         Scenes.Register();
         EngineHost.PlayerPrefsPath = prefsPath;
+        PlayFab.PlayFabStandIn.Open(serverPath);
         EngineHost.LoadScene("Boot");
     }
 

@@ -9,16 +9,18 @@ using Xunit;
 
 // Jobs 1 to 17 played through the host: a fresh world, the host's scenes, the commands a player types.
 [Collection("engine")]
-public class HostJobsTests
+public class HostJobsTests : System.IDisposable
 {
+    public void Dispose() => StoreStandIn.ForgetPaid(); // what a test paid for stays with its own worlds
+
     static string Run(params string[] lines) => string.Concat(lines.Select(Commands.Execute));
     static string Show => Commands.Show();
     static int Pref(string key) => PlayerPrefs.GetInt(key);
 
     // A new install: boot, the name typed and confirmed, the main menu.
-    static void FirstRun(string name = "Bob")
+    static void FirstRun(string name = "Bob", string server = null)
     {
-        Game.Start();
+        Game.Start(null, server);
         Run("wait 3", "type NameInput " + name, "tap ConfirmButton", "wait 3");
         Assert.StartsWith("scene: MainMenu", Show);
     }
@@ -322,20 +324,30 @@ public class HostJobsTests
     [Fact]
     public void ReturningPlayer_PullsNameStatisticsInventoryAndLevelStars_FromPlayFab()
     {
-        Game.Start();
-        string id = null;
-        PlayFabClientAPI.LoginWithAndroidDeviceID(new LoginWithAndroidDeviceIDRequest { AndroidDeviceId = SystemInfo.deviceUniqueIdentifier, CreateAccount = true }, r => id = r.PlayFabId, null);
+        var server = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+        FirstRun("Ann", server);
+        PlayerPrefs.SetInt("Stars", 2000);
+        Run("tap GUIMainMenu CallLaserShop", "tap Shop ballButton", "tap com.gm.ball2");
+        PlayFabManager.UpdateUserStatistics(new Dictionary<string, int> { ["TotalStars"] = 40 });
+        PlayFabManager.UpdateUserData(new Dictionary<string, string> { ["LevelOne_3"] = "2" });
         Run("wait 0.1");
-        PlayFabClientAPI.UpdateUserTitleDisplayName(new UpdateUserTitleDisplayNameRequest { DisplayName = "Ann" }, r => { }, null);
-        PlayFabClientAPI.UpdatePlayerStatistics(new UpdatePlayerStatisticsRequest { Statistics = new List<StatisticUpdate> { new StatisticUpdate { StatisticName = "TotalStars", Value = 40 } } }, r => { }, null);
-        PlayFabClientAPI.UpdateUserData(new UpdateUserDataRequest { Data = new Dictionary<string, string> { ["LevelOne_3"] = "2" } }, r => { }, null);
-        PlayFabServerAPI.GrantItemsToUsers(new PlayFab.ServerModels.GrantItemsToUsersRequest { ItemGrants = new List<PlayFab.ServerModels.ItemGrant> { new PlayFab.ServerModels.ItemGrant { PlayFabId = id, ItemId = "com.gm.ball2" } } }, r => { }, null);
-        PlayerPrefs.SetInt("LinkedAccount", 1);
-        PlayerPrefs.SetInt("hasUpgraded", 1);
-        Run("wait 5");
+        FirstRun("Ann", server); // a reinstall: fresh prefs, the same device and title
+        System.IO.File.Delete(server);
         Assert.Equal(("Ann", 40, 2), (PlayerPrefs.GetString("PlayerUserName"), Pref("TotalStars"), Pref("LevelOne.003.StarsCount")));
         Assert.Contains("com.gm.ball2", UserInfo.AccessoriesString);
         Assert.Contains("LevelOneStars: 2/243", Show);
+    }
+
+    [Fact]
+    public void Restore_APaidNoAds_IsHandedBackToTheNextWorld_WithFreshPrefs()
+    {
+        FirstRun();
+        StoreStandIn.PayPurchases = true;
+        Run("tap GUIMainMenu CallLaserShop", "tap Shop starButton", "tap com.retro.noads", "wait 0.1");
+        Assert.Contains("PopUpTitle: No More Ads!", Show);
+        Game.Start();
+        Run("wait 3");
+        Assert.Equal((1, 0), (Pref("noAds"), Pref("RestoreNum")));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): one local account, login and a few Graph paths, answered on a later frame.
+// The login is kept with the device's data (PlayerPrefs) until a logout, as the SDK keeps its token on the device.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,6 +54,7 @@ namespace Facebook.Unity
     public static class FB
     {
         static int photoCount;
+        const string SavedLogin = "FacebookStandIn.UserId";
         static FB() { EngineHost.WorldReset += () => { IsInitialized = false; AccessToken.CurrentAccessToken = null; photoCount = 0; }; }
 
         public static bool IsInitialized { get; private set; }
@@ -60,7 +62,12 @@ namespace Facebook.Unity
 
         public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
         {
-            EngineHost.Later(() => { IsInitialized = true; onInitComplete?.Invoke(); });
+            EngineHost.Later(() =>
+            {
+                IsInitialized = true;
+                if (PlayerPrefs.HasKey(SavedLogin)) AccessToken.CurrentAccessToken = new AccessToken(PlayerPrefs.GetString(SavedLogin));
+                onInitComplete?.Invoke();
+            });
         }
 
         public static void ActivateApp() => Debug.Log("[Facebook] app activated");
@@ -71,6 +78,7 @@ namespace Facebook.Unity
             {
                 if (!IsInitialized) { callback?.Invoke(Result.Fail("FB.Init() has not been called")); return; }
                 var token = AccessToken.CurrentAccessToken = new AccessToken(LocalAccount.Id);
+                PlayerPrefs.SetString(SavedLogin, token.UserId);
                 Debug.Log("[Facebook] logged in as " + LocalAccount.Id);
                 var result = Result.Json(new Dictionary<string, object> { ["user_id"] = token.UserId, ["access_token"] = token.TokenString, ["permissions"] = string.Join(",", permissions ?? Enumerable.Empty<string>()) });
                 result.AccessToken = token;
@@ -78,7 +86,7 @@ namespace Facebook.Unity
             });
         }
 
-        public static void LogOut() { AccessToken.CurrentAccessToken = null; Debug.Log("[Facebook] logged out"); }
+        public static void LogOut() { AccessToken.CurrentAccessToken = null; PlayerPrefs.DeleteKey(SavedLogin); Debug.Log("[Facebook] logged out"); }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, WWWForm formData = null)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the PlayFab SDK's client API: sign-in and the player's calls against the in-memory title, answered on a later frame.
+// Stand-in for the PlayFab SDK's client API: sign-in and the player's calls against the title, answered on a later frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;

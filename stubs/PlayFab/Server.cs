@@ -1,4 +1,4 @@
-// Stand-in for the PlayFab title's backend and server API: players kept in memory, answers on a later frame.
+// Stand-in for the PlayFab title's backend and server API: players kept in the file the host names (else in memory), answers on a later frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,22 +11,44 @@ namespace PlayFab
     class Player
     {
         public string Id, DisplayName, FacebookId;
-        public readonly Dictionary<string, int> Stats = new Dictionary<string, int>();
-        public readonly Dictionary<string, UserDataRecord> Data = new Dictionary<string, UserDataRecord>();
-        public readonly List<ItemInstance> Inventory = new List<ItemInstance>();
+        public Dictionary<string, int> Stats = new Dictionary<string, int>();
+        public Dictionary<string, UserDataRecord> Data = new Dictionary<string, UserDataRecord>();
+        public List<ItemInstance> Inventory = new List<ItemInstance>();
     }
+
+    // The title as its file holds it: the players, each login key with its player's id, the last id given.
+    class TitleFile { public List<Player> Players; public Dictionary<string, string> Logins; public long Ids; }
 
     class PlayFabFailure : Exception { public PlayFabFailure(string message) : base(message) { } }
 
-    // The in-memory title. Tests and the host may add other players so leaderboards show more than one row.
+    // The title: read from the file that Open names and written back after each answer; in memory when none is named.
+    // Tests may add other players so leaderboards show more than one row.
     public static class PlayFabStandIn
     {
         internal static readonly List<Player> Players = new List<Player>();
         internal static readonly Dictionary<string, Player> Logins = new Dictionary<string, Player>(); // "android:ID", "ios:ID", "custom:ID", "facebook:FBID"
         internal static Player Current;
         static long ids;
+        static string path;
+        static readonly System.Text.Json.JsonSerializerOptions json = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
 
-        static PlayFabStandIn() { EngineHost.WorldReset += () => { Players.Clear(); Logins.Clear(); Current = null; }; }
+        static PlayFabStandIn() { EngineHost.WorldReset += () => { Players.Clear(); Logins.Clear(); Current = null; ids = 0; path = null; }; }
+
+        public static void Open(string file)
+        {
+            path = file;
+            if (file == null || !System.IO.File.Exists(file)) return;
+            var title = System.Text.Json.JsonSerializer.Deserialize<TitleFile>(System.IO.File.ReadAllText(file), json);
+            Players.AddRange(title.Players);
+            foreach (var l in title.Logins) Logins[l.Key] = Find(l.Value);
+            ids = title.Ids;
+        }
+
+        static void Save()
+        {
+            if (path != null)
+                System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(new TitleFile { Players = Players, Logins = Logins.ToDictionary(l => l.Key, l => l.Value.Id), Ids = ids }, json));
+        }
 
         public static string AddPlayer(string displayName, string facebookId, Dictionary<string, int> stats)
         {
@@ -34,6 +56,7 @@ namespace PlayFab
             p.DisplayName = displayName;
             if (facebookId != null) Logins["facebook:" + facebookId] = p;
             foreach (var s in stats ?? new Dictionary<string, int>()) p.Stats[s.Key] = s.Value;
+            Save();
             return p.Id;
         }
 
@@ -68,6 +91,7 @@ namespace PlayFab
                     if (failed != null) failed(error); else Debug.Log("PlayFab error " + error.GenerateErrorReport());
                     return;
                 }
+                Save();
                 done?.Invoke(result);
             });
         }

@@ -2,6 +2,8 @@
 // Billing rule: every purchase ends in OnPurchaseFailed (PaymentDeclined) on a later frame. Only a test's own call
 // may set StoreStandIn.PayPurchases = true; then a purchase gets a receipt and ProcessPurchase on a later frame.
 // Nothing in src/ or host/ may set it; it goes back to false on EngineHost.WorldReset.
+// The store keeps the ids of the paid non-consumables across a world reset (as an account does) and hands each
+// to ProcessPurchase after initialisation and on RestoreTransactions; ForgetPaid is a test's own call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +14,8 @@ namespace UnityEngine.Purchasing
     {
         static StoreStandIn() => EngineHost.WorldReset += () => PayPurchases = false;
         public static bool PayPurchases;
+        internal static readonly HashSet<string> Paid = new HashSet<string>();
+        public static void ForgetPaid() => Paid.Clear();
     }
 
     public enum ProductType { Consumable, NonConsumable, Subscription }
@@ -121,7 +125,7 @@ namespace UnityEngine.Purchasing
             EngineHost.Later(() =>
             {
                 if (products.Length == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                else { var store = new StandInStore(listener, new ProductCollection(products)); listener.OnInitialized(store, store); }
+                else { var store = new StandInStore(listener, new ProductCollection(products)); listener.OnInitialized(store, store); store.Restore(); }
             });
         }
     }
@@ -146,12 +150,19 @@ namespace UnityEngine.Purchasing
                 {
                     product.transactionID = "standin." + ++transactions;
                     product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"" + product.definition.id + "\"}";
+                    if (product.definition.type == ProductType.NonConsumable) StoreStandIn.Paid.Add(product.definition.id);
                     listener.ProcessPurchase(new PurchaseEventArgs(product));
                 }
             });
         }
 
+        internal void Restore()
+        {
+            foreach (var product in products.all.Where(p => StoreStandIn.Paid.Contains(p.definition.id)))
+                listener.ProcessPurchase(new PurchaseEventArgs(product));
+        }
+
         public T GetExtension<T>() where T : IStoreExtension => (T)(object)this;
-        public void RestoreTransactions(Action<bool> callback) => EngineHost.Later(() => callback(true));   // nothing was bought here before
+        public void RestoreTransactions(Action<bool> callback) => EngineHost.Later(() => { Restore(); callback(true); });
     }
 }

@@ -75,7 +75,7 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier => "5f2a9c1e7b3d4e6f8a0b1c2d3e4f5a6b";
+        public static string deviceUniqueIdentifier { get; set; } = "5f2a9c1e7b3d4e6f8a0b1c2d3e4f5a6b"; // the host sets it from GOLF_DEVICE
         public static string operatingSystem => "Android OS 10 / API-29";
         public static string deviceModel => "StandIn Phone";
     }
