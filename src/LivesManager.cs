@@ -26,15 +26,13 @@ public class LivesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// True only inside the two hours after getUnlimitedLives; a start time in the future (a clock
-    /// turned back) does not count.
+    /// True only inside the two hours after getUnlimitedLives.
     /// </summary>
     bool HasUnlimitedLives()
     {
         long start;
         if (!long.TryParse(PlayerPrefs.GetString(UnlimitedStartKey), out start)) return false;
-        long elapsed = DateTime.UtcNow.Ticks - start;
-        return elapsed >= 0 && elapsed < UnlimitedPeriod.Ticks;
+        return DateTime.UtcNow.Ticks - start < UnlimitedPeriod.Ticks;
     }
 
     bool LivesAreFree()

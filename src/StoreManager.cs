@@ -24,12 +24,9 @@ public class StoreManager : MonoBehaviour
         Debug.Log("Credited " + amount + " " + currency);
     }
 
-    /// <summary>
-    /// A debit never takes a balance below zero: 30 stars debited by 50 leaves 0.
-    /// </summary>
     public void DebitBalance(string currency, int amount)
     {
-        PlayerPrefs.SetInt(currency, Mathf.Max(0, PlayerPrefs.GetInt(currency) - amount));
+        PlayerPrefs.SetInt(currency, PlayerPrefs.GetInt(currency) - amount);
         Debug.Log("Debited " + amount + " " + currency);
     }
 

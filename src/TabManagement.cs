@@ -18,15 +18,30 @@ public class TabManagement : MonoBehaviour
         instance = this;
     }
 
-    public void starButton() { ShowTab(starTab); }
+    public void starButton()
+    {
+        ShowTab(starTab);
+    }
 
-    public void boosterButton() { ShowTab(boosterTab); }
+    public void boosterButton()
+    {
+        ShowTab(boosterTab);
+    }
 
-    public void LivesButton() { ShowTab(livesTab); }
+    public void LivesButton()
+    {
+        ShowTab(livesTab);
+    }
 
-    public void LazerButton() { ShowTab(laserTab); }
+    public void LazerButton()
+    {
+        ShowTab(laserTab);
+    }
 
-    public void ballButton() { ShowTab(ballTab); }
+    public void ballButton()
+    {
+        ShowTab(ballTab);
+    }
 
     void ShowTab(GameObject tab)
     {

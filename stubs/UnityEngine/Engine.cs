@@ -106,7 +106,7 @@ namespace UnityEngine
         {
             bool any = false;
             foreach (var g in gos.Where(x => x.activeInHierarchy)) foreach (var c in g.comps.ToArray()) if (!c.dead && !(c is Transform)) any |= Message(c, name, arg, arg is not null);
-            if (!any && opt == SendMessageOptions.RequireReceiver && gos.Length > 0) Debug.LogError($"SendMessage {name} has no receiver!");
+            if (!any && opt == SendMessageOptions.RequireReceiver && gos.Length > 0) Debug.LogError($"no script here takes the message {name}");
         }
 
         // ---- lifecycle
@@ -138,7 +138,7 @@ namespace UnityEngine
         {
             if (!Object.Alive(o)) return;
             if (o is GameObject g) { Teardown(g); g.transform.parentT?.kids.Remove(g.transform); }
-            else if (o is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+            else if (o is Transform) Debug.LogError("a transform goes only with its object");
             else if (o is Component c) { Kill(c); c.go.comps.Remove(c); }
             else o.dead = true;
         }
@@ -161,7 +161,7 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
         {
             if (routine is null) return null;
-            if (!mb.go.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{mb.name}' is inactive!"); return null; }
+            if (!mb.go.activeInHierarchy) { Debug.LogError($"{mb.name} is inactive: no coroutine starts on it"); return null; }
             var co = new Coroutine { owner = mb };
             co.stack.Push(routine); coroutines.Add(co);
             Advance(co);
@@ -253,7 +253,7 @@ namespace UnityEngine
         internal static AsyncOperation RequestScene(string name) { pendingScene = name; return new AsyncOperation(); }
         internal static void SwitchScene(string name)
         {
-            if (!scenes.TryGetValue(name, out var build)) { Debug.LogError($"Scene '{name}' couldn't be loaded because it has not been added to the build settings."); return; }
+            if (!scenes.TryGetValue(name, out var build)) { Debug.LogError($"no scene named {name}"); return; }
             foreach (var g in objects.ToArray()) if (!g.dead && g.transform.parentT is null && !g.keep) DestroyNow(g);
             destroyQueue.RemoveAll(d => !Object.Alive(d.obj));
             active = new Scene(name);
@@ -277,7 +277,7 @@ namespace UnityEngine
         // ---- Instantiate: deep copy of the hierarchy, references inside it remapped to the copy
         internal static Object Clone(Object original, Transform parent, bool worldStays, bool placed, Vector3 pos, Quaternion rot)
         {
-            if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (!Object.Alive(original)) throw new ArgumentException("nothing to copy");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             if (original is not GameObject && original is not Component)
             {

@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             "up" => KeyCode.UpArrow, "down" => KeyCode.DownArrow, "left" => KeyCode.LeftArrow, "right" => KeyCode.RightArrow, "enter" => KeyCode.Return,
             _ when n.Length == 1 && char.IsDigit(n[0]) => KeyCode.Alpha0 + (n[0] - '0'),
-            _ => Enum.TryParse<KeyCode>(n, true, out var k) ? k : throw new ArgumentException($"Input Key named: {n} is unknown")
+            _ => Enum.TryParse<KeyCode>(n, true, out var k) ? k : throw new ArgumentException("no key named " + n)
         };
     }
 

@@ -26,7 +26,7 @@ namespace UnityEngine
         {
             var go = target is Component c ? c.gameObject : target as GameObject;
             if (go is null) return;
-            if (go.transform.parent != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+            if (go.transform.parent != null) Debug.LogWarning(go.name + " is not a root object: it is not kept");
             else go.keep = true;
         }
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false, false, default, default);
