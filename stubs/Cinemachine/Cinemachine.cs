@@ -8,10 +8,9 @@ namespace Cinemachine
     [Serializable]
     public struct CinemachineBlendDefinition
     {
-        public enum Style { Cut, EaseInOut, EaseIn, EaseOut, HardIn, HardOut, Linear }
-        public Style m_Style;
+        public enum Style { Cut, EaseInOut }
         public float m_Time;
-        public CinemachineBlendDefinition(Style style, float time) { m_Style = style; m_Time = time; }
+        public CinemachineBlendDefinition(Style style, float time) { m_Time = time; }
     }
 
     public class CinemachineBlenderSettings : ScriptableObject

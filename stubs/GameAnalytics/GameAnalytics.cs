@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace GameAnalyticsSDK
 {
-    public enum GAProgressionStatus { Undefined, Start, Complete, Fail }
+    public enum GAProgressionStatus { Complete, Fail }
 
     public static class GameAnalytics
     {

@@ -1,7 +1,7 @@
 // Stand-in for NiceVibrations (MoreMountains.NiceVibrations): there is no device to vibrate, so haptics do nothing.
 namespace MoreMountains.NiceVibrations
 {
-    public enum HapticTypes { Selection, Success, Warning, Failure, LightImpact, MediumImpact, HeavyImpact }
+    public enum HapticTypes { LightImpact }
 
     public static class MMVibrationManager
     {

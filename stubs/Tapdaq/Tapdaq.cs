@@ -7,8 +7,8 @@ namespace Tapdaq
 {
     public class TDAdEvent
     {
-        public string adType, message, tag;
-        public TDAdEvent(string adType, string message, string tag) { this.adType = adType; this.message = message; this.tag = tag; }
+        public string tag;
+        public TDAdEvent(string tag) { this.tag = tag; }
     }
 
     public static class TDCallbacks
@@ -42,14 +42,14 @@ namespace Tapdaq
         {
             if (!initialised) { Debug.Log("[Tapdaq] not initialised, cannot load " + type + " " + tag); return; }
             ready.Add((type, tag));
-            EngineHost.Later(() => TDCallbacks.Available(new TDAdEvent(type, "loaded", tag)));
+            EngineHost.Later(() => TDCallbacks.Available(new TDAdEvent(tag)));
         }
 
         static void Show(string type, string tag)
         {
             if (!ready.Remove((type, tag))) { Debug.Log("[Tapdaq] no " + type + " ready for " + tag); return; }
             Debug.Log("[Tapdaq] showing " + type + " " + tag);
-            EngineHost.Later(() => TDCallbacks.Closed(new TDAdEvent(type, "closed", tag)));
+            EngineHost.Later(() => TDCallbacks.Closed(new TDAdEvent(tag)));
         }
     }
 }

@@ -1,11 +1,10 @@
-// Stand-in for Unity's Renderer and LineRenderer: nothing is drawn; the line's points are kept.
+// Stand-in for Unity's Renderer and LineRenderer: nothing is drawn.
 namespace UnityEngine
 {
     public class Renderer : Component { }
 
     public class LineRenderer : Renderer
     {
-        Vector3[] points = new Vector3[2];
-        public void SetPosition(int index, Vector3 position) => points[index] = position;
+        public void SetPosition(int index, Vector3 position) { }
     }
 }

@@ -1,10 +1,10 @@
-// Stand-in for Unity's Texture, Texture2D (blank, black; PNG encoding of a blank image) and Sprite.
+// Stand-in for Unity's Texture, Texture2D (blank, black; PNG encoding of a blank RGB image) and Sprite.
 using System.IO;
 using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Texture : Object
     {
@@ -14,25 +14,21 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format { get; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { this.width = width; this.height = height; format = textureFormat; }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { this.width = width; this.height = height; }
         public void ReadPixels(Rect source, int destX, int destY) { }   // there is no rendered screen: the pixels stay blank
         public void Apply() { }
 
-        // A real PNG of this size, every pixel black (opaque where the format has alpha).
+        // A real PNG of this size, every pixel black (the game encodes only RGB24 screenshots).
         public byte[] EncodeToPNG()
         {
-            bool alpha = format != TextureFormat.RGB24;
-            int bpp = alpha ? 4 : 3;
-            var raw = new byte[(1 + width * bpp) * height];
-            if (alpha) for (int y = 0; y < height; y++) for (int x = 0; x < width; x++) raw[y * (1 + width * 4) + 1 + x * 4 + 3] = 255;
+            var raw = new byte[(1 + width * 3) * height];
             var z = new MemoryStream();
             using (var zs = new ZLibStream(z, CompressionLevel.Fastest, true)) zs.Write(raw);
             var png = new MemoryStream();
             png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
             var ihdr = new byte[13];
-            BE(ihdr, 0, (uint)width); BE(ihdr, 4, (uint)height); ihdr[8] = 8; ihdr[9] = (byte)(alpha ? 6 : 2);
+            BE(ihdr, 0, (uint)width); BE(ihdr, 4, (uint)height); ihdr[8] = 8; ihdr[9] = 2;
             Chunk(png, "IHDR", ihdr); Chunk(png, "IDAT", z.ToArray()); Chunk(png, "IEND", new byte[0]);
             return png.ToArray();
         }
@@ -53,11 +49,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100f;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-            => new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
     }
 }

@@ -25,13 +25,8 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        // As in Unity, image is the target graphic as an Image; a button with none set uses the Image beside it.
-        public Image image
-        {
-            get { var i = targetGraphic as Image; return i ? i : GetComponent<Image>(); }
-            set => targetGraphic = value;
-        }
+        // The button's own Image.
+        public Image image => GetComponent<Image>();
     }
 
     public class Button : Selectable
@@ -69,13 +64,13 @@ namespace UnityEngine.UI
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         // Setting a different text raises onValueChanged (the same text does nothing), as Unity's setter does;
         // the host's `type` command goes through here.
-        public string text { get => m_Text; set => SetText(value, true); }
-        void SetText(string v, bool notify)
+        public string text { get => m_Text; set => SetText(value); }
+        void SetText(string v)
         {
             v = (v ?? "").Replace("\0", "");
             if (m_Text == v) return;
             m_Text = v;
-            if (notify) onValueChanged.Invoke(v);
+            onValueChanged.Invoke(v);
         }
     }
 }

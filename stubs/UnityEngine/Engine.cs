@@ -17,7 +17,7 @@ namespace UnityEngine
             foreach (var g in Engine.objects) { g.dead = true; foreach (var c in g.comps) c.dead = true; }
             Engine.objects.Clear(); Engine.pending.Clear(); Engine.coroutines.Clear(); Engine.invokes.Clear();
             Engine.later.Clear(); Engine.destroyQueue.Clear(); Engine.assets.Clear(); Engine.pendingScene = null;
-            Engine.active = default; Engine.time = 0; Engine.frame = 0; Time.timeScale = 1f;
+            Engine.active = default; Engine.time = 0; Engine.frame = 0;
             PlayerPrefs.Clear(); Input.Clear(); GUI.drawn.Clear(); GUI.matrix = Matrix4x4.identity; Physics.contacts.Clear(); Screen.orientation = ScreenOrientation.Portrait;
             WorldReset?.Invoke();
         }
@@ -102,11 +102,11 @@ namespace UnityEngine
             if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e, name);
             return true;
         }
-        internal static void Send(GameObject[] gos, string name, object arg, SendMessageOptions opt)
+        internal static void Send(GameObject[] gos, string name, object arg)
         {
             bool any = false;
             foreach (var g in gos.Where(x => x.activeInHierarchy)) foreach (var c in g.comps.ToArray()) if (!c.dead && !(c is Transform)) any |= Message(c, name, arg, arg is not null);
-            if (!any && opt == SendMessageOptions.RequireReceiver && gos.Length > 0) Debug.LogError($"no script here takes the message {name}");
+            if (!any && gos.Length > 0) Debug.LogError($"no script here takes the message {name}");
         }
 
         // ---- lifecycle
@@ -356,9 +356,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float timeScale = 1f;
-        public static float fixedDeltaTime { get => EngineHost.FrameStep; set { } }
-        public static float deltaTime => EngineHost.FrameStep * timeScale;
+        public static float fixedDeltaTime => EngineHost.FrameStep;
+        public static float deltaTime => EngineHost.FrameStep;
         public static float time => (float)Engine.time;
     }
 

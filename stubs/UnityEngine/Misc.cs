@@ -5,13 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, LeftShift = 304, Mouse0 = 323, Mouse1, Mouse2, Menu = 319
-    }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
@@ -40,12 +34,7 @@ namespace UnityEngine
         public static int touchCount => mHeld || mUp ? 1 : 0;
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetKeyUp(string name) => GetKeyUp(Key(name));
-        static KeyCode Key(string n) => n switch
-        {
-            "up" => KeyCode.UpArrow, "down" => KeyCode.DownArrow, "left" => KeyCode.LeftArrow, "right" => KeyCode.RightArrow, "enter" => KeyCode.Return,
-            _ when n.Length == 1 && char.IsDigit(n[0]) => KeyCode.Alpha0 + (n[0] - '0'),
-            _ => Enum.TryParse<KeyCode>(n, true, out var k) ? k : throw new ArgumentException("no key named " + n)
-        };
+        static KeyCode Key(string n) => Enum.TryParse<KeyCode>(n, true, out var k) ? k : throw new ArgumentException("no key named " + n);
     }
 
     public static class Debug
@@ -56,7 +45,7 @@ namespace UnityEngine
         public static void LogException(Exception e) => Log("Exception: " + e);
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
     public static class Application
     {
         public static RuntimePlatform platform => RuntimePlatform.Android;
@@ -64,7 +53,7 @@ namespace UnityEngine
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
     }
 
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, LandscapeRight = 4 }
     public static class Screen
     {
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
@@ -80,7 +69,7 @@ namespace UnityEngine
         public static string deviceModel => "StandIn Phone";
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, UpperRight = 2 }
     public class GUIStyleState { public Color textColor = Color.black; }
     public class GUIStyle
     {

@@ -44,14 +44,12 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             isAsset = Engine.buildingAsset > 0;
             if (!isAsset) Engine.objects.Add(this);
             comps.Add(new Transform { go = this });
-            foreach (var t in components) AddComponent(t);
         }
         public Transform transform => (Transform)comps[0];
         public GameObject gameObject => this;
@@ -104,17 +102,15 @@ namespace UnityEngine
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
         public T GetComponentInParent<T>(bool includeInactive = false) => (T)(object)InParents(typeof(T), includeInactive).FirstOrDefault();
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.Send(new[] { this }, methodName, value, options);
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            Engine.Send(InParents(typeof(Transform), true).Select(t => t.gameObject).ToArray(), methodName, value, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            Engine.Send(InChildren(typeof(Transform), false).Select(t => t.gameObject).ToArray(), methodName, value, options);
+        public void SendMessage(string methodName, object value = null) => Engine.Send(new[] { this }, methodName, value);
+        public void SendMessageUpwards(string methodName, object value = null) =>
+            Engine.Send(InParents(typeof(Transform), true).Select(t => t.gameObject).ToArray(), methodName, value);
+        public void BroadcastMessage(string methodName, object value = null) =>
+            Engine.Send(InChildren(typeof(Transform), false).Select(t => t.gameObject).ToArray(), methodName, value);
 
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.Live(false).FirstOrDefault(g => g.tag == tag);
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Component : Object
     {
@@ -129,8 +125,8 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => go.GetComponentsInChildren(includeInactive, result);
         public T GetComponentInParent<T>(bool includeInactive = false) => go.GetComponentInParent<T>(includeInactive);
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, value, options);
+        public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
+        public void BroadcastMessage(string methodName, object value = null) => go.BroadcastMessage(methodName, value);
     }
 
     public class Behaviour : Component

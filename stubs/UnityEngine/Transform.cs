@@ -1,12 +1,9 @@
 // Stand-in for Unity's engine: Transform and RectTransform (hierarchy, local and world placement).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> kids = new List<Transform>();
@@ -21,8 +18,8 @@ namespace UnityEngine
         public Quaternion rotation { get => parentT is null ? lr : parentT.rotation * lr; set => lr = (parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value).normalized; }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentT is null ? ls : Vector3.Scale(parentT.lossyScale, ls);
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        public Vector3 forward => rotation * Vector3.forward;
+        public Vector3 up => rotation * Vector3.up;
         public Matrix4x4 localToWorldMatrix => parentT is null ? Matrix4x4.TRS(lp, lr, ls) : parentT.localToWorldMatrix * Matrix4x4.TRS(lp, lr, ls);
 
         public Vector3 TransformPoint(Vector3 p) { var t = this; for (; t is not null; t = t.parentT) p = t.lr * Vector3.Scale(t.ls, p) + t.lp; return p; }
@@ -34,7 +31,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
-        public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
         public Transform Find(string n)
         {
             var t = this;
@@ -59,11 +55,7 @@ namespace UnityEngine
             if (was != go.activeInHierarchy) Engine.SyncTree(go);
         }
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = lr * q; else rotation = q * rotation;
-        }
+        public void Rotate(Vector3 eulers) => localRotation = lr * Quaternion.Euler(eulers);
     }
 
     public class RectTransform : Transform
