@@ -17,7 +17,7 @@ namespace UnityEngine
             foreach (var g in Engine.objects) { g.dead = true; foreach (var c in g.comps) c.dead = true; }
             Engine.objects.Clear(); Engine.pending.Clear(); Engine.coroutines.Clear(); Engine.invokes.Clear();
             Engine.later.Clear(); Engine.destroyQueue.Clear(); Engine.assets.Clear(); Engine.pendingScene = null;
-            Engine.active = default; Engine.time = 0; Engine.frame = 0; Time.timeScale = 1f;
+            Engine.active = default; Engine.time = 0; Engine.frame = 0;
             PlayerPrefs.Clear(); Input.Clear(); GUI.drawn.Clear(); GUI.matrix = Matrix4x4.identity; Physics.contacts.Clear(); Screen.orientation = ScreenOrientation.Portrait;
             WorldReset?.Invoke();
         }
@@ -102,11 +102,11 @@ namespace UnityEngine
             if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e, name);
             return true;
         }
-        internal static void Send(GameObject[] gos, string name, object arg, SendMessageOptions opt)
+        internal static void Send(GameObject[] gos, string name, object arg)
         {
             bool any = false;
             foreach (var g in gos.Where(x => x.activeInHierarchy)) foreach (var c in g.comps.ToArray()) if (!c.dead && !(c is Transform)) any |= Message(c, name, arg, arg is not null);
-            if (!any && opt == SendMessageOptions.RequireReceiver && gos.Length > 0) Debug.LogError($"SendMessage {name} has no receiver!");
+            if (!any && gos.Length > 0) Debug.LogError($"no script here takes the message {name}");
         }
 
         // ---- lifecycle
@@ -138,7 +138,7 @@ namespace UnityEngine
         {
             if (!Object.Alive(o)) return;
             if (o is GameObject g) { Teardown(g); g.transform.parentT?.kids.Remove(g.transform); }
-            else if (o is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+            else if (o is Transform) Debug.LogError("a transform goes only with its object");
             else if (o is Component c) { Kill(c); c.go.comps.Remove(c); }
             else o.dead = true;
         }
@@ -161,7 +161,7 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
         {
             if (routine is null) return null;
-            if (!mb.go.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{mb.name}' is inactive!"); return null; }
+            if (!mb.go.activeInHierarchy) { Debug.LogError($"{mb.name} is inactive: no coroutine starts on it"); return null; }
             var co = new Coroutine { owner = mb };
             co.stack.Push(routine); coroutines.Add(co);
             Advance(co);
@@ -253,7 +253,7 @@ namespace UnityEngine
         internal static AsyncOperation RequestScene(string name) { pendingScene = name; return new AsyncOperation(); }
         internal static void SwitchScene(string name)
         {
-            if (!scenes.TryGetValue(name, out var build)) { Debug.LogError($"Scene '{name}' couldn't be loaded because it has not been added to the build settings."); return; }
+            if (!scenes.TryGetValue(name, out var build)) { Debug.LogError($"no scene named {name}"); return; }
             foreach (var g in objects.ToArray()) if (!g.dead && g.transform.parentT is null && !g.keep) DestroyNow(g);
             destroyQueue.RemoveAll(d => !Object.Alive(d.obj));
             active = new Scene(name);
@@ -277,7 +277,7 @@ namespace UnityEngine
         // ---- Instantiate: deep copy of the hierarchy, references inside it remapped to the copy
         internal static Object Clone(Object original, Transform parent, bool worldStays, bool placed, Vector3 pos, Quaternion rot)
         {
-            if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (!Object.Alive(original)) throw new ArgumentException("nothing to copy");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             if (original is not GameObject && original is not Component)
             {
@@ -356,9 +356,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float timeScale = 1f;
-        public static float fixedDeltaTime { get => EngineHost.FrameStep; set { } }
-        public static float deltaTime => EngineHost.FrameStep * timeScale;
+        public static float fixedDeltaTime => EngineHost.FrameStep;
+        public static float deltaTime => EngineHost.FrameStep;
         public static float time => (float)Engine.time;
     }
 
