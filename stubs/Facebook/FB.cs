@@ -10,7 +10,7 @@ namespace Facebook.Unity
     public delegate void InitDelegate();
     public delegate void HideUnityDelegate(bool isUnityShown);
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET, POST }
 
     public interface IResult
     {
@@ -76,7 +76,7 @@ namespace Facebook.Unity
         {
             EngineHost.Later(() =>
             {
-                if (!IsInitialized) { callback?.Invoke(Result.Fail("FB.Init() has not been called")); return; }
+                if (!IsInitialized) { callback?.Invoke(Result.Fail("Facebook is not ready yet")); return; }
                 var token = AccessToken.CurrentAccessToken = new AccessToken(LocalAccount.Id);
                 PlayerPrefs.SetString(SavedLogin, token.UserId);
                 Debug.Log("[Facebook] logged in as " + LocalAccount.Id);
@@ -95,7 +95,7 @@ namespace Facebook.Unity
 
         static Result Graph(string query, HttpMethod method)
         {
-            if (!IsLoggedIn) return Result.Fail("An active access token must be used to query information about the current user.");
+            if (!IsLoggedIn) return Result.Fail("not logged in to Facebook");
             var split = query.Split('?');
             var parts = split[0].Trim('/').Split('/');
             bool me = parts[0] == "me" || parts[0] == LocalAccount.Id;
@@ -114,7 +114,7 @@ namespace Facebook.Unity
                 Debug.Log("[Facebook] photo posted: " + id);
                 return Result.Json(new Dictionary<string, object> { ["id"] = id, ["post_id"] = LocalAccount.Id + "_" + id });
             }
-            return Result.Fail("Unsupported request: " + method + " " + query);
+            return Result.Fail("the stand-in does not answer " + method + " " + query);
         }
 
         public static class Mobile

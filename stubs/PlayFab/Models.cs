@@ -1,5 +1,4 @@
 // Stand-in for the PlayFab SDK's request, result and model classes (only the members the game uses).
-using System;
 using System.Collections.Generic;
 
 namespace PlayFab
@@ -13,7 +12,7 @@ namespace PlayFab
 
     public static class PlayFabSettings
     {
-        public static string TitleId = "MCPUTTS";
+        public static string TitleId;
     }
 }
 
@@ -23,7 +22,7 @@ namespace PlayFab.ClientModels
     public class LoginWithIOSDeviceIDRequest { public string DeviceId, OS, DeviceModel, TitleId; public bool CreateAccount; }
     public class LoginWithCustomIDRequest { public string CustomId; public bool CreateAccount; }
     public class LoginWithFacebookRequest { public string AccessToken, TitleId; public bool CreateAccount; }
-    public class LoginResult { public string PlayFabId; public bool NewlyCreated; public DateTime? LastLoginTime; }
+    public class LoginResult { public string PlayFabId; public bool NewlyCreated; }
 
     public class UpdateUserTitleDisplayNameRequest { public string DisplayName; }
     public class UpdateUserTitleDisplayNameResult { public string DisplayName; }
@@ -32,8 +31,8 @@ namespace PlayFab.ClientModels
     public class GetPlayerCombinedInfoRequestParams { public bool GetUserInventory, GetPlayerProfile; }
     public class GetPlayerCombinedInfoResult { public string PlayFabId; public GetPlayerCombinedInfoResultPayload InfoResultPayload; }
     public class GetPlayerCombinedInfoResultPayload { public PlayerProfileModel PlayerProfile; public List<ItemInstance> UserInventory; }
-    public class PlayerProfileModel { public string PlayerId, DisplayName; }
-    public class ItemInstance { public string ItemId, ItemInstanceId; public DateTime? PurchaseDate; }
+    public class PlayerProfileModel { public string DisplayName; }
+    public class ItemInstance { public string ItemId; }
 
     public class GetFriendsListRequest { public bool IncludeFacebookFriends, IncludeSteamFriends; }
     public class GetFriendsListResult { public List<FriendInfo> Friends; }
@@ -41,7 +40,7 @@ namespace PlayFab.ClientModels
     public class UserFacebookInfo { public string FacebookId, FullName; }
 
     public enum UserDataPermission { Private, Public }
-    public class UserDataRecord { public string Value; public UserDataPermission? Permission; public DateTime LastUpdated; }
+    public class UserDataRecord { public string Value; }
     public class GetUserDataRequest { public string PlayFabId; }
     public class GetUserDataResult { public Dictionary<string, UserDataRecord> Data; }
     public class UpdateUserDataRequest { public Dictionary<string, string> Data; public UserDataPermission? Permission; }
@@ -66,6 +65,5 @@ namespace PlayFab.ServerModels
 {
     public class ItemGrant { public string PlayFabId, ItemId; }
     public class GrantItemsToUsersRequest { public List<ItemGrant> ItemGrants; }
-    public class GrantItemsToUsersResult { public List<GrantedItemInstance> ItemGrantResults; }
-    public class GrantedItemInstance { public string PlayFabId, ItemId, ItemInstanceId; public bool Result; }
+    public class GrantItemsToUsersResult { }
 }

@@ -30,45 +30,42 @@ namespace PlayFab
         static void Login(string api, string kind, string id, string fbId, bool create, Action<LoginResult> done, Action<PlayFabError> failed) =>
             S.Answer("/Client/" + api, () =>
             {
-                if (string.IsNullOrEmpty(id)) throw new PlayFabFailure("Invalid input parameters");
+                if (string.IsNullOrEmpty(id)) throw new PlayFabFailure("no id to log in with");
                 bool created = !S.Logins.TryGetValue(kind + id, out var p);
                 if (created)
                 {
-                    if (!create) throw new PlayFabFailure("User not found");
+                    if (!create) throw new PlayFabFailure("no such player");
                     S.Logins[kind + id] = p = S.NewPlayer(fbId);
                 }
                 S.Current = p;
-                return new LoginResult { PlayFabId = p.Id, NewlyCreated = created, LastLoginTime = DateTime.UtcNow };
+                return new LoginResult { PlayFabId = p.Id, NewlyCreated = created };
             }, done, failed);
 
         // A client call acts for the player signed in when it is made.
         static void Call<T>(string api, Func<Player, T> work, Action<T> done, Action<PlayFabError> failed)
         {
             var me = S.Current;
-            S.Answer("/Client/" + api, () => work(me ?? throw new PlayFabFailure("Must be logged in to call this method")), done, failed);
+            S.Answer("/Client/" + api, () => work(me ?? throw new PlayFabFailure("not logged in")), done, failed);
         }
 
         public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest request, Action<UpdateUserTitleDisplayNameResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
             Call("UpdateUserTitleDisplayName", me =>
             {
-                string name = request.DisplayName;
-                if (name == null || name.Length < 3 || name.Length > 25) throw new PlayFabFailure("Invalid display name: 3 to 25 characters");
-                if (S.Players.Any(p => p != me && p.DisplayName == name)) throw new PlayFabFailure("Name not available");
-                me.DisplayName = name;
-                return new UpdateUserTitleDisplayNameResult { DisplayName = name };
+                me.DisplayName = request.DisplayName;
+                return new UpdateUserTitleDisplayNameResult { DisplayName = me.DisplayName };
             }, resultCallback, errorCallback);
 
         public static void GetPlayerCombinedInfo(GetPlayerCombinedInfoRequest request, Action<GetPlayerCombinedInfoResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
             Call("GetPlayerCombinedInfo", me =>
             {
-                var ask = request.InfoRequestParameters ?? throw new PlayFabFailure("InfoRequestParameters is required");
+                var ask = request.InfoRequestParameters;
                 return new GetPlayerCombinedInfoResult
                 {
                     PlayFabId = me.Id,
                     InfoResultPayload = new GetPlayerCombinedInfoResultPayload
                     {
-                        PlayerProfile = ask.GetPlayerProfile ? new PlayerProfileModel { PlayerId = me.Id, DisplayName = me.DisplayName } : null,
-                        UserInventory = ask.GetUserInventory ? me.Inventory.Select(i => new ItemInstance { ItemId = i.ItemId, ItemInstanceId = i.ItemInstanceId, PurchaseDate = i.PurchaseDate }).ToList() : null
+                        PlayerProfile = ask.GetPlayerProfile ? new PlayerProfileModel { DisplayName = me.DisplayName } : null,
+                        UserInventory = ask.GetUserInventory ? me.Inventory.Select(i => new ItemInstance { ItemId = i.ItemId }).ToList() : null
                     }
                 };
             }, resultCallback, errorCallback);
@@ -83,23 +80,18 @@ namespace PlayFab
                 }).ToList()
             }, resultCallback, errorCallback);
 
-        // Another player's data shows only its public records.
         public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
             Call("GetUserData", me =>
             {
                 var p = request.PlayFabId == null ? me : S.Find(request.PlayFabId);
-                return new GetUserDataResult
-                {
-                    Data = p.Data.Where(d => p == me || d.Value.Permission == UserDataPermission.Public)
-                        .ToDictionary(d => d.Key, d => new UserDataRecord { Value = d.Value.Value, Permission = d.Value.Permission, LastUpdated = d.Value.LastUpdated })
-                };
+                return new GetUserDataResult { Data = p.Data.ToDictionary(d => d.Key, d => new UserDataRecord { Value = d.Value.Value }) };
             }, resultCallback, errorCallback);
 
         public static void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
             Call("UpdateUserData", me =>
             {
                 foreach (var d in request.Data)
-                    me.Data[d.Key] = new UserDataRecord { Value = d.Value, Permission = request.Permission ?? UserDataPermission.Private, LastUpdated = DateTime.UtcNow };
+                    me.Data[d.Key] = new UserDataRecord { Value = d.Value };
                 return new UpdateUserDataResult();
             }, resultCallback, errorCallback);
 

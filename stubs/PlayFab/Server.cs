@@ -69,7 +69,7 @@ namespace PlayFab
 
         internal static string NewId() => (0x5EED0000_00000000L + ++ids).ToString("X16");
 
-        internal static Player Find(string id) => Players.FirstOrDefault(p => p.Id == id) ?? throw new PlayFabFailure("User not found");
+        internal static Player Find(string id) => Players.FirstOrDefault(p => p.Id == id) ?? throw new PlayFabFailure("no such player");
 
         // A Facebook-linked player's friends are the other Facebook-linked players (the Facebook stand-in has no friend graph).
         internal static IEnumerable<Player> Friends(Player me) => me.FacebookId == null ? Enumerable.Empty<Player>() : Players.Where(p => p != me && p.FacebookId != null);
@@ -103,14 +103,8 @@ namespace PlayFab
             PlayFabStandIn.Answer("/Server/GrantItemsToUsers", () =>
             {
                 var players = request.ItemGrants.Select(g => PlayFabStandIn.Find(g.PlayFabId)).ToList();
-                var granted = new List<GrantedItemInstance>();
-                for (int i = 0; i < players.Count; i++)
-                {
-                    var item = new ItemInstance { ItemId = request.ItemGrants[i].ItemId, ItemInstanceId = PlayFabStandIn.NewId(), PurchaseDate = DateTime.UtcNow };
-                    players[i].Inventory.Add(item);
-                    granted.Add(new GrantedItemInstance { PlayFabId = players[i].Id, ItemId = item.ItemId, ItemInstanceId = item.ItemInstanceId, Result = true });
-                }
-                return new GrantItemsToUsersResult { ItemGrantResults = granted };
+                for (int i = 0; i < players.Count; i++) players[i].Inventory.Add(new ItemInstance { ItemId = request.ItemGrants[i].ItemId });
+                return new GrantItemsToUsersResult();
             }, resultCallback, errorCallback);
     }
 }

@@ -18,10 +18,10 @@ namespace UnityEngine.Purchasing
         public static void ForgetPaid() => Paid.Clear();
     }
 
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum ProductType { Consumable, NonConsumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+    public enum InitializationFailureReason { NoProductsAvailable }
 
     public interface IPurchasingModule { }
     public class StandardPurchasingModule : IPurchasingModule
@@ -39,13 +39,9 @@ namespace UnityEngine.Purchasing
 
     public class ProductMetadata
     {
-        public string localizedPriceString { get; }
-        public string localizedTitle { get; }
-        public string localizedDescription { get; }
         public string isoCurrencyCode { get; }
         public decimal localizedPrice { get; }
-        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal localizedPrice)
-        { localizedPriceString = priceString; localizedTitle = title; localizedDescription = description; isoCurrencyCode = currencyCode; this.localizedPrice = localizedPrice; }
+        public ProductMetadata(string currencyCode, decimal localizedPrice) { isoCurrencyCode = currencyCode; this.localizedPrice = localizedPrice; }
     }
 
     public class Product
@@ -66,22 +62,14 @@ namespace UnityEngine.Purchasing
         public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id);
     }
 
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
-    {
-        readonly Dictionary<string, string> ids = new Dictionary<string, string>();
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator() => ids.GetEnumerator();
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
     public class ConfigurationBuilder
     {
         internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
-        public ConfigurationBuilder AddProduct(string id, ProductType type) => AddProduct(id, type, null);
-        public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
+        public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
             definitions.RemoveAll(d => d.id == id);
-            definitions.Add(new ProductDefinition(id, storeIDs?.FirstOrDefault().Value ?? id, type));
+            definitions.Add(new ProductDefinition(id, id, type));
             return this;
         }
     }
@@ -121,7 +109,7 @@ namespace UnityEngine.Purchasing
         // The store answers on a later frame: the builder's products, each available at 0.99 USD.
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            var products = builder.definitions.Select(d => new Product(d, new ProductMetadata("$0.99", d.id, d.id, "USD", 0.99m), true)).ToArray();
+            var products = builder.definitions.Select(d => new Product(d, new ProductMetadata("USD", 0.99m), true)).ToArray();
             EngineHost.Later(() =>
             {
                 if (products.Length == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
