@@ -45,7 +45,7 @@ public static class Game
     }
 }
 
-// The player's commands, one a line: wait, tap, type, mouse, key, load, show.
+// The player's commands, one a line: wait, tap, type, mouse, key, show.
 public static class Commands
 {
     public static string Execute(string line)
@@ -67,7 +67,6 @@ public static class Commands
                         return "";
                     }
                 case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(rest, true)); return "";
-                case "load": EngineHost.LoadScene(rest); return Frame("");
                 case "show": return Show();
                 default: return "unknown command: " + p[0] + "\n";
             }
@@ -79,7 +78,7 @@ public static class Commands
         }
     }
 
-    // A player's tap, typing or menu button takes a frame: what it opened starts, what it destroyed goes.
+    // A player's tap or typing takes a frame: what it opened starts, what it destroyed goes.
     static bool TakesNoTap(Button b) => b != null && (!b.interactable || !b.enabled);
 
     static string Frame(string output) { EngineHost.Step(); return output; }

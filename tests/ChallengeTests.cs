@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // Jobs 29-30 (the three-star and Hole 'N One challenges) through the host's scenes and a player's commands,
-// then the streak, best and prize rules.
+// then the streak, best and prize rules and the life saver and retry branches.
 [Collection("engine")]
 public class ChallengeTests
 {
@@ -66,19 +66,6 @@ public class ChallengeTests
         Assert.Equal("1", Text("Row1Value"));                  // the streak sent to PlayFab
         Run("tap LeaderboardClose", "tap RetryFromFail", "wait 0.5");
         Assert.Equal((50, "0", "One1"), (PlayerPrefs.GetInt("Stars"), Text("Streak"), Hole));
-
-        AdManager.ShowRewardVideo("newrewarded");              // the video used up: the life saver is free
-        Run("wait 0.1");
-        Misses(3);
-        Run("tap LifeSaver");
-        Assert.Equal((false, "0"), (Shown("SaveContain"), Text("Shots")));
-        Misses(3);
-        PlayerPrefs.SetInt("Stars", 20);
-        Run("tap RetryFromFail");                              // too few stars: the store instead
-        Assert.Contains("PopUpTitle: Out of Stars?", Commands.Show());
-        Run("wait 2");
-        Assert.True(Shown("ShopWindow") && Shown("StarTab") && !Shown("PopUpWindow"));
-        Assert.Equal("3Star_Challenge", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -106,7 +93,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void StreakBestAndPrize_BestKeptUntilBeaten_PrizeClimbsByStage_KeepStarsBanksIt()
+    public void StreakBestAndPrize_BestKeptUntilBeaten_PrizeClimbsByStage_KeepStarsBanksIt_LifeSaverAndRetryBranches()
     {
         // Three-star: a stored best of 5 is kept and shown while the streak is below it.
         Challenge("ThreeStarButton", ("GLOBAL_Three_LEADERBOARD", 5));
@@ -122,12 +109,27 @@ public class ChallengeTests
         Run("tap NoButton", "wait 0.2");
         Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 
+        // Three-star with no video ready: the life saver is free; a retry with too few stars opens the store.
+        Run("tap ChallengesButton", "tap ThreeStarButton", "wait 0.5");
+        AdManager.ShowRewardVideo("newrewarded");              // the video used up
+        Run("wait 0.1");
+        Misses(3);
+        Run("tap LifeSaver");
+        Assert.Equal((false, "0"), (Shown("SaveContain"), Text("Shots")));
+        Misses(3);
+        PlayerPrefs.SetInt("Stars", 20);
+        Run("tap RetryFromFail");                              // too few stars: the store instead
+        Assert.Contains("PopUpTitle: Out of Stars?", Commands.Show());
+        Run("wait 2");
+        Assert.True(Shown("ShopWindow") && Shown("StarTab") && !Shown("PopUpWindow"));
+        Assert.Equal("3Star_Challenge", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+
         // Hole 'N One: the streak starts at 0 each run; the best is kept.
         PlayerPrefs.SetInt("GLOBAL_HNO_LEADERBOARD", 3);
-        Run("load HNO_Challenge", "wait 0.5");
+        EngineHost.LoadScene("HNO_Challenge"); Run("wait 0.5");
         Shoot(0.8f);
         Assert.Equal(("1", "3"), (Text("Streak"), Text("Best")));
-        Run("load HNO_Challenge", "wait 0.5");
+        EngineHost.LoadScene("HNO_Challenge"); Run("wait 0.5");
         Assert.Equal(("0", "3"), (Text("Streak"), Text("Best")));
         Assert.Equal(3, PlayerPrefs.GetInt("GLOBAL_HNO_LEADERBOARD"));
     }

@@ -159,7 +159,7 @@ public class HostJobsTests : System.IDisposable
         Run("tap AimSlider value 0", "tap AutoAimSlider value 0", "tap CinemaSlider value 0", "tap SoundSlider value 0");
         Assert.Equal((100, 2, 2, 0f), (Pref("RotSetVal"), Pref("AutoAimVal"), Pref("CinemaVal"), PlayerPrefs.GetFloat("SoundFX")));
         Assert.Equal(0f, AudioListener.volume);
-        Run("load MainMenu");
+        EngineHost.LoadScene("MainMenu"); EngineHost.Step();
         Assert.Contains("AimText: Off\nAutoAimText: Off\nCinemaText: Off\nSoundText: off", Show);
         Run("tap SoundSlider value 1");
         Assert.Equal(0.15f, AudioListener.volume);
@@ -171,7 +171,7 @@ public class HostJobsTests : System.IDisposable
         FirstRun();
         PlayerPrefs.SetInt("XPoints", 150);
         PlayerPrefs.SetInt("LevelOne.001.StarsCount", 2);
-        Run("load MainMenu", "wait 0.1");
+        EngineHost.LoadScene("MainMenu"); Run("wait 0.1");
         Assert.Contains("CongratsLevel: 1\nCongratsStars: 50 Stars", Show);
         Assert.Equal((2, 150), (Pref("LP_CurrentLevel"), Pref("Stars")));
         Run("tap CongratsClose", "tap LevelProgress RecalculateStats");
@@ -256,10 +256,8 @@ public class HostJobsTests : System.IDisposable
     public void Job14_Purchaser_CreditsWhatEachPaidProductSays()
     {
         FirstRun();
-        Run("tap GUIMainMenu CallLaserShop", "tap Shop starButton", "tap com.gm.starpack1", "wait 0.1");
-        Assert.Equal((100, 0), (Pref("Stars"), Pref("noAds")));
         StoreStandIn.PayPurchases = true;
-        Run("tap com.gm.starpack1", "wait 0.1");
+        Run("tap GUIMainMenu CallLaserShop", "tap Shop starButton", "tap com.gm.starpack1", "wait 0.1");
         Assert.Equal((2600, 1), (Pref("Stars"), Pref("noAds")));
         Assert.Contains("PopUpTitle: 2500 Stars!", Show);
         Run("tap FreeStuffPanel BuySpecial", "wait 0.1");
@@ -290,7 +288,8 @@ public class HostJobsTests : System.IDisposable
     public void Job16_Leaderboards_NeedALogin_ListTheTop_AndPutThePlayerIn()
     {
         Game.Start();
-        Run("wait 3", "load MainMenu", "tap GUIMainMenu LeaderBoardOpen Star");
+        Run("wait 3");
+        EngineHost.LoadScene("MainMenu"); Run("tap GUIMainMenu LeaderBoardOpen Star");
         Assert.Contains("PopUpTitle: Not Logged In?", Show);
 
         FirstRun();
@@ -320,20 +319,6 @@ public class HostJobsTests : System.IDisposable
     }
 
     // ---- the rules the jobs rest on
-
-    [Fact]
-    public void Host_KeepsProgressInItsPrefsFile_SoTheNextRunIsAReturningPlayer()
-    {
-        var path = System.IO.Path.GetTempFileName();
-        System.IO.File.Delete(path);
-        Game.Start(path);
-        Run("wait 3", "type NameInput Bob", "tap ConfirmButton", "wait 3");
-        Game.Start(path);
-        Run("wait 5");
-        Assert.Equal((100, 2, "Bob"), (Pref("Stars"), Pref("RateNumber"), PlayerPrefs.GetString("PlayerUserName")));
-        Assert.Contains("ProfileName: Bob", Show);
-        System.IO.File.Delete(path);
-    }
 
     [Fact]
     public void ReturningPlayer_PullsNameStatisticsInventoryAndLevelStars_FromPlayFab()

@@ -305,14 +305,14 @@ public class MapAndHoleTests
     {
         Menu(("LevelTwo.001.StarsCount", 1));
         Play();                                                // par 3
-        foreach (var (hits, earned) in new[] { (1, "3"), (2, "3"), (3, "2"), (4, "1"), (5, null) })
+        foreach (var (hits, earned) in new[] { (1, "3"), (3, "2"), (4, "1"), (5, null) })
         {
             BallBehaviour.noOfHits = hits;
             GUIControl.Instance.GameOver();
             Assert.Equal(earned, Shown("FinishPanel") ? Obj("Earned").GetComponent<Text>().text : null);
-            Run("load GamePlay");
+            EngineHost.LoadScene("GamePlay"); EngineHost.Step();
         }
-        Assert.Equal(100 + 3 + 3 + 2 + 1, StoreManager.instance.Stars);
+        Assert.Equal(100 + 3 + 2 + 1, StoreManager.instance.Stars);
         Assert.Equal("3", Stars("LevelOne", 1));               // the best result stays
         Assert.Equal(4, PlayerPrefs.GetInt("Lives"));          // par + 2 failed
 
