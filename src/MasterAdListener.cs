@@ -57,6 +57,7 @@ public class MasterAdListener : MonoBehaviour
                 AudioController.Play("Reward");
                 Debug.Log("the rewarded zone is stars");
                 StoreManager.instance.CreditBalance("Stars", 25);
+                GUIMainMenu.Instance.UpdateText();
 
                 PopUpsManger.Instance.ShowPopUp(new PopUpWindow.Info()
                 {

@@ -244,6 +244,7 @@ public class HostJobsTests : System.IDisposable
         Run("tap FreeStuffPanel FreeStarButton", "wait 0.1");
         Assert.Contains("PopUpTitle: Free Stars", Show);
         Assert.Equal(125, Pref("Stars"));
+        Assert.Contains("StarText: 125", Show);
         Run("tap OkButton", "tap FreeStuffPanel FreeStarButton");
         Assert.Contains("PopUpTitle: Sorry, No Videos!", Show);
         Run("tap OkButton", "tap FreeStuffPanel FreeBoosterButton", "wait 0.1"); // the sorry reloaded a video

@@ -63,14 +63,25 @@ public class MapAndHoleTests
     [Fact]
     public void Job19_LevelLeaderboard_FriendsStrokesWhenLoggedIn_ElseInvites()
     {
-        Menu();
-        Run("tap PlayButton", "tap LevelOne LoadLevel", "wait 0.5", "tap Level1");
+        var server = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+        try
+        {
+            Facebook.Unity.LocalAccount.Name = "Ann Birdie"; // a friend's device on the same title: 2 strokes on level 1
+            Game.Start(null, server);
+            Run("wait 3", "tap FacebookButton", "wait 0.2", "tap OkButton", "wait 3");
+            PlayFabManager.instance.UpdateLevelLeaderboard("LevelOne_1", 2, 9);
+            Run("wait 0.1");
+        }
+        finally { Facebook.Unity.LocalAccount.Name = "Sam Putter"; }
+        Game.Start(null, server);
+        System.IO.File.Delete(server);
+        Run("wait 3", "type NameInput Tester", "tap ConfirmButton", "wait 4", "tap PlayButton", "tap LevelOne LoadLevel", "wait 0.5", "tap Level1");
         Assert.Contains("Invite1Text: Invite", Run("show"));     // not logged in to Facebook: invites
         Run("tap Invite1", "wait 0.5", "tap OkButton", "wait 1", "tap Level1", "tap PlayButton", "wait 0.5"); // signed in, the map reloads
         Assert.True(FacebookController.Instance.IsLoggedIn);
         Shoot(1);
         var board = Run("show");
-        Assert.Contains("Strokes1: Strokes: 1\nFriendName1: Sam", board);
+        Assert.Contains("Strokes1: Strokes: 1\nFriendName1: Sam\nStrokes2: Strokes: 2\nFriendName2: Ann", board);
         Assert.DoesNotContain("Invite1Text", board);
 
         Run("tap NextButton", "wait 0.5", "tap Level2", "wait 0.5", "tap LoadScreenClose", "tap Level1", "wait 0.5");

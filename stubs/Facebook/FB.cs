@@ -1,8 +1,10 @@
-// Stand-in for the Facebook SDK (Facebook.Unity): one local account, login and a few Graph paths, answered on a later frame.
+// Stand-in for the Facebook SDK (Facebook.Unity): the device's one account, login and a few Graph paths, answered on a later frame.
 // The login is kept with the device's data (PlayerPrefs) until a logout, as the SDK keeps its token on the device.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -19,28 +21,24 @@ namespace Facebook.Unity
     }
     public interface IGraphResult : IResult { Texture2D Texture { get; } }
     public interface ILoginResult : IResult { }
-    public interface IAppInviteResult : IResult { }
 
-    sealed class Result : IGraphResult, ILoginResult, IAppInviteResult
+    sealed class Result : IGraphResult, ILoginResult
     {
         public string Error { get; set; }
         public string RawResult { get; set; }
-        public IDictionary<string, object> ResultDictionary { get; set; }
         public Texture2D Texture { get; set; }
-        public AccessToken AccessToken { get; set; }
 
-        public static Result Json(object body, string error = null)
-        {
-            var raw = MiniJSON.Json.Serialize(body);
-            return new Result { Error = error, RawResult = raw, ResultDictionary = MiniJSON.Json.Deserialize(raw) as IDictionary<string, object> };
-        }
+        public static Result Json(object body, string error = null) => new Result { Error = error, RawResult = MiniJSON.Json.Serialize(body) };
         public static Result Fail(string message) => Json(new Dictionary<string, object> { ["error"] = new Dictionary<string, object> { ["message"] = message } }, message);
     }
 
-    // The stand-in's one local account; its token is "token-" + Id.
+    // The device's Facebook account, named by the host (GOLF_FACEBOOK); its id follows from the name, its token is "token-" + Id.
     public static class LocalAccount
     {
-        public const string Id = "10150000000000001", FirstName = "Sam", LastName = "Putter";
+        public static string Name = "Sam Putter";
+        public static string Id => (BitConverter.ToUInt64(SHA256.HashData(Encoding.UTF8.GetBytes(Name))) % 1_000_000_000_000_000).ToString("D15");
+        public static string FirstName => Name.Split(' ')[0];
+        public static string LastName => Name.Substring(FirstName.Length).Trim();
     }
 
     public class AccessToken
@@ -80,9 +78,7 @@ namespace Facebook.Unity
                 var token = AccessToken.CurrentAccessToken = new AccessToken(LocalAccount.Id);
                 PlayerPrefs.SetString(SavedLogin, token.UserId);
                 Debug.Log("[Facebook] logged in as " + LocalAccount.Id);
-                var result = Result.Json(new Dictionary<string, object> { ["user_id"] = token.UserId, ["access_token"] = token.TokenString, ["permissions"] = string.Join(",", permissions ?? Enumerable.Empty<string>()) });
-                result.AccessToken = token;
-                callback?.Invoke(result);
+                callback?.Invoke(new Result());
             });
         }
 
@@ -102,28 +98,24 @@ namespace Facebook.Unity
             if (method == HttpMethod.GET && me && parts.Length == 1)
             {
                 var args = split.Length > 1 ? split[1].Split('&').Select(a => a.Split('=')).ToDictionary(a => a[0], a => a.Length > 1 ? a[1] : "") : new Dictionary<string, string>();
-                var known = new Dictionary<string, object> { ["id"] = LocalAccount.Id, ["first_name"] = LocalAccount.FirstName, ["last_name"] = LocalAccount.LastName, ["name"] = LocalAccount.FirstName + " " + LocalAccount.LastName };
+                var known = new Dictionary<string, object> { ["id"] = LocalAccount.Id, ["first_name"] = LocalAccount.FirstName, ["last_name"] = LocalAccount.LastName, ["name"] = LocalAccount.Name };
                 var fields = (args.TryGetValue("fields", out var f) ? f + ",id" : "id,name").Split(',').Distinct();
                 return Result.Json(fields.Where(known.ContainsKey).ToDictionary(k => k, k => known[k]));
             }
             if (method == HttpMethod.GET && parts.Length == 2 && parts[1] == "picture")
-                return new Result { RawResult = "", ResultDictionary = new Dictionary<string, object>(), Texture = new Texture2D(128, 128) };
+                return new Result { RawResult = "", Texture = new Texture2D(128, 128) };
             if (method == HttpMethod.POST && me && parts.Length == 2 && parts[1] == "photos")
             {
                 var id = (1000 + ++photoCount).ToString();
                 Debug.Log("[Facebook] photo posted: " + id);
-                return Result.Json(new Dictionary<string, object> { ["id"] = id, ["post_id"] = LocalAccount.Id + "_" + id });
+                return Result.Json(new Dictionary<string, object> { ["id"] = id });
             }
             return Result.Fail("the stand-in does not answer " + method + " " + query);
         }
 
         public static class Mobile
         {
-            public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl = null, FacebookDelegate<IAppInviteResult> callback = null)
-            {
-                Debug.Log("[Facebook] app invite sent: " + appLinkUrl);
-                EngineHost.Later(() => callback?.Invoke(Result.Json(new Dictionary<string, object> { ["didComplete"] = true })));
-            }
+            public static void AppInvite(Uri appLinkUrl) => Debug.Log("[Facebook] app invite sent: " + appLinkUrl);
         }
     }
 }
