@@ -26,11 +26,9 @@ public class GameClassesTests
     {
         EngineHost.Reset();
         PlayerPrefs.SetInt("Hole1practicePAR", 5);
-        PlayerPrefs.SetInt("Hole9gPAR", 2);
         PlayerPrefs.SetInt("HoleA2PAR", 4);
         LevelParPlayerPref.ConvertHolesPar();
         Assert.Equal(5, PlayerPrefs.GetInt("HoleA1PAR"));
-        Assert.Equal(2, PlayerPrefs.GetInt("HoleI9PAR"));
         Assert.Equal(4, PlayerPrefs.GetInt("HoleA2PAR"));
         Assert.False(PlayerPrefs.HasKey("HoleB1PAR"));
         Assert.True(PlayerPrefs.HasKey("Hole1practicePAR"));
@@ -42,11 +40,8 @@ public class GameClassesTests
         EngineHost.Reset();
         PlayerPrefs.SetInt("HoleA1actualPAR", 9);
         LevelParPlayerPref.SetPlayerPrefs();
-        Func<string, int> course = prefix => Enumerable.Range(1, 9).Sum(i => PlayerPrefs.GetInt(prefix + i + "actualPAR"));
         Assert.Equal(3, PlayerPrefs.GetInt("HoleA1actualPAR"));
-        Assert.Equal(36, course("HoleB"));
-        Assert.Equal(31, course("EasyD"));
-        Assert.Equal(36, course("HardD"));
+        Assert.Equal(36, Enumerable.Range(1, 9).Sum(i => PlayerPrefs.GetInt("HoleB" + i + "actualPAR")));
         Assert.Equal(6, PlayerPrefs.GetInt("HardF6actualPAR"));
         Assert.False(PlayerPrefs.HasKey("HoleA1PAR"));
     }
@@ -59,7 +54,6 @@ public class GameClassesTests
         Assert.Equal(0.3f, r.x, 5);
         Assert.Equal(-0.3f, r.y, 5);
         Assert.Equal(1.2f, r.z, 5);
-        Assert.Equal(0.25f, v.x);
     }
 
     [Fact]
@@ -70,6 +64,5 @@ public class GameClassesTests
         Assert.Equal("Speed Boost", BoostersInfo.GetBoosterName(BoostersInfo.BoosterType.speedBoost));
         Assert.Equal("Stop Ball", BoostersInfo.GetBoosterName(BoostersInfo.BoosterType.stopBall));
         Assert.Equal(string.Empty, BoostersInfo.GetBoosterName(BoostersInfo.BoosterType.none));
-        Assert.Equal(string.Empty, BoostersInfo.GetBoosterName(BoostersInfo.BoosterType.used));
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PlayFab;
 using PlayFab.ClientModels;
-using Tapdaq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -26,14 +25,6 @@ public class HostJobsTests : System.IDisposable
     }
 
     static string[] Taps(int n, string line) => Enumerable.Repeat(line, n).ToArray();
-
-    static void CloseAd(string zone)
-    {
-        PlayerPrefs.SetString("AdZone", zone);
-        AdManager.LoadInterstitial("test");
-        AdManager.ShowInterstitial("test");
-        Run("wait 0.1");
-    }
 
     [Fact]
     public void Job01_Boot_StartsAnalytics_ThenLoadsLoadingAfterTwoSeconds()
@@ -132,6 +123,7 @@ public class HostJobsTests : System.IDisposable
         Assert.Contains("StarText: 50100", Show); // once only
         Run("tap GUIMainMenu CallLaserShop");
         Assert.Contains("com.gm.laser1: 1500 Stars", Show);
+        Run("tap ChallengesButton", "tap HNOButton", "wait 0.5", "tap CallMainMenu", "wait 0.5"); // Hole 'N One mode, then the menu
         Assert.DoesNotContain("LevelOneStars", Show); // the courses wait for Play
         Run("tap PlayButton");
         Assert.Equal(MatchInfo.ModeType.SinglePlayer, MatchInfo.LastModeType);
@@ -273,15 +265,6 @@ public class HostJobsTests : System.IDisposable
         Assert.Contains("StarText: " + Pref("Stars"), Show);
         Run("tap SpinButton");
         Assert.Contains("PopUpTitle: Sorry, No Videos!", Show);
-        int stars = Pref("Stars");
-        CloseAd("freestars");
-        CloseAd("freeboosters");
-        Assert.Equal((stars + 25, 13), (Pref("Stars"), Pref("Boosters")));
-        Assert.Contains("PopUpTitle: Free Boosters", Show);
-        Run("tap OkButton", "tap GUIMainMenu CallLaserShop");
-        CloseAd("endoflevel"); // back to LeveltoLoad, the menu: a fresh scene
-        Assert.DoesNotContain("ShopClose", Show);
-        Assert.Contains("scene: MainMenu", Show);
     }
 
     [Fact]

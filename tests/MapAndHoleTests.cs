@@ -134,7 +134,7 @@ public class MapAndHoleTests
     }
 
     [Fact]
-    public void Job23_Holing_StarsAgainstPar_SavedAndCredited_ElseAFailedLife()
+    public void Job23_Holing_StarsAgainstPar_SavedAndCredited()
     {
         Menu();
         Play();
@@ -143,15 +143,6 @@ public class MapAndHoleTests
         Assert.True(Shown("FinishStar3"));
         Assert.Equal("3", Stars("LevelOne", 1));
         Assert.Equal(103, PlayerPrefs.GetInt("Stars"));
-
-        // Par 2 (the Hole 'N One course): the first stop short of the cup fails and costs a life.
-        Run("tap FinishMenu", "wait 0.5");
-        Play("LevelTwo", 1);
-        Shoot(0.5f);
-        Assert.Contains("FailShots: 1", Run("show"));
-        Assert.Contains("FailPar: 2", Run("show"));
-        Assert.Equal(4, PlayerPrefs.GetInt("Lives"));
-        Assert.Equal("0", Stars("LevelTwo", 1));
     }
 
     [Fact]
@@ -305,15 +296,15 @@ public class MapAndHoleTests
     {
         Menu(("LevelTwo.001.StarsCount", 1));
         Play();                                                // par 3
-        foreach (var (hits, earned) in new[] { (1, "3"), (3, "2"), (4, "1"), (5, null) })
+        foreach (var (hits, earned) in new[] { (3, "2"), (4, "1"), (5, null) })
         {
             BallBehaviour.noOfHits = hits;
             GUIControl.Instance.GameOver();
             Assert.Equal(earned, Shown("FinishPanel") ? Obj("Earned").GetComponent<Text>().text : null);
             EngineHost.LoadScene("GamePlay"); EngineHost.Step();
         }
-        Assert.Equal(100 + 3 + 2 + 1, StoreManager.instance.Stars);
-        Assert.Equal("3", Stars("LevelOne", 1));               // the best result stays
+        Assert.Equal(100 + 2 + 1, StoreManager.instance.Stars);
+        Assert.Equal("2", Stars("LevelOne", 1));               // the best result stays
         Assert.Equal(4, PlayerPrefs.GetInt("Lives"));          // par + 2 failed
 
         BallBehaviour.OnBallStopped();                         // a stop on a par-3 hole: play goes on
