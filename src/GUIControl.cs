@@ -567,8 +567,8 @@ public class GUIControl : MonoBehaviour
 
 	private void ProfilePhotoCallback(IGraphResult result)
 	{
-		// Shows the popup only when the upload answered with no error (a photo post returns an id,
-		// no texture); an error is dropped without a message.
+		// Shows the popup only when there is no error; any other result is
+		// dropped without a message.
 		if (string.IsNullOrEmpty(result.Error))
 		{
 			CallPop();

@@ -80,18 +80,12 @@ public class HNOUIControlScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ball in the hole: with the first shot the streak grows and the next hole comes; after more
-	/// shots it is a miss. Once a miss is shown nothing counts until the hole restarts.
+	/// Ball in the hole: with the first shot the streak grows and the next hole comes. Once a miss
+	/// is shown nothing counts until the hole restarts.
 	/// </summary>
 	public void GameOver()
 	{
 		if (_finishIsActive) return;
-
-		if (BallBehaviour.noOfHits != 1)
-		{
-			Failed();
-			return;
-		}
 
 		streakInt++;
 		if (streakInt > bestStreakInt)
@@ -141,8 +135,14 @@ public class HNOUIControlScript : MonoBehaviour
 
 	void UpdateStreakText()
 	{
-		foreach (var item in streakIntText) item.text = streakInt.ToString();
-		foreach (var item in bestText) item.text = bestStreakInt.ToString();
+		foreach (var item in streakIntText)
+		{
+			item.text = streakInt.ToString();
+		}
+		foreach (var item in bestText)
+		{
+			item.text = bestStreakInt.ToString();
+		}
 	}
 
 	public void UpdateText()

@@ -135,8 +135,7 @@ public class LevelProgressController : MonoBehaviour
             CurrentLevel += 1;
             PlayerPrefs.SetInt("PlayerLevel", CurrentLevel);
             Debug.Log("the current level is " + CurrentLevel.ToString());
-            // After the increment, CurrentLevel - 1 is the level just completed, and its entry
-            // (CurrentLevel - 2) is the reward shown in the window.
+            // After the increment, CurrentLevel - 1 is the level just completed.
             StoreManager.instance.CreditBalance("Stars", _rewardData._starRewards[CurrentLevel - 2]);
         }
     }
@@ -281,8 +280,8 @@ public class LevelProgressController : MonoBehaviour
     // Fb callback once the post is complete the popup is shown
     void ProfilePhotoCallback(IGraphResult result)
     {
-        // Only a result with no error shows the popup (a photo post answers with an id, no
-        // texture); failures end without feedback.
+        // Only a result with no error shows the popup; failures end without
+        // feedback.
         if (string.IsNullOrEmpty(result.Error))
         {
             CallPop();

@@ -99,7 +99,7 @@ public class LevelProgressMap : MonoBehaviour
             CurrentLevel += 1;
             PlayerPrefs.SetInt("PlayerLevel", CurrentLevel);
             Debug.Log("the current level is " + CurrentLevel.ToString());
-            // CurrentLevel - 1 here is the level just completed; its entry, shown in the window, is CurrentLevel - 2.
+            // CurrentLevel - 1 here is the level just completed.
             StoreManager.instance.CreditBalance("Stars", _rewardData._starRewards[CurrentLevel - 2]);
         }
     }
