@@ -37,7 +37,7 @@ namespace PlayFab
         public static void Open(string file)
         {
             path = file;
-            if (file == null || !System.IO.File.Exists(file)) return;
+            if (file == null || !System.IO.File.Exists(file) || new System.IO.FileInfo(file).Length == 0) return;
             var title = System.Text.Json.JsonSerializer.Deserialize<TitleFile>(System.IO.File.ReadAllText(file), json);
             Players.AddRange(title.Players);
             foreach (var l in title.Logins) Logins[l.Key] = Find(l.Value);

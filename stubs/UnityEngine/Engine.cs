@@ -374,7 +374,7 @@ namespace UnityEngine
         internal static void Open(string file)
         {
             path = file; values.Clear();
-            if (file is null || !System.IO.File.Exists(file)) return;
+            if (file is null || !System.IO.File.Exists(file) || new System.IO.FileInfo(file).Length == 0) return;
             var d = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string[]>>(System.IO.File.ReadAllText(file));
             var inv = System.Globalization.CultureInfo.InvariantCulture;
             foreach (var kv in d) values[kv.Key] = kv.Value[0] == "i" ? int.Parse(kv.Value[1], inv) : kv.Value[0] == "f" ? float.Parse(kv.Value[1], inv) : (object)kv.Value[1];
