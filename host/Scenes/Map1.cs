@@ -61,7 +61,7 @@ public static partial class Scenes
 
     // A level's friend board (LevelLeaderboard): three slots, each a friend's avatar, name and strokes
     // or an invite. Returns the window.
-    public static GameObject LevelBoard(GameObject parent, string id = "")
+    public static GameObject LevelBoard(GameObject parent)
     {
         var window = B.Obj("LevelLeaderboardWindow", parent, false);
         LevelLeaderboard lb = null;
@@ -80,7 +80,6 @@ public static partial class Scenes
         B.Button("LevelBoardClose", window, "Close", () => lb.CloseLeaderboard());
         lb = B.Add<LevelLeaderboard>(B.Obj("LevelLeaderboard", parent), "_slotsAmount", 3, "_leaderboardWindow", window, "_strokes", strokes,
             "_names", names, "_avatars", avatars, "_avatarHolders", holders, "_inviteHolders", invites);
-        lb.levLeaderID = id;
         return window;
     }
 }

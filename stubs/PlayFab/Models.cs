@@ -29,17 +29,17 @@ namespace PlayFab.ClientModels
 
     public class GetPlayerCombinedInfoRequest { public GetPlayerCombinedInfoRequestParams InfoRequestParameters; }
     public class GetPlayerCombinedInfoRequestParams { public bool GetUserInventory, GetPlayerProfile; }
-    public class GetPlayerCombinedInfoResult { public string PlayFabId; public GetPlayerCombinedInfoResultPayload InfoResultPayload; }
+    public class GetPlayerCombinedInfoResult { public GetPlayerCombinedInfoResultPayload InfoResultPayload; }
     public class GetPlayerCombinedInfoResultPayload { public PlayerProfileModel PlayerProfile; public List<ItemInstance> UserInventory; }
     public class PlayerProfileModel { public string DisplayName; }
     public class ItemInstance { public string ItemId; }
 
     public class GetFriendsListRequest { public bool IncludeFacebookFriends, IncludeSteamFriends; }
     public class GetFriendsListResult { public List<FriendInfo> Friends; }
-    public class FriendInfo { public string FriendPlayFabId, TitleDisplayName; public UserFacebookInfo FacebookInfo; }
+    public class FriendInfo { public string FriendPlayFabId; public UserFacebookInfo FacebookInfo; }
     public class UserFacebookInfo { public string FacebookId, FullName; }
 
-    public enum UserDataPermission { Private, Public }
+    public enum UserDataPermission { Public }
     public class UserDataRecord { public string Value; }
     public class GetUserDataRequest { public string PlayFabId; }
     public class GetUserDataResult { public Dictionary<string, UserDataRecord> Data; }
@@ -54,7 +54,7 @@ namespace PlayFab.ClientModels
     public class GetPlayerStatisticsResult { public List<StatisticValue> Statistics; }
 
     public class PlayerLeaderboardEntry { public string PlayFabId, DisplayName; public int Position, StatValue; }
-    public class GetLeaderboardRequest { public string StatisticName; public int StartPosition; public int? MaxResultsCount; }
+    public class GetLeaderboardRequest { public string StatisticName; public int? MaxResultsCount; }
     public class GetFriendLeaderboardRequest { public string StatisticName; public int StartPosition; public int? MaxResultsCount; }
     public class GetLeaderboardResult { public List<PlayerLeaderboardEntry> Leaderboard; }
     public class GetLeaderboardAroundPlayerRequest { public string StatisticName; public int? MaxResultsCount; }

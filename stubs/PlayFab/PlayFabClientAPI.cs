@@ -11,24 +11,24 @@ namespace PlayFab
     {
         public static bool IsClientLoggedIn() => S.Current != null;
 
-        public static void LoginWithAndroidDeviceID(LoginWithAndroidDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void LoginWithAndroidDeviceID(LoginWithAndroidDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null) =>
             Login("LoginWithAndroidDeviceID", "android:", request.AndroidDeviceId, null, request.CreateAccount, resultCallback, errorCallback);
 
-        public static void LoginWithIOSDeviceID(LoginWithIOSDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void LoginWithIOSDeviceID(LoginWithIOSDeviceIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null) =>
             Login("LoginWithIOSDeviceID", "ios:", request.DeviceId, null, request.CreateAccount, resultCallback, errorCallback);
 
-        public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null) =>
             Login("LoginWithCustomID", "custom:", request.CustomId, null, request.CreateAccount, resultCallback, errorCallback);
 
         // The Facebook stand-in's tokens read "token-<facebookId>"; any other token is taken as the Facebook id itself.
-        public static void LoginWithFacebook(LoginWithFacebookRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null)
+        public static void LoginWithFacebook(LoginWithFacebookRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
         {
             string token = request.AccessToken, fbId = token != null && token.StartsWith("token-") ? token.Substring(6) : token;
             Login("LoginWithFacebook", "facebook:", fbId, fbId, request.CreateAccount, resultCallback, errorCallback);
         }
 
         static void Login(string api, string kind, string id, string fbId, bool create, Action<LoginResult> done, Action<PlayFabError> failed) =>
-            S.Answer("/Client/" + api, () =>
+            S.Answer(api, () =>
             {
                 if (string.IsNullOrEmpty(id)) throw new PlayFabFailure("no id to log in with");
                 bool created = !S.Logins.TryGetValue(kind + id, out var p);
@@ -45,23 +45,22 @@ namespace PlayFab
         static void Call<T>(string api, Func<Player, T> work, Action<T> done, Action<PlayFabError> failed)
         {
             var me = S.Current;
-            S.Answer("/Client/" + api, () => work(me ?? throw new PlayFabFailure("not logged in")), done, failed);
+            S.Answer(api, () => work(me ?? throw new PlayFabFailure("not logged in")), done, failed);
         }
 
-        public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest request, Action<UpdateUserTitleDisplayNameResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest request, Action<UpdateUserTitleDisplayNameResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("UpdateUserTitleDisplayName", me =>
             {
                 me.DisplayName = request.DisplayName;
                 return new UpdateUserTitleDisplayNameResult { DisplayName = me.DisplayName };
             }, resultCallback, errorCallback);
 
-        public static void GetPlayerCombinedInfo(GetPlayerCombinedInfoRequest request, Action<GetPlayerCombinedInfoResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void GetPlayerCombinedInfo(GetPlayerCombinedInfoRequest request, Action<GetPlayerCombinedInfoResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetPlayerCombinedInfo", me =>
             {
                 var ask = request.InfoRequestParameters;
                 return new GetPlayerCombinedInfoResult
                 {
-                    PlayFabId = me.Id,
                     InfoResultPayload = new GetPlayerCombinedInfoResultPayload
                     {
                         PlayerProfile = ask.GetPlayerProfile ? new PlayerProfileModel { DisplayName = me.DisplayName } : null,
@@ -70,24 +69,24 @@ namespace PlayFab
                 };
             }, resultCallback, errorCallback);
 
-        public static void GetFriendsList(GetFriendsListRequest request, Action<GetFriendsListResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void GetFriendsList(GetFriendsListRequest request, Action<GetFriendsListResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetFriendsList", me => new GetFriendsListResult
             {
                 Friends = (request.IncludeFacebookFriends ? S.Friends(me) : Enumerable.Empty<Player>()).Select(p => new FriendInfo
                 {
-                    FriendPlayFabId = p.Id, TitleDisplayName = p.DisplayName,
+                    FriendPlayFabId = p.Id,
                     FacebookInfo = new UserFacebookInfo { FacebookId = p.FacebookId, FullName = p.DisplayName ?? "" }
                 }).ToList()
             }, resultCallback, errorCallback);
 
-        public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetUserData", me =>
             {
                 var p = request.PlayFabId == null ? me : S.Find(request.PlayFabId);
                 return new GetUserDataResult { Data = p.Data.ToDictionary(d => d.Key, d => new UserDataRecord { Value = d.Value.Value }) };
             }, resultCallback, errorCallback);
 
-        public static void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("UpdateUserData", me =>
             {
                 foreach (var d in request.Data)
@@ -95,34 +94,34 @@ namespace PlayFab
                 return new UpdateUserDataResult();
             }, resultCallback, errorCallback);
 
-        public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest request, Action<UpdatePlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest request, Action<UpdatePlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("UpdatePlayerStatistics", me =>
             {
                 foreach (var s in request.Statistics) me.Stats[s.StatisticName] = s.Value;
                 return new UpdatePlayerStatisticsResult();
             }, resultCallback, errorCallback);
 
-        public static void GetPlayerStatistics(GetPlayerStatisticsRequest request, Action<GetPlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void GetPlayerStatistics(GetPlayerStatisticsRequest request, Action<GetPlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetPlayerStatistics", me => new GetPlayerStatisticsResult
             {
                 Statistics = me.Stats.Select(s => new StatisticValue { StatisticName = s.Key, Value = s.Value }).ToList()
             }, resultCallback, errorCallback);
 
-        public static void GetLeaderboard(GetLeaderboardRequest request, Action<GetLeaderboardResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void GetLeaderboard(GetLeaderboardRequest request, Action<GetLeaderboardResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetLeaderboard", me => new GetLeaderboardResult
             {
-                Leaderboard = S.Board(S.Players, request.StatisticName).Skip(request.StartPosition).Take(request.MaxResultsCount ?? 10).ToList()
+                Leaderboard = S.Board(S.Players, request.StatisticName).Take(request.MaxResultsCount ?? 10).ToList()
             }, resultCallback, errorCallback);
 
         // The player and their friends that have the statistic, ranked among themselves.
-        public static void GetFriendLeaderboard(GetFriendLeaderboardRequest request, Action<GetLeaderboardResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void GetFriendLeaderboard(GetFriendLeaderboardRequest request, Action<GetLeaderboardResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetFriendLeaderboard", me => new GetLeaderboardResult
             {
                 Leaderboard = S.Board(S.Friends(me).Append(me), request.StatisticName).Skip(request.StartPosition).Take(request.MaxResultsCount ?? 10).ToList()
             }, resultCallback, errorCallback);
 
         // The entries around the player's own (only theirs when MaxResultsCount is 1); empty when they lack the statistic.
-        public static void GetLeaderboardAroundPlayer(GetLeaderboardAroundPlayerRequest request, Action<GetLeaderboardAroundPlayerResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
+        public static void GetLeaderboardAroundPlayer(GetLeaderboardAroundPlayerRequest request, Action<GetLeaderboardAroundPlayerResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetLeaderboardAroundPlayer", me =>
             {
                 var board = S.Board(S.Players, request.StatisticName);

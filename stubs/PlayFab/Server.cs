@@ -99,8 +99,8 @@ namespace PlayFab
 
     public static class PlayFabServerAPI
     {
-        public static void GrantItemsToUsers(GrantItemsToUsersRequest request, Action<GrantItemsToUsersResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
-            PlayFabStandIn.Answer("/Server/GrantItemsToUsers", () =>
+        public static void GrantItemsToUsers(GrantItemsToUsersRequest request, Action<GrantItemsToUsersResult> resultCallback, Action<PlayFabError> errorCallback) =>
+            PlayFabStandIn.Answer("GrantItemsToUsers", () =>
             {
                 var players = request.ItemGrants.Select(g => PlayFabStandIn.Find(g.PlayFabId)).ToList();
                 for (int i = 0; i < players.Count; i++) players[i].Inventory.Add(new ItemInstance { ItemId = request.ItemGrants[i].ItemId });

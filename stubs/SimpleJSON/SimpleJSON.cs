@@ -34,7 +34,5 @@ namespace SimpleJSON
         public int AsInt => double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? (int)d : 0;
 
         public static implicit operator string(JSONNode n) => n == null || n.e.ValueKind == JsonValueKind.Undefined ? null : n.Value;
-
-        public override string ToString() => e.ValueKind == JsonValueKind.Undefined ? "" : JsonSerializer.Serialize(e);
     }
 }

@@ -1,9 +1,7 @@
-// Stand-in for Unity's Renderer and LineRenderer: nothing is drawn.
+// Stand-in for Unity's LineRenderer: nothing is drawn.
 namespace UnityEngine
 {
-    public class Renderer : Component { }
-
-    public class LineRenderer : Renderer
+    public class LineRenderer : Component
     {
         public void SetPosition(int index, Vector3 position) { }
     }

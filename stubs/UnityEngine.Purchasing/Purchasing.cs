@@ -50,7 +50,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; }
         public bool availableToPurchase { get; }
-        public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
     }
 
@@ -112,15 +111,13 @@ namespace UnityEngine.Purchasing
             var products = builder.definitions.Select(d => new Product(d, new ProductMetadata("USD", 0.99m), true)).ToArray();
             EngineHost.Later(() =>
             {
-                if (products.Length == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                else { var store = new StandInStore(listener, new ProductCollection(products)); listener.OnInitialized(store, store); store.Restore(); }
+                var store = new StandInStore(listener, new ProductCollection(products)); listener.OnInitialized(store, store); store.Restore();
             });
         }
     }
 
     class StandInStore : IStoreController, IExtensionProvider, IAppleExtensions
     {
-        static int transactions;
         readonly IStoreListener listener;
         public ProductCollection products { get; }
         public StandInStore(IStoreListener listener, ProductCollection products) { this.listener = listener; this.products = products; }
@@ -128,16 +125,13 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
-            bool known = product != null && product.availableToPurchase && products.all.Contains(product);
             bool pay = StoreStandIn.PayPurchases;   // read when asked, as a store would charge then
             EngineHost.Later(() =>
             {
-                if (!known) listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
-                else if (!pay) listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                if (!pay) listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                 else
                 {
-                    product.transactionID = "standin." + ++transactions;
-                    product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"" + product.definition.id + "\"}";
+                    product.receipt = product.definition.id;
                     if (product.definition.type == ProductType.NonConsumable) StoreStandIn.Paid.Add(product.definition.id);
                     listener.ProcessPurchase(new PurchaseEventArgs(product));
                 }

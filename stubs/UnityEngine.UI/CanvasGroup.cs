@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class CanvasGroup : Behaviour
     {
-        float m_Alpha = 1f;
-        public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
+        float opacity = 1f;
+        public float alpha { get => opacity; set => opacity = Mathf.Clamp01(value); }
     }
 }

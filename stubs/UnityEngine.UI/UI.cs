@@ -9,15 +9,13 @@ namespace UnityEngine.UI
         public virtual Color color { get; set; } = Color.white;
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
-        string m_Text = "";
-        public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
+        string content = "";
+        public virtual string text { get => content; set => content = value ?? ""; }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
     }
@@ -38,20 +36,20 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
-        float m_Value;
+        float current;
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public bool wholeNumbers { get; set; }
         // Setting clamps to Unity's default range 0..1 (and rounds for whole numbers); a changed value
         // raises onValueChanged, as Unity does.
         public float value
         {
-            get => wholeNumbers ? Mathf.Round(m_Value) : m_Value;
+            get => wholeNumbers ? Mathf.Round(current) : current;
             set
             {
                 var v = Mathf.Clamp(value, 0f, 1f);
                 if (wholeNumbers) v = Mathf.Round(v);
-                if (m_Value == v) return;
-                m_Value = v;
+                if (current == v) return;
+                current = v;
                 onValueChanged.Invoke(v);
             }
         }
@@ -60,16 +58,16 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        string m_Text = "";
+        string content = "";
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         // Setting a different text raises onValueChanged (the same text does nothing), as Unity's setter does;
         // the host's `type` command goes through here.
-        public string text { get => m_Text; set => SetText(value); }
+        public string text { get => content; set => SetText(value); }
         void SetText(string v)
         {
-            v = (v ?? "").Replace("\0", "");
-            if (m_Text == v) return;
-            m_Text = v;
+            v ??= "";
+            if (content == v) return;
+            content = v;
             onValueChanged.Invoke(v);
         }
     }

@@ -53,11 +53,11 @@ namespace UnityEngine
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
     }
 
-    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, LandscapeRight = 4 }
+    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3 }
     public static class Screen
     {
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        static bool Landscape => orientation == ScreenOrientation.LandscapeLeft || orientation == ScreenOrientation.LandscapeRight;
+        static bool Landscape => orientation == ScreenOrientation.LandscapeLeft;
         public static int width => Landscape ? 1920 : 1080;
         public static int height => Landscape ? 1080 : 1920;
     }
