@@ -257,8 +257,8 @@ public class LeaderboardManager : MonoBehaviour
         Debug.Log("Step 5");
         // When the user is not among the fetched entries, their entry replaces the last row and
         // the dots mark the gap. For example, with 8 entries, rows 0 to 6 show the top and row 7
-        // shows the user.
-        if (checkEntry == null)
+        // shows the user. An empty board stays empty.
+        if (checkEntry == null && leaderboardsEntries.Count > 0)
 		{
             Debug.Log("Step 6");
             dots.SetActive(true);

@@ -294,14 +294,13 @@ public class HostJobsTests : System.IDisposable
 
         FirstRun();
         for (int i = 1; i <= 9; i++) PlayFabStandIn.AddPlayer("Rival" + i + " X", null, new Dictionary<string, int> { [LeaderboardInfo.GLOBAL_HNO_LEADERBOARD] = 10 * i });
-        PlayFabManager.UpdateUserStatistics(new Dictionary<string, int> { [LeaderboardInfo.GLOBAL_HNO_LEADERBOARD] = 1 });
         Run("tap GUIMainMenu LeaderBoardOpen HNO", "wait 0.1");
         Assert.Contains("BoardType: Hole 'N One Streak", Show);
         Assert.DoesNotContain("Row1Rank", Show); // nobody has a weekly streak
         Run("tap LeaderboardPanel LoadGlobalLeaderboard", "wait 0.1");
         var shown = Show;
         Assert.Contains("Row1Rank: 1\nRow1Name: Rival9\nRow1Value: 90", shown);
-        Assert.Contains("Row8Rank: 10\nRow8Name: Bob\nRow8Value: 1", shown);
+        Assert.Contains("Row8Rank: 10\nRow8Name: Bob\nRow8Value: 0", shown); // Bob has no streak: last, with 0
         Assert.Contains("Dots: ...", shown);
     }
 

@@ -1,6 +1,5 @@
 // Stand-in for the PlayFab SDK's client API: sign-in and the player's calls against the title, answered on a later frame.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using PlayFab.ClientModels;
 using S = PlayFab.PlayFabStandIn;
@@ -120,15 +119,16 @@ namespace PlayFab
                 Leaderboard = S.Board(S.Friends(me).Append(me), request.StatisticName).Skip(request.StartPosition).Take(request.MaxResultsCount ?? 10).ToList()
             }, resultCallback, errorCallback);
 
-        // The entries around the player's own (only theirs when MaxResultsCount is 1); empty when they lack the statistic.
+        // The entries around the player's own (only theirs when MaxResultsCount is 1); a player without the statistic is at the end with 0.
         public static void GetLeaderboardAroundPlayer(GetLeaderboardAroundPlayerRequest request, Action<GetLeaderboardAroundPlayerResult> resultCallback, Action<PlayFabError> errorCallback) =>
             Call("GetLeaderboardAroundPlayer", me =>
             {
                 var board = S.Board(S.Players, request.StatisticName);
                 int at = board.FindIndex(e => e.PlayFabId == me.Id), count = request.MaxResultsCount ?? 10;
+                if (at < 0) board.Add(new PlayerLeaderboardEntry { Position = at = board.Count, PlayFabId = me.Id, DisplayName = me.DisplayName });
                 return new GetLeaderboardAroundPlayerResult
                 {
-                    Leaderboard = at < 0 ? new List<PlayerLeaderboardEntry>() : board.Skip(Math.Max(0, Math.Min(at - (count - 1) / 2, board.Count - count))).Take(count).ToList()
+                    Leaderboard = board.Skip(Math.Max(0, Math.Min(at - (count - 1) / 2, board.Count - count))).Take(count).ToList()
                 };
             }, resultCallback, errorCallback);
     }
