@@ -37,7 +37,7 @@ namespace PlayFab
         public static void Open(string file)
         {
             path = file;
-            if (file == null || !System.IO.File.Exists(file)) return;
+            if (file == null || !System.IO.File.Exists(file) || new System.IO.FileInfo(file).Length == 0) return;
             var title = System.Text.Json.JsonSerializer.Deserialize<TitleFile>(System.IO.File.ReadAllText(file), json);
             Players.AddRange(title.Players);
             foreach (var l in title.Logins) Logins[l.Key] = Find(l.Value);
@@ -99,8 +99,8 @@ namespace PlayFab
 
     public static class PlayFabServerAPI
     {
-        public static void GrantItemsToUsers(GrantItemsToUsersRequest request, Action<GrantItemsToUsersResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null, Dictionary<string, string> extraHeaders = null) =>
-            PlayFabStandIn.Answer("/Server/GrantItemsToUsers", () =>
+        public static void GrantItemsToUsers(GrantItemsToUsersRequest request, Action<GrantItemsToUsersResult> resultCallback, Action<PlayFabError> errorCallback) =>
+            PlayFabStandIn.Answer("GrantItemsToUsers", () =>
             {
                 var players = request.ItemGrants.Select(g => PlayFabStandIn.Find(g.PlayFabId)).ToList();
                 for (int i = 0; i < players.Count; i++) players[i].Inventory.Add(new ItemInstance { ItemId = request.ItemGrants[i].ItemId });
