@@ -20,7 +20,7 @@ namespace UnityEngine.Purchasing
 
     public enum ProductType { Consumable, NonConsumable }
     public enum PurchaseProcessingResult { Complete }
-    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+    public enum PurchaseFailureReason { PaymentDeclined }
     public enum InitializationFailureReason { NoProductsAvailable }
 
     public interface IPurchasingModule { }
