@@ -17,6 +17,7 @@ public class CameraZoneCollider : MonoBehaviour
         Gizmos.DrawCube(Vector3.zero, Vector3.one);
 
         gizmoColor.a = 1;
+        Gizmos.color = gizmoColor;
         Gizmos.DrawWireCube(Vector3.zero, Vector3.one);
         // The slightly smaller and larger wire cubes make the outline look thicker.
         Gizmos.DrawWireCube(Vector3.zero, Vector3.one * .997f);

@@ -32,8 +32,13 @@ public class DymamicCinemachineBlendController : MonoBehaviour
         }
 
 
-        // The blends already on the brain are kept and the dynamic ones are added after them.
-        CinemachineBlenderSettings newSettings = DynamicBlenderSettings(cameraBrain.m_CustomBlends.m_CustomBlends);
+        // The blends the brain had before the first set-up (none without an asset) are kept and the
+        // dynamic ones are added after them, so enabling again does not add them twice.
+        if (m_CustomBlendSettings == null)
+        {
+            m_CustomBlendSettings = cameraBrain.m_CustomBlends ?? ScriptableObject.CreateInstance<CinemachineBlenderSettings>();
+        }
+        CinemachineBlenderSettings newSettings = DynamicBlenderSettings(m_CustomBlendSettings.m_CustomBlends);
 
         // When the combined list is empty the brain's existing settings are left as they are.
         if (newSettings.m_CustomBlends.Length > 0)

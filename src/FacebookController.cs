@@ -90,10 +90,15 @@ public class FacebookController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Expects both first_name and last_name in the reply; a missing key throws here.
+	/// A failed request leaves the name as it was. A reply expects both first_name and last_name;
+	/// a missing key throws here.
 	/// </summary>
 	private void FBGetNameCallback(IGraphResult result)
 	{
+		if (!string.IsNullOrEmpty(result.Error))
+		{
+			return;
+		}
 		IDictionary dict = Json.Deserialize(result.RawResult) as IDictionary;
 		Debug.Log(dict["first_name"] + " " + dict["last_name"]);
 

@@ -559,6 +559,7 @@ public class GUIControl : MonoBehaviour
 		tex.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
 		tex.Apply();
 		var screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "minigolfstars.png");
 		wwwForm.AddField("message", "I'm a Mini Golf Star. Can You Beat My Scores?");

@@ -118,7 +118,7 @@ public class GUIMainMenu : MonoBehaviour
 
         Analytics.CustomEvent("Click_Store", new Dictionary<string, object>
         {
-            {"Sender", "Stars"}
+            {"Sender", "Lasers"}
         });
     }
 

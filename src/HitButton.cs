@@ -125,6 +125,8 @@ public class HitButton : GameInputController {
         {
             powerDown = false;
         }
+        // A long frame can step past either end.
+        hitPower = Mathf.Clamp(hitPower, 0f, 18f);
 
 
     }

@@ -250,7 +250,8 @@ public class LeaderboardManager : MonoBehaviour
 
         Debug.Log("Step 3");
         // Only the first word of the name is kept. Split() with no arguments splits on whitespace.
-        currentUserEntry.DisplayName = currentUserEntry.DisplayName.Split()[0];
+        // A player with no name gets the placeholder that nameless rows show.
+        currentUserEntry.DisplayName = (currentUserEntry.DisplayName ?? "McPutts").Split()[0];
 
         Debug.Log("Step 4");
         PlayerLeaderboardEntry checkEntry = leaderboardsEntries.FirstOrDefault(r => r.PlayFabId == currentUserEntry.PlayFabId);
@@ -285,7 +286,7 @@ public class LeaderboardManager : MonoBehaviour
             // its maximum.
             if(entry.DisplayName == null)
             {
-                entry.DisplayName = "McPutts  " + (UnityEngine.Random.Range(1, 9999));
+                entry.DisplayName = "McPutts " + (UnityEngine.Random.Range(1, 9999));
             }
             string firstName = entry.DisplayName.Split()[0];
 			string lastName = entry.DisplayName.Split().Length > 1 ? entry.DisplayName.Split()[1] : string.Empty;

@@ -267,6 +267,7 @@ public class LevelProgressController : MonoBehaviour
 
         // Encode the texture into a PNG
         byte[] bytes = tex.EncodeToPNG();
+        Destroy(tex);
 
         // Create a Web Form
         WWWForm form = new WWWForm();

@@ -29,7 +29,7 @@ public class MapLevelUi : MonoBehaviour
     {
         IsLocked = isLocked;
         UpdateStars(starsCount);
-        if(!isLocked)
+        if(isLocked)
             buttonImage.sprite = _lockSprite;
     }
 

@@ -146,6 +146,10 @@ public class PlayFabManager : MonoBehaviour
                     _friends.Add(f);
                     Debug.Log(f.FriendPlayFabId.ToString());
                 }
+                if (callback != null)
+                {
+                    callback();
+                }
             },
             null);
     }
@@ -197,7 +201,14 @@ public class PlayFabManager : MonoBehaviour
             Data = updates,
             Permission = (UserDataPermission)System.Enum.Parse(typeof (UserDataPermission), permission)
         };
-        PlayFabClientAPI.UpdateUserData(request, OnUpdateUserDataSuccess, null);
+        PlayFabClientAPI.UpdateUserData(request, result =>
+        {
+            OnUpdateUserDataSuccess(result);
+            if (callback != null)
+            {
+                callback(result);
+            }
+        }, null);
     }
 
     static void OnUpdateUserDataSuccess(UpdateUserDataResult result)

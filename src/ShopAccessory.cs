@@ -103,7 +103,7 @@ public class ShopAccessory : MonoBehaviour
         {
             case AccessotyState.notBought:
                 Shop.LastUpgrade = new Shop.Upgrade(shopId, elementPrice, accessoryNumber);
-                if (StoreManager.instance.Stars > elementPrice)
+                if (StoreManager.instance.Stars >= elementPrice)
                 {
                     Debug.Log("Granting " + shopId);
 

@@ -147,6 +147,9 @@ public class ShopElement : MonoBehaviour
                 GUIMainMenu.Instance.UpdateText();
                 break;
             case "Map1":
+            case "Map2":
+            case "Map3":
+            case "Map4":
                 MapCanvasScript.Instance.UpdateText();
                 break;
             case "GamePlay":

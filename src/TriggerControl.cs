@@ -9,7 +9,7 @@ public class TriggerControl : MonoBehaviour {
             return;
         }
 		
-		// Stops a second GameOver when the ball re-enters the trigger in singleplayer.
+		// Stops a second GameOver when the ball re-enters the trigger.
 		if (_isInHole) {
 			return;
 		}
@@ -32,6 +32,7 @@ public class TriggerControl : MonoBehaviour {
             {
                 ThreeStarControlScript.Instance.GameOver();
             }
+            _isInHole = true;
 		}
 	}
 }

@@ -43,6 +43,9 @@ public class ChallengeTests
         Assert.True(Shown("FinishPanel") && Shown("BestStreakTag") && Obj("Flag3").activeSelf);
         Assert.Equal(("1", "100", "200"), (Text("FinishStreak"), Text("FinishPrize"), Text("DoubleUp")));
         Assert.Equal(1, PlayerPrefs.GetInt("GLOBAL_Three_LEADERBOARD"));
+        var cup = Object.FindObjectOfType<TriggerControl>();   // the ball enters the last cup again
+        Assert.DoesNotContain("Exception", Logged.While(() => cup.SendMessage("OnTriggerEnter", BallsManager.MyBall.GetComponent<Collider>())));
+        Assert.Equal("1", Text("FinishStreak"));
 
         Run("tap KeepGoing", "wait 2.5");                      // stage 2: prize 200, flags down, hole One3 (par 4)
         Assert.Equal(("One3", "4", "200", "1", "1"), (Hole, Text("Par"), Text("Prize"), Text("Streak"), Text("Best")));

@@ -107,6 +107,9 @@ public class HostJobsTests : System.IDisposable
         Assert.Contains("PopUpTitle: Share Complete!", Show);
         Run("tap OkButton", "tap FacebookController Logout");
         Assert.False(FacebookController.Instance.IsLoggedIn);
+        var log = Logged.While(() => Run("tap LevelProgress LoginToFacebook", "tap FacebookController Logout", "wait 0.1"));
+        Assert.Contains("[Facebook] logged out", log);         // before the name came: its request fails
+        Assert.DoesNotContain("Exception", log);
     }
 
     [Fact]
@@ -286,6 +289,10 @@ public class HostJobsTests : System.IDisposable
         Assert.Contains("Row1Rank: 1\nRow1Name: Rival9\nRow1Value: 90", shown);
         Assert.Contains("Row8Rank: 10\nRow8Name: Bob\nRow8Value: 0", shown); // Bob has no streak: last, with 0
         Assert.Contains("Dots: ...", shown);
+
+        PlayFabClientAPI.UpdateUserTitleDisplayName(new UpdateUserTitleDisplayNameRequest(), null, null); // Bob's account has no name on the server
+        Run("wait 0.1", "tap LeaderboardPanel LoadGlobalLeaderboard", "wait 0.1");
+        Assert.Contains("Row8Rank: 10\nRow8Name: McPutts\nRow8Value: 0", Show);
     }
 
     [Fact]
@@ -340,5 +347,19 @@ public class HostJobsTests : System.IDisposable
         Run("wait 3", "tap FacebookButton", "wait 0.2", "type NameInput Bob", "tap ConfirmButton", "wait 3");
         Assert.False(PlayFabClientAPI.IsClientLoggedIn());
         Assert.StartsWith("scene: MainMenu", Show);
+    }
+}
+
+// What the game logs (Debug.Log writes to the console) while `run` runs.
+static class Logged
+{
+    public static string While(System.Action run)
+    {
+        var console = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        try { run(); }
+        finally { System.Console.SetOut(console); }
+        return log.ToString();
     }
 }

@@ -363,8 +363,9 @@ public class MapAndHoleTests
     {
         Menu(("LevelFour.002.StarsCount", 1));
         Run("tap PlayButton", "tap LevelFour LoadLevel", "wait 0.5");
-        var locked = Object.FindObjectsOfType<MapLevelUi>().OrderBy(l => l.Number).Select(l => l.IsLocked).ToArray();
-        Assert.Equal(new[] { false, true, false }, locked);
+        var levels = Object.FindObjectsOfType<MapLevelUi>().OrderBy(l => l.Number).ToArray();
+        Assert.Equal(new[] { false, true, false }, levels.Select(l => l.IsLocked));
+        Assert.Equal(new[] { false, true, false }, levels.Select(l => l.GetComponent<Image>().sprite != null)); // the lock sprite
         Assert.Equal("JellyButtonIdle", Obj("Level3").GetComponent<Animator>().runtimeAnimatorController.name);
         Assert.Null(Obj("Level1").GetComponent<Animator>().runtimeAnimatorController);
     }

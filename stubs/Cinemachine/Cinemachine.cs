@@ -43,7 +43,8 @@ namespace Cinemachine
     public class CinemachineBrain : MonoBehaviour
     {
         public CinemachineBlendDefinition m_DefaultBlend = new CinemachineBlendDefinition(CinemachineBlendDefinition.Style.EaseInOut, 2f);
-        public CinemachineBlenderSettings m_CustomBlends = ScriptableObject.CreateInstance<CinemachineBlenderSettings>();
+        // No custom blend asset until a scene assigns one.
+        public CinemachineBlenderSettings m_CustomBlends;
 
         public bool IsBlending => false;
 
