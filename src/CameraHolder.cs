@@ -46,10 +46,10 @@ public class CameraHolder : MonoBehaviour
 
     private void Start()
     {
-        int i = PlayerPrefs.GetInt("tutOver");
+        int tutOver = PlayerPrefs.GetInt("tutOver");
         // The notice shows only while tutOver is 1; answering yes sets it to 3 so it is not shown
         // again.
-        if (i == 1)
+        if (tutOver == 1)
         {
             PopUpsManger.Instance.ShowPopUp(new PopUpWindow.Info
             {

@@ -47,8 +47,8 @@ public class CameraManager : MonoBehaviour {
         lastSentAngle = yAngle;
         // Auto-aim is on unless the stored value is something other than 1, and a missing key
         // counts as 1.
-        int a = PlayerPrefs.GetInt("AutoAimVal", 1);
-        if (a == 1) {
+        int autoAimValue = PlayerPrefs.GetInt("AutoAimVal", 1);
+        if (autoAimValue == 1) {
             autoAimControl = true;
         }
         else {

@@ -20,10 +20,10 @@ public class CameraZoneController : MonoBehaviour {
     }
 
     private void Start() {
-        int a = PlayerPrefs.GetInt("CinemaVal", 1);
+        int cinemaValue = PlayerPrefs.GetInt("CinemaVal", 1);
         // A stored "CinemaVal" of 2 switches zone camera changes off; any other value leaves them
         // on.
-        if (a == 2) {
+        if (cinemaValue == 2) {
             camOnOff = true;
         }
     }

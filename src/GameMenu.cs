@@ -27,8 +27,8 @@ public class GameMenu : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		int aimLab = PlayerPrefs.GetInt("RotSetVal");
-		int autoAimLab = PlayerPrefs.GetInt("AutoAimVal");
+		int aimData = PlayerPrefs.GetInt("RotSetVal");
+		int autoAimData = PlayerPrefs.GetInt("AutoAimVal");
 
 		int cinemaData = PlayerPrefs.GetInt("CinemaVal");
 
@@ -42,7 +42,7 @@ public class GameMenu : MonoBehaviour
 			sfxText.text = "off";
 		}
 
-		if (aimLab > 0) {
+		if (aimData > 0) {
 			aimSlider.value = 0;
 			aimText.text = "Off";
 		} else {
@@ -50,7 +50,7 @@ public class GameMenu : MonoBehaviour
 			aimText.text = "On";
 		}
 
-		if (autoAimLab > 1) {
+		if (autoAimData > 1) {
 			autoSlider.value = 0;
 			autoText.text = "Off";
 		} else {

@@ -69,9 +69,9 @@ public class MapLevelUi : MonoBehaviour
         }
 
         PlayerPrefs.SetString("levelSend", levelToLoad);
-        var _mapName = _levelName + "MapPage";
-        Debug.Log("THe name is " + _mapName);
-        PlayerPrefs.SetInt(_mapName, mapPage);
+        var mapPageKey = _levelName + "MapPage";
+        Debug.Log("THe name is " + mapPageKey);
+        PlayerPrefs.SetInt(mapPageKey, mapPage);
         PlayerPrefs.SetInt("LevelInt", Number);
         MapCanvasScript.Instance.OnIconActivate(Number);
 

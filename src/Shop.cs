@@ -49,7 +49,7 @@ public class Shop : MonoBehaviour
         }
 
         UserInfo.UpdateAccesoriesString(convertId);
-        StoreManager.instance.DebitBalance("Stars", (int)LastUpgrade.value2);
+        StoreManager.instance.DebitBalance("Stars", (int)LastUpgrade.price);
 
         UpdateAccessories();
 
@@ -87,13 +87,13 @@ public class Shop : MonoBehaviour
     public class Upgrade
     {
         public string shopId;
-        public decimal value2;
+        public decimal price;
         public int accessoryNumber;
 
-        public Upgrade(string shopId, decimal value2,int accessoryNumber)
+        public Upgrade(string shopId, decimal price,int accessoryNumber)
         {
             this.shopId = shopId;
-            this.value2 = value2;
+            this.price = price;
             this.accessoryNumber = accessoryNumber;
 
         }
