@@ -153,14 +153,12 @@ public class GUIControl : MonoBehaviour
 
 	private void BallShot()
 	{
-		int noOfHits = BallBehaviour.noOfHits;
-		shotTextMesh[0].text = noOfHits.ToString(); 
+		shotTextMesh[0].text = BallBehaviour.noOfHits.ToString();
 	}
 
 	public void UpdateText()
 	{
-		var text = StoreManager.instance.Stars.ToString();
-		totalStarText.text = text;
+		totalStarText.text = StoreManager.instance.Stars.ToString();
 
 		if (StoreManager.instance.hasInfiniteBooster())
 		{
@@ -168,8 +166,7 @@ public class GUIControl : MonoBehaviour
 		}
 		else
 		{
-			var text2 = StoreManager.instance.Boosters.ToString();
-			boosterText.text = text2;
+			boosterText.text = StoreManager.instance.Boosters.ToString();
 		}
 	}
 
@@ -372,23 +369,23 @@ public class GUIControl : MonoBehaviour
 			// Levels pass without an ad until cbAdTrigger reaches ShowAdNumber. The threshold
 			// starts at 12 and drops by one for each ad shown, never going below 2. The counter is
 			// not reset here.
-			var numb = PlayerPrefs.GetInt("cbAdTrigger");
-			var num2 = PlayerPrefs.GetInt("ShowAdNumber", 12);
+			var adTrigger = PlayerPrefs.GetInt("cbAdTrigger");
+			var showAdNumber = PlayerPrefs.GetInt("ShowAdNumber", 12);
 			
-			if (numb < num2)
+			if (adTrigger < showAdNumber)
 			{
-				numb++;
-				PlayerPrefs.SetInt("cbAdTrigger", numb);
+				adTrigger++;
+				PlayerPrefs.SetInt("cbAdTrigger", adTrigger);
 				SceneManager.LoadScene(levelSender);
 			}
 			else
 			{
 				if (Tapdaq.AdManager.IsInterstitialReady("newinterstitial"))
 				{
-					if (num2 > 2)
+					if (showAdNumber > 2)
 					{
-						num2--;
-						PlayerPrefs.SetInt("ShowAdNumber", num2);
+						showAdNumber--;
+						PlayerPrefs.SetInt("ShowAdNumber", showAdNumber);
 					}
 
 					Debug.Log("$$$$$$$$$$$$ Ad should show");
@@ -435,23 +432,23 @@ public class GUIControl : MonoBehaviour
 
 			else
 			{
-				var numb = PlayerPrefs.GetInt("cbAdTrigger");
-				var num2 = PlayerPrefs.GetInt("ShowAdNumber", 12);
-				if (numb < num2)
+				var adTrigger = PlayerPrefs.GetInt("cbAdTrigger");
+				var showAdNumber = PlayerPrefs.GetInt("ShowAdNumber", 12);
+				if (adTrigger < showAdNumber)
 				{
-					numb++;
-					PlayerPrefs.SetInt("cbAdTrigger", numb);
+					adTrigger++;
+					PlayerPrefs.SetInt("cbAdTrigger", adTrigger);
 					SceneManager.LoadScene("GamePlay");
 				}
 				else
 				{
 					if (Tapdaq.AdManager.IsInterstitialReady("newinterstitial"))
 					{
-						if (num2 > 2)
+						if (showAdNumber > 2)
 						{
-							num2--;
-							PlayerPrefs.SetInt("ShowAdNumber", num2);
-							Debug.Log("The Ad Number is++++++++++++" + num2);
+							showAdNumber--;
+							PlayerPrefs.SetInt("ShowAdNumber", showAdNumber);
+							Debug.Log("The Ad Number is++++++++++++" + showAdNumber);
 						}
 
 						Debug.Log("$$$$$$$$$$$$ Ad should show");

@@ -59,8 +59,7 @@ public class GUIMainMenu : MonoBehaviour
 
     public void UpdateText()
     {
-        var text = StoreManager.instance.Stars.ToString();
-        starText.text = text;
+        starText.text = StoreManager.instance.Stars.ToString();
     }
 
     public void playButton()

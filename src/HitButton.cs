@@ -43,7 +43,7 @@ public class HitButton : GameInputController {
 
         if (stage == 1) {
             // hitPower rounded runs from 0 to 18, so pBar needs at least 19 textures.
-            GUI.DrawTexture(new Rect(300, 115, 200, 40), pBar[(int)Mathf.RoundToInt(hitPower)]);
+            GUI.DrawTexture(new Rect(300, 115, 200, 40), pBar[Mathf.RoundToInt(hitPower)]);
         }
 	}
 

@@ -131,7 +131,7 @@ public class LevelProgressController : MonoBehaviour
             // Runs before the increment, so the window shows the level just completed and its
             // reward entry, the same one credited below.
             ShowCongratsWindow();
-            GameAnalytics.NewDesignEvent("LevelUp", (float)CurrentLevel);
+            GameAnalytics.NewDesignEvent("LevelUp", CurrentLevel);
             CurrentLevel += 1;
             PlayerPrefs.SetInt("PlayerLevel", CurrentLevel);
             Debug.Log("the current level is " + CurrentLevel.ToString());

@@ -95,7 +95,7 @@ public class LevelProgressMap : MonoBehaviour
             // Shown before the increment so the window's level and reward match the entry credited
             // after it.
             ShowCongratsWindow();
-            GameAnalytics.NewDesignEvent("LevelUp", (float)CurrentLevel);
+            GameAnalytics.NewDesignEvent("LevelUp", CurrentLevel);
             CurrentLevel += 1;
             PlayerPrefs.SetInt("PlayerLevel", CurrentLevel);
             Debug.Log("the current level is " + CurrentLevel.ToString());

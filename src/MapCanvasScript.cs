@@ -58,8 +58,7 @@ public class MapCanvasScript : MonoBehaviour
 
     public void UpdateText()
     {
-        var text = StoreManager.instance.Stars.ToString();
-        starText.text = text;
+        starText.text = StoreManager.instance.Stars.ToString();
 
         if (StoreManager.instance.hasInfiniteBooster())
         {
@@ -67,8 +66,7 @@ public class MapCanvasScript : MonoBehaviour
         }
         else
         {
-            var text2 = StoreManager.instance.Boosters.ToString();
-            boosterText.text = text2;
+            boosterText.text = StoreManager.instance.Boosters.ToString();
         }
        
     }

@@ -188,8 +188,7 @@ public class PlayFabManager : MonoBehaviour
         //Complete Leves
         foreach (var item in result.Data)
         {
-            string _k = item.Key;
-            string[] _split = _k.Split('_');
+            string[] _split = item.Key.Split('_');
             LevelMapsUI.CompleteLevel(_split[0], int.Parse(_split[1]), System.Convert.ToInt32(item.Value.Value));
         }
     }

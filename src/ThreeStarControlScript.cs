@@ -120,8 +120,7 @@ public class ThreeStarControlScript : MonoBehaviour
 
 	void Start()
 	{
-		var goc = GameObject.FindWithTag("camController");
-		camScript = goc.GetComponent<CameraHolder>();
+		camScript = GameObject.FindWithTag("camController").GetComponent<CameraHolder>();
 		ball = GameObject.FindWithTag("ball");
 		ballScript = ball.GetComponent<BallBehaviour>();
 
@@ -185,8 +184,7 @@ public class ThreeStarControlScript : MonoBehaviour
 
 		// Shows the next stage's prize, one stage ahead of the streak: with streakInt 2 it reads
 		// winAmount[3], so winAmount must hold at least streakInt + 2 entries.
-		string doubleString = stageAmountInts.winAmount[streakInt + 1].ToString();
-		DoubleUpText.text = doubleString;
+		DoubleUpText.text = stageAmountInts.winAmount[streakInt + 1].ToString();
 
 		foreach (var item in streakIntText)
 		{
@@ -297,9 +295,8 @@ public class ThreeStarControlScript : MonoBehaviour
 	public void KeepStars()
 	{
 		StoreManager.instance.CreditBalance("Stars", prizeInt);
-		int levelStars = StoreManager.instance.Stars;
 		UpdateData(prizeInt);
-		totalStarText.text = levelStars.ToString();
+		totalStarText.text = StoreManager.instance.Stars.ToString();
 
 		prizeIntText[1].text = "0";
 		AudioController.Play("Button");
@@ -322,15 +319,15 @@ public class ThreeStarControlScript : MonoBehaviour
 	{
 		if (!PlayFabClientAPI.IsClientLoggedIn())
 			return;
-		int temp = PlayerPrefs.GetInt("XPoints");
-		temp += 1;
+		int xpData = PlayerPrefs.GetInt("XPoints");
+		xpData += 1;
 
 		int stars = PlayerPrefs.GetInt("TotalStars");
 		stars += levelData;
 		var tempStatDict = new Dictionary<string, int> {
 				{LeaderboardInfo.GLOBAL_Stars_LEADERBOARD, stars },
 				{LeaderboardInfo.WEEKLY_Stars_LEADERBOARD, levelData },
-				{"XPoints", temp }
+				{"XPoints", xpData }
 			};
 		PlayFabManager.UpdateUserStatistics(tempStatDict);
 	}
@@ -447,8 +444,7 @@ public class ThreeStarControlScript : MonoBehaviour
 		// The delay leaves the popup shown while the store opens.
 		yield return new WaitForSeconds(1.5f);
 
-		int TotalStars = StoreManager.instance.Stars;
-		totalStarText.text = TotalStars.ToString();
+		totalStarText.text = StoreManager.instance.Stars.ToString();
 		TabManagement.instance.starButton();
 		ShopObject.SetActive(true);
 
@@ -483,18 +479,17 @@ public class ThreeStarControlScript : MonoBehaviour
 	{
 		AudioController.Play("Button");
 
-		GameObject go = GameObject.FindWithTag("birdsEyeCam");
-		BirdsEyeControl be = go.GetComponent<BirdsEyeControl>();
+		BirdsEyeControl birdCamControl = GameObject.FindWithTag("birdsEyeCam").GetComponent<BirdsEyeControl>();
 
 		if (!_isBird)
 		{
 			buttonPanel.SetActive(false);
-			be.ActivateBird(true);
+			birdCamControl.ActivateBird(true);
 			_isBird = true;
 		}
 		else
 		{
-			be.ActivateBird(false);
+			birdCamControl.ActivateBird(false);
 			buttonPanel.SetActive(true);
 			_isBird = false;
 		}
