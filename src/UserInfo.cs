@@ -36,7 +36,7 @@ public static class UserInfo
             {
                 if (!PlayerPrefs.HasKey(prefsAccessoriesString))
                 {
-                    accessoriesString = string.Format("{0}0,{1}0", "com.gm.ball", "com.gm.laser");
+                    accessoriesString = string.Format("{0}0,{1}0", ShopInfo.buyBallSkinShopId, ShopInfo.buyAimPointerShopId);
                 }
                 else
                 {
