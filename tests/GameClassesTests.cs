@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the game's own classes hold (issue 3), and the public calls no script makes.
+// The rules the game's own classes hold, and the public calls no script makes.
 [Collection("engine")]
 public class GameClassesTests
 {
